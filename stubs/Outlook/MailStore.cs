@@ -1,0 +1,168 @@
+// Stand-in for the Outlook mail store: a folder tree on disk shared by the Outlook and Redemption
+// stand-ins. A folder is a directory, an item is one plain XML file named by its EntryID. The root
+// comes from the environment setting LORMETIX_MAILSTORE, else a folder under the user's application data.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace MailStoreStandIn
+{
+    public static class MailStore
+    {
+        public static string Root
+        {
+            get
+            {
+                string root = Environment.GetEnvironmentVariable("LORMETIX_MAILSTORE");
+                if (string.IsNullOrEmpty(root))
+                {
+                    root = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LormeTix", "MailStore");
+                }
+                Directory.CreateDirectory(root);
+                return root;
+            }
+        }
+
+        /// <summary>The directory of a folder, given as a path such as "Inbox/BelraTec Log".</summary>
+        public static string FolderPath(string relative)
+        {
+            string path = Path.Combine(Root, relative.Replace('\\', '/'));
+            Directory.CreateDirectory(path);
+            return path;
+        }
+
+        /// <summary>The directory of a default folder: "Inbox", "Sent Items", "Contacts", ...</summary>
+        public static string DefaultFolderName(int kind)
+        {
+            switch (kind)
+            {
+                case 3: return "Deleted Items";
+                case 4: return "Outbox";
+                case 5: return "Sent Items";
+                case 6: return "Inbox";
+                case 9: return "Calendar";
+                case 10: return "Contacts";
+                case 16: return "Drafts";
+                default: throw new ArgumentException("Unknown default folder " + kind);
+            }
+        }
+
+        /// <summary>Finds an item by EntryID anywhere in the store, or null.</summary>
+        public static string FindItemFile(string entryID)
+        {
+            return Directory.EnumerateFiles(Root, entryID + ".xml", SearchOption.AllDirectories).FirstOrDefault();
+        }
+    }
+
+    /// <summary>One item of the store: named fields and attachments, kept in one XML file.</summary>
+    public class StoreItem
+    {
+        private readonly Dictionary<string, string> fields = new Dictionary<string, string>();
+        public readonly List<string> AttachmentFiles = new List<string>();
+        public string FilePath;
+
+        public StoreItem(string kind)
+        {
+            this["Kind"] = kind;
+            this["EntryID"] = Guid.NewGuid().ToString("N").ToUpperInvariant();
+            this["CreationTime"] = DateTime.Now.ToString("o");
+        }
+
+        public static StoreItem Load(string file)
+        {
+            XElement root = XElement.Load(file);
+            StoreItem item = new StoreItem(root.Name.LocalName);
+            item.fields.Clear();
+            item.fields["Kind"] = root.Name.LocalName;
+            foreach (XElement e in root.Elements())
+            {
+                if (e.Name == "Attachment")
+                {
+                    item.AttachmentFiles.Add(e.Value);
+                }
+                else
+                {
+                    item.fields[e.Name.LocalName] = e.Value;
+                }
+            }
+            if (item["EntryID"] == "")
+            {
+                item["EntryID"] = Path.GetFileNameWithoutExtension(file);
+            }
+            item.FilePath = file;
+            return item;
+        }
+
+        public string this[string name]
+        {
+            get { string v; return fields.TryGetValue(name, out v) ? v : ""; }
+            set { fields[name] = value ?? ""; }
+        }
+
+        public string EntryID { get { return this["EntryID"]; } }
+
+        public DateTime GetTime(string name)
+        {
+            DateTime t;
+            return DateTime.TryParse(this[name], null, System.Globalization.DateTimeStyles.RoundtripKind, out t) ? t : DateTime.MinValue;
+        }
+
+        public bool GetBool(string name, bool defaultValue)
+        {
+            bool b;
+            return bool.TryParse(this[name], out b) ? b : defaultValue;
+        }
+
+        /// <summary>Writes the item into a folder directory; the attachments are copied beside it.</summary>
+        public void SaveTo(string folderDir)
+        {
+            string file = Path.Combine(folderDir, EntryID + ".xml");
+            if (FilePath != null && FilePath != file && File.Exists(FilePath))
+            {
+                File.Delete(FilePath);
+            }
+            List<string> stored = new List<string>();
+            foreach (string a in AttachmentFiles)
+            {
+                string dir = Path.Combine(folderDir, EntryID + ".files");
+                string target = Path.Combine(dir, Path.GetFileName(a));
+                if (Path.GetFullPath(a) != Path.GetFullPath(target))
+                {
+                    Directory.CreateDirectory(dir);
+                    File.Copy(a, target, true);
+                }
+                stored.Add(target);
+            }
+            AttachmentFiles.Clear();
+            AttachmentFiles.AddRange(stored);
+            XElement root = new XElement(this["Kind"]);
+            foreach (KeyValuePair<string, string> f in fields)
+            {
+                if (f.Key != "Kind") root.Add(new XElement(f.Key, f.Value));
+            }
+            foreach (string a in AttachmentFiles)
+            {
+                root.Add(new XElement("Attachment", a));
+            }
+            root.Save(file);
+            FilePath = file;
+        }
+
+        public void Save()
+        {
+            SaveTo(Path.GetDirectoryName(FilePath));
+        }
+
+        public void Delete()
+        {
+            if (FilePath != null && File.Exists(FilePath))
+            {
+                File.Delete(FilePath);
+                string dir = Path.Combine(Path.GetDirectoryName(FilePath), EntryID + ".files");
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+        }
+    }
+}
