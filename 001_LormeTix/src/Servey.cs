@@ -751,7 +751,7 @@ namespace LormeTix
             objChart.ChartType = aChartType;
             // Only 3-D pie charts are tilted and given percentage labels. Clustered columns get a
             // series name and value labels with no title.
-            if ((int)aChartType == (int)XlChartType.xlPie3D)
+            if ((int)aChartType == (int)XlChartType.xl3DPie)
             {
                 objChart.Rotation = 30;
                 objChart.Elevation = 20;
@@ -767,7 +767,7 @@ namespace LormeTix
             Series objSeries1 = (Series)objChart.SeriesCollection(1);
             objSeries1.Border.LineStyle = XlLineStyle.xlLineStyleNone;
 
-            if ((int)aChartType == (int)XlChartType.xlPie3D)
+            if ((int)aChartType == (int)XlChartType.xl3DPie)
             {
                 objSeries1.ApplyDataLabels(XlDataLabelsType.xlDataLabelsShowPercent, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                         Type.Missing, Type.Missing, true, Type.Missing, Type.Missing);
@@ -796,7 +796,7 @@ namespace LormeTix
             string strWireLogoBody = "";
             if (Utils.IsDisplayBelraTecLogo(_IsActived))
             {
-                strWireLogoBody = Utils.GetMessage("Email_Body_BelraTec_Logo").Replace("GetInstallDIR()", Utils.GetInstallDIR());
+                strWireLogoBody = Utils.GetMessage("Email_Body_CooWire_Logo").Replace("GetInstallDIR()", Utils.GetInstallDIR());
             }
             if (objMatch.Value.Length == 0)
             {
