@@ -14,8 +14,6 @@ namespace LormeTix
     using System.Data;
     using System.Data.OleDb;
     using Microsoft.Win32;
-    using EmailSchedulerLib;
-    using XmlTool;
 
 
     public partial class Connect: IDTExtensibility2, Office1.IRibbonExtensibility
@@ -52,7 +50,7 @@ namespace LormeTix
             if (objNewSurvey.DialogResult == System.Windows.Forms.DialogResult.No)
             {
                 //Set the wheather annnouncement is necessary
-                if (mobjServey.SurveyType == (int)global::Utils.SurveyType.Promotion)
+                if (mobjServey.SurveyType == (int)LormeTix.SurveyType.Promotion)
                 {
                     // Screen updating is turned off while the sheet is edited and turned back on
                     // at the end, so the changes are not redrawn step by step.

@@ -23,12 +23,8 @@ using System.Management;
 using System.Security.Cryptography;
 
 
-using outlookOutlookParser;
-using outlookOutlookParser.DateParser;
-using outlookLogger;
 
 using LormeTix.Office1;
-using LormeTix.Excel;
 
 using KMSciences.EasyLink.Active;
 using System.Text.RegularExpressions;

@@ -28,7 +28,6 @@ using DevComponents.DotNetBar;
 using LormeTix.Office1;
 using Microsoft.Win32;
 using Redemption;
-using EasyLinkMail;
 
 namespace LormeTix
 {

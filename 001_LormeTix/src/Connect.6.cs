@@ -10,7 +10,6 @@ using Extensibility;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
 using System.Xml;
-using KKDAControl;
 using LormeTix.Properties;
 using LormeTix.Office1;
 
@@ -919,7 +918,7 @@ namespace LormeTix
             // string and use the command bars instead.
             if (System.Convert.ToInt32(mobjExcelApplication.Version.Substring(0, 2)) >= 12)
             {
-                retResult = Resources.RibbonX;
+                retResult = LormeTix.Properties.Resources.RibbonX;
                 // Replacements run in order on the same string. "{1}" is replaced before "{10}" to
                 // "{13}", so it also matches their first three characters, and each text from the
                 // message table is itself searched by the later placeholders.

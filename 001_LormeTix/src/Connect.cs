@@ -4,7 +4,6 @@ using LormeTix.Office1;
 using Extensibility;
 using System.Runtime.InteropServices;
 using System.Data;
-using ZenmeNex.ERL;
 using LormeTix.Properties;
 using System.Runtime;
 using DevComponents.DotNetBar;
@@ -14,7 +13,6 @@ using System.ComponentModel;
 using LormeTix;
 using System.Net;
 
-using Utilities.Application;
 using System.Web;
 using Office = Microsoft.Office.Core;
 using Excel = Microsoft.Office.Interop.Excel;

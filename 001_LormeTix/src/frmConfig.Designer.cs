@@ -24,7 +24,6 @@ namespace LormeTix
    using Outlook = Microsoft.Office.Interop.Outlook;
    using Redemption;
 
-   using Tracer = ZenmeNex.EasyLinkMail.Tracer; 
    using AddIn = Extensibility;
 
     public class frmConfig : DevComponents.DotNetBar.Office2007Form

@@ -44,7 +44,7 @@ namespace LormeTix
                     {
                         // Only the exact text "false" gives DESC; any other text, even empty,
                         // gives ASC. This matches how SetFormState writes the flag.
-                        contactsOrder = ((xn.InnerText == "false") ? (Order.DESC) : (Order.ASC));
+                        contactsOrder = ((xn.InnerText == "false") ? (Order.Descending) : (Order.Ascending));
                     }
                     xn = xd.DocumentElement.SelectSingleNode("//Participants/ColumnIndex");
                     if (xn != null)
@@ -92,7 +92,7 @@ namespace LormeTix
  </Participant>
  <Participants>
   <ColumnIndex>" + mRosterOrderColumnIndex + @"</ColumnIndex>
-  <Order>" + ((mRosterOrder == Order.ASC) ? "true" : "false") + @"</Order>
+  <Order>" + ((mRosterOrder == Order.Ascending) ? "true" : "false") + @"</Order>
  </Participants>
 </State>";
                 string stateFilePath = RosterSystem.GetUserDataFolder() + "\\DistributionListManagerState.xml";

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using AddInExpress;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Data.OleDb;
 using System.Data.SqlClient;

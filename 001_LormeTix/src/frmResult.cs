@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
 using DevComponents.AdvTree;
-using MySystemInfo;
 
 namespace LormeTix
 {

@@ -56,11 +56,32 @@ namespace MailStoreStandIn
         }
     }
 
-    /// <summary>One item of the store: named fields and attachments, kept in one XML file.</summary>
+    /// <summary>An attached file of an item, with its properties (DisplayName, MimeType, ContentID, Hidden, ...).</summary>
+    public class StoreAttachment
+    {
+        public string File;
+        public readonly Dictionary<string, string> Properties = new Dictionary<string, string>();
+
+        public string this[string name]
+        {
+            get { string v; return Properties.TryGetValue(name, out v) ? v : ""; }
+            set { Properties[name] = value ?? ""; }
+        }
+    }
+
+    /// <summary>A member of a distribution list.</summary>
+    public class StoreMember
+    {
+        public string Name;
+        public string Address;
+    }
+
+    /// <summary>One item of the store: named fields, attachments and list members, kept in one XML file.</summary>
     public class StoreItem
     {
         private readonly Dictionary<string, string> fields = new Dictionary<string, string>();
-        public readonly List<string> AttachmentFiles = new List<string>();
+        public readonly List<StoreAttachment> Attachments = new List<StoreAttachment>();
+        public readonly List<StoreMember> Members = new List<StoreMember>();
         public string FilePath;
 
         public StoreItem(string kind)
@@ -80,7 +101,16 @@ namespace MailStoreStandIn
             {
                 if (e.Name == "Attachment")
                 {
-                    item.AttachmentFiles.Add(e.Value);
+                    StoreAttachment a = new StoreAttachment { File = e.Value };
+                    foreach (XAttribute at in e.Attributes())
+                    {
+                        a[at.Name.LocalName] = at.Value;
+                    }
+                    item.Attachments.Add(a);
+                }
+                else if (e.Name == "Member")
+                {
+                    item.Members.Add(new StoreMember { Name = (string)e.Attribute("Name") ?? "", Address = (string)e.Attribute("Address") ?? "" });
                 }
                 else
                 {
@@ -115,39 +145,49 @@ namespace MailStoreStandIn
             return bool.TryParse(this[name], out b) ? b : defaultValue;
         }
 
-        /// <summary>Writes the item into a folder directory; the attachments are copied beside it.</summary>
+        /// <summary>Writes the item into a folder directory; the attachments are copied beside it.
+        /// An item that lived in another folder is moved: its old file and attachments go.</summary>
         public void SaveTo(string folderDir)
         {
             string file = Path.Combine(folderDir, EntryID + ".xml");
-            if (FilePath != null && FilePath != file && File.Exists(FilePath))
+            string oldFile = FilePath != null && Path.GetFullPath(FilePath) != Path.GetFullPath(file) ? FilePath : null;
+            string dir = Path.Combine(folderDir, EntryID + ".files");
+            foreach (StoreAttachment a in Attachments)
             {
-                File.Delete(FilePath);
-            }
-            List<string> stored = new List<string>();
-            foreach (string a in AttachmentFiles)
-            {
-                string dir = Path.Combine(folderDir, EntryID + ".files");
-                string target = Path.Combine(dir, Path.GetFileName(a));
-                if (Path.GetFullPath(a) != Path.GetFullPath(target))
+                string target = Path.Combine(dir, Path.GetFileName(a.File));
+                if (Path.GetFullPath(a.File) != Path.GetFullPath(target))
                 {
                     Directory.CreateDirectory(dir);
-                    File.Copy(a, target, true);
+                    File.Copy(a.File, target, true);
                 }
-                stored.Add(target);
+                a.File = target;
             }
-            AttachmentFiles.Clear();
-            AttachmentFiles.AddRange(stored);
             XElement root = new XElement(this["Kind"]);
             foreach (KeyValuePair<string, string> f in fields)
             {
                 if (f.Key != "Kind") root.Add(new XElement(f.Key, f.Value));
             }
-            foreach (string a in AttachmentFiles)
+            foreach (StoreMember m in Members)
             {
-                root.Add(new XElement("Attachment", a));
+                root.Add(new XElement("Member", new XAttribute("Name", m.Name ?? ""), new XAttribute("Address", m.Address ?? "")));
+            }
+            foreach (StoreAttachment a in Attachments)
+            {
+                XElement e = new XElement("Attachment", a.File);
+                foreach (KeyValuePair<string, string> p in a.Properties)
+                {
+                    e.Add(new XAttribute(p.Key, p.Value));
+                }
+                root.Add(e);
             }
             root.Save(file);
             FilePath = file;
+            if (oldFile != null && File.Exists(oldFile))
+            {
+                File.Delete(oldFile);
+                string oldDir = Path.Combine(Path.GetDirectoryName(oldFile), EntryID + ".files");
+                if (Directory.Exists(oldDir)) Directory.Delete(oldDir, true);
+            }
         }
 
         public void Save()

@@ -66,4 +66,24 @@ namespace LormeTix.Office1
         [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
         string RibbonID);
     }
+
+    /// <summary>
+    /// The ribbon that Office hands to the onLoad callback. Invalidate makes Office call every
+    /// getEnabled/getVisible callback again; InvalidateControl does it for one control.
+    /// </summary>
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4160)))]
+    [System.Runtime.InteropServices.GuidAttribute("000C03A7-0000-0000-C000-000000000046")]
+    [System.Runtime.InteropServices.ComImportAttribute()]
+    public interface IRibbonUI
+    {
+        [System.Runtime.InteropServices.DispIdAttribute(1)]
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        void Invalidate();
+
+        [System.Runtime.InteropServices.DispIdAttribute(2)]
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        void InvalidateControl([System.Runtime.InteropServices.InAttribute()]
+        [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
+        string ControlID);
+    }
 }
