@@ -291,7 +291,9 @@ namespace DevComponents.DotNetBar
                 menu.Checked = Checked;
                 if (hasSubItems)
                 {
+                    // Filled now too, so the menu item shows its arrow and opens on hover.
                     menu.DropDown = GetPopup();
+                    FillItems(mPopup.Items, SubItems, true, false);
                 }
                 else
                 {

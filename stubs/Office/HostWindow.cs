@@ -26,7 +26,7 @@ namespace ExcelStandIn
         private readonly ToolStripMenuItem mFileMenu = new ToolStripMenuItem("&File");
         private readonly ToolStripMenuItem mWindowMenu = new ToolStripMenuItem("&Window");
         private readonly FlowLayoutPanel mToolbars = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = true };
-        private readonly TabControl mRibbonTabs = new TabControl { Dock = DockStyle.Top, Height = 120, Visible = false };
+        private readonly TabControl mRibbonTabs = new TabControl { Dock = DockStyle.Top, Height = 150, Visible = false };
         private readonly TabControl mSheetTabs = new TabControl { Dock = DockStyle.Fill, Alignment = TabAlignment.Bottom };
         private readonly Label mStatus = new Label { Dock = DockStyle.Bottom, Height = 20, AutoEllipsis = true };
         private readonly Timer mRefreshTimer = new Timer { Interval = 150 };
@@ -39,7 +39,7 @@ namespace ExcelStandIn
         {
             mApp = application;
             Text = "Microsoft Excel";
-            Size = new Size(1000, 700);
+            Size = new Size(1270, 850);
 
             ToolStripMenuItem open = new ToolStripMenuItem("&Open...", null, (s, e) => OpenWorkbook());
             ToolStripMenuItem save = new ToolStripMenuItem("&Save", null, (s, e) => Guard(() => { if (mApp.ActiveWorkbook != null) mApp.ActiveWorkbook.Save(); }));
@@ -376,6 +376,7 @@ namespace ExcelStandIn
         private readonly Dictionary<string, object> mImages = new Dictionary<string, object>();
         private readonly List<KeyValuePair<XmlElement, Control>> mControls = new List<KeyValuePair<XmlElement, Control>>();
         private object mRibbonUI;
+        private readonly List<GroupBox> mGroups = new List<GroupBox>();
 
         public Ribbon(HostWindow window, string xml, object addIn)
         {
@@ -390,6 +391,7 @@ namespace ExcelStandIn
         {
             tabs.TabPages.Clear();
             mControls.Clear();
+            mGroups.Clear();
             XmlElement root = mDoc.DocumentElement;
             foreach (XmlElement tab in Elements(root, "tab"))
             {
@@ -397,8 +399,9 @@ namespace ExcelStandIn
                 FlowLayoutPanel groups = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
                 foreach (XmlElement group in Children(tab, "group"))
                 {
-                    GroupBox box = new GroupBox { Text = A(group, "label") ?? "", AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, Padding = new Padding(3, 3, 3, 3) };
-                    FlowLayoutPanel items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false };
+                    GroupBox box = new GroupBox { Text = A(group, "label") ?? "" };
+                    FlowLayoutPanel items = new FlowLayoutPanel { Location = new Point(4, 16), AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false };
+                    mGroups.Add(box);
                     foreach (XmlNode n in group.ChildNodes)
                     {
                         XmlElement e = n as XmlElement;
@@ -485,6 +488,12 @@ namespace ExcelStandIn
         public void Refresh()
         {
             foreach (KeyValuePair<XmlElement, Control> kv in mControls) Update(kv.Key, kv.Value);
+            // Each group is as wide as its buttons (Mono's GroupBox does not size itself to them).
+            foreach (GroupBox box in mGroups)
+            {
+                Size items = box.Controls[0].PreferredSize;
+                box.Size = new Size(Math.Max(items.Width + 8, 40), items.Height + 22);
+            }
         }
 
         private void RefreshControl(string id)
