@@ -29,7 +29,8 @@
 //   </Style>
 //  </Styles>
 //  <Worksheet ss:Name="Config" ss:Protected="1">          (tab name; ss:Protected="1" = sheet protected)
-//   <Table ss:DefaultColumnWidth="48" ss:DefaultRowHeight="12.75">   (points; both optional)
+//   <Table ss:DefaultColumnWidth="48" ss:DefaultRowHeight="12.75" ss:StyleID="s21">   (points; all optional;
+//                                                          StyleID = the format of the sheet's other cells)
 //    <Column ss:Index="2" ss:Span="3" ss:Width="120" ss:Hidden="1" ss:StyleID="s21"/>
 //                                                          (width in points; Span = this many more columns alike)
 //    <Row ss:Index="5" ss:Height="25.5" ss:Hidden="1" ss:StyleID="s21">   (Index optional: next row)
@@ -317,6 +318,7 @@ namespace ExcelStandIn
             string v;
             if ((v = Attr(table, "DefaultColumnWidth")) != null) d.DefaultColumnWidth = SheetData.PointsToWidth(double.Parse(v, CultureInfo.InvariantCulture));
             if ((v = Attr(table, "DefaultRowHeight")) != null) d.DefaultRowHeight = double.Parse(v, CultureInfo.InvariantCulture);
+            if ((v = Attr(table, "StyleID")) != null) d.DefaultStyle = resolve(v).Clone();
             int col = 0;
             foreach (XmlElement ce in table.SelectNodes("ss:Column", ns))
             {
@@ -536,17 +538,15 @@ namespace ExcelStandIn
             if (d.DefaultColumnWidth != 8.43) w.WriteAttributeString("ss", "DefaultColumnWidth", NsSS, Num(SheetData.WidthToPoints(d.DefaultColumnWidth)));
             if (d.DefaultRowHeight != 12.75) w.WriteAttributeString("ss", "DefaultRowHeight", NsSS, Num(d.DefaultRowHeight));
 
-            // A sheet whose own default format differs (e.g. all cells unlocked) writes it on every column.
-            string standardKey = CellStyle.CreateDefault().Key();
-            bool sheetDefault = d.DefaultStyle.Key() != standardKey;
+            // A sheet whose own default format differs (e.g. all cells unlocked) keeps it on its table.
+            if (d.DefaultStyle.Key() != CellStyle.CreateDefault().Key()) w.WriteAttributeString("ss", "StyleID", NsSS, idOf(d.DefaultStyle));
             int maxCol = 0;
             foreach (int c in d.Cols.Keys) maxCol = Math.Max(maxCol, c);
-            if (sheetDefault) maxCol = Limits.MaxCol;
             for (int c = 1; c <= maxCol; c++)
             {
                 LineInfo li;
                 d.Cols.TryGetValue(c, out li);
-                CellStyle cs = li != null && li.Style != null ? li.Style : (sheetDefault ? d.DefaultStyle : null);
+                CellStyle cs = li != null ? li.Style : null;
                 if (li == null && cs == null) continue;
                 w.WriteStartElement("", "Column", NsSS);
                 w.WriteAttributeString("ss", "Index", NsSS, c.ToString(CultureInfo.InvariantCulture));

@@ -180,7 +180,11 @@ namespace MailStoreStandIn
                 }
                 root.Add(e);
             }
-            root.Save(file);
+            // Line breaks are kept as written (a mail body's CRLF stays CRLF).
+            using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(file, new System.Xml.XmlWriterSettings { Indent = true, NewLineHandling = System.Xml.NewLineHandling.Entitize }))
+            {
+                root.Save(writer);
+            }
             FilePath = file;
             if (oldFile != null && File.Exists(oldFile))
             {
