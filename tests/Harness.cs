@@ -1,6 +1,10 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using LormeTix;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -45,6 +49,60 @@ namespace LormeTix.Tests
             File.Copy(Utils.GetInstallDIR() + "CooWire Template.xls", file, true);
             return app.Workbooks.Open(file, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                 Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+        }
+
+        /// <summary>The survey service stand-in, started once on a free port and named by the add-in's setting.</summary>
+        private static readonly Lazy<string> surveyService = new Lazy<string>(() =>
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            SurveyService.Service service = new SurveyService.Service(port);
+            service.Start();
+            new Thread(service.Run) { IsBackground = true }.Start();
+            return "http://127.0.0.1:" + port + "/";
+        });
+
+        public static string SurveyServiceURL()
+        {
+            Environment.SetEnvironmentVariable("LORMETIX_SURVEY_URL", surveyService.Value);
+            return surveyService.Value;
+        }
+
+        /// <summary>
+        /// A new survey workbook as New survey leaves it once the designer has saved: the template
+        /// copied and opened, a new survey identity, then the designer's save delegate with the
+        /// survey and its recipients (rows of e-mail, name, mode).
+        /// </summary>
+        public static Excel.Workbook NewSurvey(Connect connect, string folder, Servey survey, params string[][] members)
+        {
+            SurveyServiceURL();
+            Excel.Workbook workbook = OpenTemplateCopy((Excel.Application)Get(connect, "mobjExcelApplication"), folder);
+            SurveyMetaInfor meta = new SurveyMetaInfor(workbook);
+            meta.newSurvey();
+            Set(connect, "mWorkbookMetaInfor", meta);
+            Set(connect, "mobjServey", survey);
+            Call(connect, "InitSheet");
+
+            DataTable table = new DataTable();
+            foreach (string column in new string[] { "Status", "Email", "Name", "Mode" })
+            {
+                table.Columns.Add(column);
+            }
+            foreach (string[] member in members)
+            {
+                table.Rows.Add(Utils.GetMessage("Roster_Status_UnSent"), member[0], member[1], member[2]);
+            }
+            table.AcceptChanges();
+            typeof(Connect).Assembly.GetType("LormeTix.DataMemberTable").GetField("mdtMember").SetValue(null, table);
+            Call(connect, "DelegateSurveySave", survey);
+            return workbook;
+        }
+
+        public static string NewFolder()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "lormetix-" + Guid.NewGuid().ToString("N"))).FullName;
         }
 
         public static Excel.Worksheet ByCode(Excel.Workbook workbook, string codeName)
