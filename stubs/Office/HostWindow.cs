@@ -581,7 +581,7 @@ namespace ExcelStandIn
             try { return m.Invoke(mAddIn, args); }
             catch (TargetInvocationException ex)
             {
-                Console.Error.WriteLine("Ribbon callback " + m.Name + " failed: " + ex.InnerException);
+                Console.Error.WriteLine("Ribbon callback " + m.Name + " failed: " + ex.InnerException.Message);
                 return null;
             }
         }
