@@ -83,6 +83,17 @@ namespace DevComponents.Editors
             get { return (int)base.Value; }
             set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
         }
+
+        /// <summary>
+        /// Text set by code; what the user types afterwards still counts, as in DotNetBar (Mono's
+        /// up-down box leaves its "changing text" flag set when the text was already the same,
+        /// and then ignores the user's next edit).
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = value; ChangingText = false; }
+        }
     }
 }
 

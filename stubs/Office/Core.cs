@@ -385,9 +385,13 @@ namespace Microsoft.Office.Core
                 else
                 {
                     addIn.OnDisconnection(ext_DisconnectMode.ext_dm_UserClosed, ref custom);
+                    if (Disconnected != null) Disconnected(addIn);
                 }
             }
         }
+
+        /// <summary>Raised with the add-in object when Connect turns it off; the host window then removes its ribbon, as Excel does.</summary>
+        internal static event Action<object> Disconnected;
 
         /// <summary>Marks the add-in as connected without calling it (the start program calls OnConnection itself).</summary>
         public void SetConnected(bool connected) { mConnect = connected; }

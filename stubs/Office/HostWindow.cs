@@ -62,6 +62,7 @@ namespace ExcelStandIn
             mRefreshTimer.Tick += (s, e) => { mRefreshTimer.Stop(); RefreshAll(); };
             mApp.Changed += (s, e) => ScheduleRefresh();
             mApp.CommandBars.Changed += (s, e) => ScheduleRefresh();
+            COMAddIn.Disconnected += RemoveRibbon;
             RefreshAll();
         }
 
@@ -85,6 +86,15 @@ namespace ExcelStandIn
             mRibbon = new Ribbon(this, customUiXml, addIn);
             mRibbonTabs.Visible = true;
             mRibbon.Build(mRibbonTabs);
+        }
+
+        /// <summary>A disconnected add-in's ribbon goes away.</summary>
+        private void RemoveRibbon(object addIn)
+        {
+            if (mRibbon == null || !mRibbon.IsOf(addIn)) return;
+            mRibbon = null;
+            mRibbonTabs.TabPages.Clear();
+            mRibbonTabs.Visible = false;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
@@ -384,6 +394,8 @@ namespace ExcelStandIn
             mAddIn = addIn;
             mDoc.LoadXml(xml);
         }
+
+        public bool IsOf(object addIn) { return ReferenceEquals(mAddIn, addIn); }
 
         private static string A(XmlElement e, string name) { string v = e.GetAttribute(name); return v.Length == 0 ? null : v; }
 
