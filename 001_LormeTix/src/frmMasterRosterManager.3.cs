@@ -483,9 +483,10 @@ namespace LormeTix
                 frmDistribution f = new frmDistribution();
                 string distributionName = f.ShowEditDistribution(advDistribution.SelectedNode.Text);
                 // A rename that differs only in letter case is ignored, as are blank names. Only
-                // the node text changes here; the save below persists it.
+                // the list's row and node text change here; the save below persists it.
                 if (distributionName != null && distributionName.Trim().Length > 0 && !string.Equals(distributionName, advDistribution.SelectedNode.Text, StringComparison.CurrentCultureIgnoreCase))
                 {
+                    UpdateRowInDistribution(GetDistributionListById(advDistribution.SelectedNode.TagString), distributionName);
                     advDistribution.SelectedNode.Text = distributionName;
                     SaveDistributionListByOrder();
                 }

@@ -1419,7 +1419,8 @@ namespace DevComponents.AdvTree
                         Invalidate();
                     }
                 }
-                base.OnMouseDown(e);
+                // A press on the column header belongs to the header: it is not raised as the
+                // tree's MouseDown, so a form that starts a drag there does not swallow the click.
                 return;
             }
 
