@@ -863,7 +863,7 @@ namespace LormeTix
         /// <summary>The product's mark for what is sent, without its picture, which lives in the install folder and would not reach a recipient.</summary>
         private static string GetLogoHtml()
         {
-            string logo = GetMessage("Email_Body_BelraTec_Logo").Replace("GetInstallDIR()", GetInstallDIR());
+            string logo = GetMessage("Email_Body_CooWire_Logo").Replace("GetInstallDIR()", GetInstallDIR());
             return Regex.Replace(logo, "<\\s*img[^>]*>", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
         }
 

@@ -536,8 +536,8 @@ namespace LormeTix
 			// 
 			// bindingSourceRoster
 			// 
-			this.bindingSourceRoster.DataMember = "dtMember";
 			this.bindingSourceRoster.DataSource = this.myDataSet;
+			this.bindingSourceRoster.DataMember = "dtMember";
 			// 
 			// myDataSet
 			// 
