@@ -28,7 +28,7 @@ namespace LormeTix
 
             this.labelXEmail.Location = new Point(12, 14);
             this.labelXEmail.Size = new Size(70, 20);
-            this.labelXEmail.Text = Utils.GetMessage("MT_0044");
+            this.labelXEmail.Text = Utils.GetMessage("MT_0043");
             this.labelXEmail.Name = "labelXEmail";
 
             this.textBoxXEmail.Location = new Point(86, 14);
