@@ -59,9 +59,6 @@ namespace LormeTix
 		{
 			pCurrentWin =this;
 			InitializeComponent();
-			// The designer names the roster table before its DataSet holds it (the table is added
-			// at EndInit), and Mono's BindingSource drops such a DataMember, so it is named again.
-			bindingSourceRoster.DataMember = "dtMember";
 
 			// The HTML editor is wired here rather than in the designer. Any change to the
 			// announcement body marks the survey as needing a save.
