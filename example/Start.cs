@@ -15,6 +15,8 @@ namespace LormeTixStart
         [STAThread]
         public static void Main(string[] args)
         {
+            // Windows always has the user's Templates folder, where the add-in writes its previews.
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Templates));
             Excel.Application app = new Excel.Application();
             app.Version = args.Length > 0 ? args[0] : "12.0";
             LormeTix.Connect connect = new LormeTix.Connect();
