@@ -1051,9 +1051,16 @@ namespace DevComponents.AdvTree
         // The width taken before the text of cell 0: indent, expand button, image.
         private int FirstCellLead(Node node)
         {
-            int x = node.Level * Indent + Indent;
+            int x = node.Level * Indent + ExpandSlot;
             if (node.Image != null) x += ImageSize(node.Image).Width + 3;
             return x;
+        }
+
+        // The room left for the expand button before a node's image and text (none when
+        // ExpandWidth is 0, as for a flat list).
+        private int ExpandSlot
+        {
+            get { return ExpandWidth > 0 ? Indent : 2; }
         }
 
         private Size ImageSize(Image image)
@@ -1119,6 +1126,12 @@ namespace DevComponents.AdvTree
         protected override void OnFontChanged(EventArgs e)
         {
             base.OnFontChanged(e);
+            LayoutChanged();
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
             LayoutChanged();
         }
 
@@ -1329,7 +1342,7 @@ namespace DevComponents.AdvTree
                 int tx = r.X + 3;
                 if (c == 0)
                 {
-                    tx = r.X + node.Level * Indent + Indent;
+                    tx = r.X + node.Level * Indent + ExpandSlot;
                     if (node.Image != null)
                     {
                         Size s = ImageSize(node.Image);

@@ -476,7 +476,14 @@ namespace DevComponents.DotNetBar
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            mStrip.Font = Font;
             RefreshItems();
+        }
+
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            mStrip.Font = Font;
         }
 
         // The items are built when the bar is shown (their settings are all made by then), and

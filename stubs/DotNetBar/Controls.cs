@@ -432,6 +432,20 @@ namespace DevComponents.DotNetBar
             }
         }
 
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            mStrip.Font = Font;
+            UpdatePanels();
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            mStrip.Font = Font;
+            UpdatePanels();
+        }
+
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);

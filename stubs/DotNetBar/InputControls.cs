@@ -252,9 +252,17 @@ namespace DevComponents.DotNetBar.Controls
         /// <summary>Opens the drop-down tree under the box.</summary>
         public void ShowDropDown()
         {
-            mHost.Size = new Size(Math.Max(DropDownWidth, Width), DropDownHeight);
-            mTree.Size = mHost.Size;
+            Size size = new Size(Math.Max(DropDownWidth, Width), DropDownHeight);
+            mTree.Font = Font;
+            mDropDown.AutoSize = false;
+            mDropDown.Size = size;
+            mHost.Size = size;
+            mTree.Size = size;
             mDropDown.Show(this, new Point(0, Height));
+            // The host may place the tree off its item; it fills the drop-down.
+            mTree.Bounds = new Rectangle(Point.Empty, size);
+            mTree.RecalcLayout();
+            if (mTree.SelectedNode != null) mTree.SelectedNode.EnsureVisible();
             mTree.Focus();
         }
 
@@ -312,7 +320,15 @@ namespace DevComponents.DotNetBar.Controls
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing) mDropDown.Dispose();
+            if (disposing)
+            {
+                // The host and the tree are disposed here, so that no finalizer disposes them later.
+                if (mDropDown.Visible) mDropDown.Close();
+                mDropDown.Items.Clear();
+                mHost.Dispose();
+                mTree.Dispose();
+                mDropDown.Dispose();
+            }
             base.Dispose(disposing);
         }
     }
