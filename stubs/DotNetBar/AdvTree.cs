@@ -1,7 +1,6 @@
 // Stand-in for DevComponents AdvTree (namespace DevComponents.AdvTree): the tree with columns
-// (AdvTree, Node, Cell, ColumnHeader, NodeCollection, the event arguments and delegates), and the
-// NodeSuperTooltipProvider that shows a SuperTooltip over a node. The tree is drawn by this
-// control itself: rows of nodes with their cells under the columns, expand buttons, selection
+// (AdvTree, Node, Cell, ColumnHeader, NodeCollection, the event arguments and delegates). The tree
+// is drawn by this control itself: rows of nodes with their cells under the columns, expand buttons, selection
 // (single or multiple), keyboard, sorting, node drag and drop inside the tree, and the events the
 // forms handle.
 using System;
@@ -643,42 +642,6 @@ namespace DevComponents.AdvTree
         internal void AddSilently(Node node)
         {
             if (!Contains(node)) base.InsertItem(Count, node);
-        }
-    }
-
-    /// <summary>Shows a SuperTooltip beside a node of a tree: SetSuperTooltip(provider, info) gives
-    /// the content, Show() shows it.</summary>
-    public class NodeSuperTooltipProvider : ISuperTooltipInfoProvider
-    {
-        private readonly Node mNode;
-        private SuperTooltip mTooltip;
-        private SuperTooltipInfo mInfo;
-
-        public NodeSuperTooltipProvider(Node node)
-        {
-            mNode = node;
-        }
-
-        public Node Node { get { return mNode; } }
-
-        void ISuperTooltipInfoProvider.AttachTooltip(SuperTooltip tooltip, SuperTooltipInfo info)
-        {
-            mTooltip = tooltip;
-            mInfo = info;
-        }
-
-        public void Show()
-        {
-            AdvTree tree = mNode.TreeControl;
-            if (mTooltip == null || mInfo == null || tree == null) return;
-            Rectangle r = tree.GetNodeBounds(mNode);
-            Point p = tree.PointToClient(Cursor.Position);
-            mTooltip.ShowTooltip(mInfo, tree, new Point(p.X + 12, r.IsEmpty ? p.Y + 16 : r.Bottom + 2));
-        }
-
-        public void Hide()
-        {
-            if (mTooltip != null) mTooltip.HideTooltip();
         }
     }
 

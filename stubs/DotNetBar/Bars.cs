@@ -581,11 +581,13 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    /// <summary>Something that is not a control and shows a super tooltip itself when asked (a tree
-    /// node): SetSuperTooltip hands it the tooltip and the content.</summary>
+    /// <summary>Something that is not a control (a tree node) and asks for its super tooltip: the
+    /// tooltip shows over ComponentRectangle (screen coordinates) on DisplayTooltip.</summary>
     public interface ISuperTooltipInfoProvider
     {
-        void AttachTooltip(SuperTooltip tooltip, SuperTooltipInfo info);
+        Rectangle ComponentRectangle { get; }
+        event EventHandler DisplayTooltip;
+        event EventHandler HideTooltip;
     }
 
     /// <summary>Rich tooltips, shown here as Windows Forms tooltips with the header as title.</summary>
@@ -617,7 +619,16 @@ namespace DevComponents.DotNetBar
                 return;
             }
             ISuperTooltipInfoProvider provider = target as ISuperTooltipInfoProvider;
-            if (provider != null) provider.AttachTooltip(this, info);
+            if (provider != null && info != null)
+            {
+                provider.DisplayTooltip += (s, e) =>
+                {
+                    Rectangle r = provider.ComponentRectangle;
+                    Form form = Form.ActiveForm;
+                    if (form != null) ShowTooltip(info, form, form.PointToClient(new Point(r.Left + 12, r.Bottom + 2)));
+                };
+                provider.HideTooltip += (s, e) => HideTooltip();
+            }
         }
 
         /// <summary>Shows a tooltip text at a point of a control (used by providers).</summary>
