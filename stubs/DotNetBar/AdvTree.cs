@@ -1,7 +1,6 @@
 // Stand-in for DevComponents AdvTree (namespace DevComponents.AdvTree): the tree with columns
-// (AdvTree, Node, Cell, ColumnHeader, NodeCollection, the event arguments and delegates), and the
-// NodeSuperTooltipProvider that shows a SuperTooltip over a node. The tree is drawn by this
-// control itself: rows of nodes with their cells under the columns, expand buttons, selection
+// (AdvTree, Node, Cell, ColumnHeader, NodeCollection, the event arguments and delegates). The tree
+// is drawn by this control itself: rows of nodes with their cells under the columns, expand buttons, selection
 // (single or multiple), keyboard, sorting, node drag and drop inside the tree, and the events the
 // forms handle.
 using System;
@@ -646,42 +645,6 @@ namespace DevComponents.AdvTree
         }
     }
 
-    /// <summary>Shows a SuperTooltip beside a node of a tree: SetSuperTooltip(provider, info) gives
-    /// the content, Show() shows it.</summary>
-    public class NodeSuperTooltipProvider : ISuperTooltipInfoProvider
-    {
-        private readonly Node mNode;
-        private SuperTooltip mTooltip;
-        private SuperTooltipInfo mInfo;
-
-        public NodeSuperTooltipProvider(Node node)
-        {
-            mNode = node;
-        }
-
-        public Node Node { get { return mNode; } }
-
-        void ISuperTooltipInfoProvider.AttachTooltip(SuperTooltip tooltip, SuperTooltipInfo info)
-        {
-            mTooltip = tooltip;
-            mInfo = info;
-        }
-
-        public void Show()
-        {
-            AdvTree tree = mNode.TreeControl;
-            if (mTooltip == null || mInfo == null || tree == null) return;
-            Rectangle r = tree.GetNodeBounds(mNode);
-            Point p = tree.PointToClient(Cursor.Position);
-            mTooltip.ShowTooltip(mInfo, tree, new Point(p.X + 12, r.IsEmpty ? p.Y + 16 : r.Bottom + 2));
-        }
-
-        public void Hide()
-        {
-            if (mTooltip != null) mTooltip.HideTooltip();
-        }
-    }
-
     /// <summary>The tree control.</summary>
     public class AdvTree : Control, ISupportInitialize
     {
@@ -1051,9 +1014,16 @@ namespace DevComponents.AdvTree
         // The width taken before the text of cell 0: indent, expand button, image.
         private int FirstCellLead(Node node)
         {
-            int x = node.Level * Indent + Indent;
+            int x = node.Level * Indent + ExpandSlot;
             if (node.Image != null) x += ImageSize(node.Image).Width + 3;
             return x;
+        }
+
+        // The room left for the expand button before a node's image and text (none when
+        // ExpandWidth is 0, as for a flat list).
+        private int ExpandSlot
+        {
+            get { return ExpandWidth > 0 ? Indent : 2; }
         }
 
         private Size ImageSize(Image image)
@@ -1119,6 +1089,12 @@ namespace DevComponents.AdvTree
         protected override void OnFontChanged(EventArgs e)
         {
             base.OnFontChanged(e);
+            LayoutChanged();
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
             LayoutChanged();
         }
 
@@ -1329,7 +1305,7 @@ namespace DevComponents.AdvTree
                 int tx = r.X + 3;
                 if (c == 0)
                 {
-                    tx = r.X + node.Level * Indent + Indent;
+                    tx = r.X + node.Level * Indent + ExpandSlot;
                     if (node.Image != null)
                     {
                         Size s = ImageSize(node.Image);
@@ -1419,7 +1395,8 @@ namespace DevComponents.AdvTree
                         Invalidate();
                     }
                 }
-                base.OnMouseDown(e);
+                // A press on the column header belongs to the header: it is not raised as the
+                // tree's MouseDown, so a form that starts a drag there does not swallow the click.
                 return;
             }
 
