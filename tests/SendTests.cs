@@ -43,9 +43,11 @@ namespace LormeTix.Tests
             {
                 using (TempMailStore store = new TempMailStore())
                 {
-                    // Outlook mode, the send log off (frmResult would wait for a click), a reply address set.
+                    // Outlook mode, no pause between mails, the send log off (frmResult would wait
+                    // for a click), a reply address set.
                     EasyRosterLinkConfig config = new EasyRosterLinkConfig();
                     config.SetConfigValue(EasyRosterLinkConfig.ConfigItem.MailMode, "0");
+                    config.SetConfigValue(EasyRosterLinkConfig.ConfigItem.SendingInterval, "0");
                     config.SetConfigValue(EasyRosterLinkConfig.ConfigItem.SendLog, "0");
                     config.SetConfigValue(EasyRosterLinkConfig.ConfigItem.ReplyEmail, "organizer@example.org");
                     config.Save();

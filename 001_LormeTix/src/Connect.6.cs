@@ -173,10 +173,10 @@ namespace LormeTix
                         // two-character text backslash-zero, not a NUL character.
                         dicSuccess.Add((int)rowIndex[i], Name + "\\0" + oldEmail + "\\0" + range.Value2);
 
-                        // This pause runs only after a row is sent successfully. Its j-th pass
-                        // sleeps j seconds, so an interval of 3 waits 1 + 2 + 3 = 6 seconds in
-                        // all. Cancellation is checked before each sleep, which ends the wait
-                        // early, and the next row's check then stops the whole run.
+                        // This pause runs only after a row is sent successfully: one second per
+                        // pass, so an interval of 3 waits 3 seconds. Cancellation is checked
+                        // before each sleep, which ends the wait early, and the next row's check
+                        // then stops the whole run.
                         for (int j = 1; j <= intervalMilliSec; j++)
                         {
                             if (backgroundWorker.CancellationPending)
@@ -184,7 +184,7 @@ namespace LormeTix
                                 break;
                             }
 
-                            Thread.Sleep(j * 1000);
+                            Thread.Sleep(1000);
                         }
                     }
                     catch (System.Exception ex)
