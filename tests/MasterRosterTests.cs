@@ -145,7 +145,8 @@ namespace LormeTix.Tests
         public void MembersImportedIntoListsSurviveReopening()
         {
             string text = Path.Combine(folder, "members.txt");
-            File.WriteAllText(text, "alice@example.com\r\n");
+            // Lines may end in CR LF or, as files made on this system do, in LF alone.
+            File.WriteAllText(text, "alice@example.com\r\nerin@example.com\nfrank@example.com\n");
             string excel = Path.Combine(folder, "members.xls");
             File.WriteAllText(excel,
                 "<?xml version=\"1.0\"?><Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">" +
@@ -168,10 +169,34 @@ namespace LormeTix.Tests
 
             form = Open();
             Assert.Equal(new[] { "", teamA, teamB }, Lists(form).Nodes.Cast<Node>().Select(n => n.TagString).ToArray());
-            Assert.Equal(new[] { "alice@example.com" }, Members(form, teamA));
+            Assert.Equal(new[] { "alice@example.com", "erin@example.com", "frank@example.com" }, Members(form, teamA));
             Assert.Equal(new[] { "bob@example.com", "carol@example.com" }, Members(form, teamB));
             DataRow carol = ((DataSet)Harness.Get(form, "mdsDistributionAndRoster")).Tables["Member"].Select("Email='carol@example.com'")[0];
             Assert.Equal("Carol Smith", carol["Name"]);
+            form.Close();
+            form.Dispose();
+        }
+
+        [Fact]
+        public void DeletingAListKeepsItsMembersInOtherLists()
+        {
+            string text = Path.Combine(folder, "members.txt");
+            File.WriteAllText(text, "bob@example.com\n");
+            frmMasterRosterManager form = Open();
+            NewList(form, "Team A");
+            NewList(form, "Temp List");
+            string teamA = List(form, "Team A").TagString;
+            Import(form, Read("GetUserListFromFile", text), teamA);
+            Import(form, Read("GetUserListFromFile", text), List(form, "Temp List").TagString);
+
+            Lists(form).SelectedNode = List(form, "Temp List");
+            Answer(form, () => Harness.Call(form, "biDistributionListDelete_Click", null, EventArgs.Empty), f => f.DialogResult = DialogResult.Yes);
+            form.Close();
+            form.Dispose();
+
+            form = Open();
+            Assert.Null(List(form, "Temp List"));
+            Assert.Equal(new[] { "bob@example.com" }, Members(form, teamA));
             form.Close();
             form.Dispose();
         }

@@ -71,7 +71,7 @@ namespace LormeTix
 		{
 			// Images are loaded from the Resources folder next to the add-in assembly, using the
 			// image id as the file name.
-			return new System.Drawing.Bitmap(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location)+ "\\Resources\\" + imageId);
+			return new System.Drawing.Bitmap(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "Resources", imageId));
 		}
 		/// <summary>
 		/// Each ribbon handler only starts a 100 ms one-shot timer, so the real work runs after the

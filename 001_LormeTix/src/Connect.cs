@@ -265,6 +265,17 @@ namespace LormeTix
                 // is not cancelled or awaited.
                 mThreadingManager = null;
                 mSendReplyResultManager = null;
+
+                // The application events of OnStartupComplete are released, so a disconnected
+                // add-in handles no more workbooks.
+                if (mobjExcelApplication != null)
+                {
+                    mobjExcelApplication.WorkbookOpen -= new Excel.AppEvents_WorkbookOpenEventHandler(olApplication_WorkbookOpenEventHandler);
+                    mobjExcelApplication.WorkbookActivate -= new Excel.AppEvents_WorkbookActivateEventHandler(olApplication_WorkbookActivateEventHandler);
+                    mobjExcelApplication.WorkbookBeforeClose -= new Excel.AppEvents_WorkbookBeforeCloseEventHandler(olApplication_WorkbookBeforeCloseEventHandler);
+                    mobjExcelApplication.SheetCalculate -= new Excel.AppEvents_SheetCalculateEventHandler(olApplication_SheetCalculate);
+                    mobjExcelApplication.SheetFollowHyperlink -= new Excel.AppEvents_SheetFollowHyperlinkEventHandler(Workbook_SheetFollowHyperlink);
+                }
      
 
                 #endregion

@@ -44,9 +44,8 @@ namespace LormeTix
             {
                 string sText = System.IO.File.ReadAllText(astrFileName);
 
-                // Line breaks split only as CR LF pairs. A bare LF stays inside a token, and that
-                // token must then pass IsValidEmail as a whole.
-                arrContacts = sText.Split(new string[] { " ", ",", ";", "\"", "\r\n", "[", "]", "\t" }, StringSplitOptions.RemoveEmptyEntries);
+                // Line breaks split as CR LF pairs or as a bare LF.
+                arrContacts = sText.Split(new string[] { " ", ",", ";", "\"", "\r\n", "\n", "[", "]", "\t" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string sContact in arrContacts)
                 {
                     if (Utils.IsValidEmail(sContact))

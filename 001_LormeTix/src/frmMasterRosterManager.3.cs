@@ -508,24 +508,11 @@ namespace LormeTix
                     DataTable dtDistribution = mdsDistributionAndRoster.Tables["Distribution"];
                     DataTable dtDistributionLink = mdsDistributionAndRoster.Tables["DistributionLink"];
                     DataTable dtRosterAndDistributionLink = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                    // The member IDs are collected while their links to this list are deleted.
+                    // Only the links to this list are deleted; its members keep their other lists.
                     DataRow[] drs = dtDistributionLink.Select("ParentID='" + advDistribution.SelectedNode.TagString + "'");
-                    ArrayList al = new ArrayList();
                     foreach (DataRow dr in drs)
                     {
-                        al.Add(dr["ChildID"].ToString());
                         dr.Delete();
-                    }
-                    // Every other link of those members is deleted too. A participant in the
-                    // deleted list loses all its list memberships, not just this one. Select skips
-                    // rows already marked Deleted.
-                    foreach (string id in al)
-                    {
-                        drs = dtDistributionLink.Select("ChildID='" + id + "'");
-                        foreach (DataRow dr in drs)
-                        {
-                            dr.Delete();
-                        }
                     }
 
                     DeleteRosterAndDistributionViewByDistributionID(advDistribution.SelectedNode.TagString);
