@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
 using System.Windows.Forms;
@@ -91,6 +92,28 @@ namespace LormeTix.Tests
                 Assert.Equal("Email", Harness.Text(data, "D6"));
                 Assert.Equal(time.ToString("g"), DateTime.FromOADate(Convert.ToDouble(Harness.Text(data, "F3"))).ToString("g"));
                 Assert.Equal("", Harness.Text(data, "F5"));
+            }
+        }
+
+        [Fact]
+        public void NewestReplyOfARecipientIsKept()
+        {
+            using (TempMailStore store = new TempMailStore())
+            {
+                Connect connect = StartupTests.Start("12.0");
+                Servey survey = SurveyServiceTests.LunchSurvey();
+                Excel.Workbook workbook = Harness.NewSurvey(connect, Harness.NewFolder(), survey, SurveyServiceTests.Members);
+                string id = new SurveyMetaInfor(workbook).SurveyID;
+
+                // Ann answers online, then by mail a minute later; the mail is read first, the older online answer after it.
+                WebClient web = new WebClient();
+                web.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                web.UploadString(Harness.SurveyServiceURL() + "SendReply", "ExcelID=" + id + "&MemberEmail=ann%40example.org&" + Utils.CreateMd5("Colour") + "=Green");
+                store.PutMail("Inbox/BelraTec Log", "ann@example.org", Reply(survey, id, "Red", "a", "1"), DateTime.Now.AddMinutes(1));
+
+                RunWorker(connect, "PrecessReply");
+
+                Assert.Equal("Red", SurveyServiceTests.Answer(Harness.ByCode(workbook, "ERL_DATA"), "ann@example.org", "Colour", null));
             }
         }
     }

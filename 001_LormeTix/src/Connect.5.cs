@@ -186,8 +186,8 @@ namespace LormeTix
                     //check response time
                     string repTime = xmlSurvey.SelectSingleNode("CreateDate").InnerText;
                     // CreateDate is parsed with invariant culture and converted to local time. The
-                    // previous stored time below is parsed with the current culture, because it
-                    // was written with CurrentInfo.
+                    // previous stored time below is the Excel date that the cell made of the text
+                    // written with CurrentInfo.
                     DateTime localTime = Convert.ToDateTime(repTime, DateTimeFormatInfo.InvariantInfo);
                     localTime = localTime.ToLocalTime();
 
@@ -204,7 +204,7 @@ namespace LormeTix
                     {
                         try
                         {
-                            DateTime oldDate = Convert.ToDateTime(oldTime);
+                            DateTime oldDate = rng.Value2 is double ? DateTime.FromOADate((double)rng.Value2) : Convert.ToDateTime(oldTime);
                             if (localTime < oldDate)
                             {
                                 canUpdate = false;

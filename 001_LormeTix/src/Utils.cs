@@ -1039,7 +1039,8 @@ namespace LormeTix
             int port = ToInt(config.GetConfigValue(EasyRosterLinkConfig.ConfigItem.Port), 25);
             bool ssl = config.GetConfigValue(EasyRosterLinkConfig.ConfigItem.SSL) == "1";
             bool authentication = config.GetConfigValue(EasyRosterLinkConfig.ConfigItem.Authentication) != "0";
-            string user = config.GetConfigValue(EasyRosterLinkConfig.ConfigItem.SMTPUser).Trim();
+            // Without a login the mail goes out from the reply address of the settings.
+            string user = authentication ? config.GetConfigValue(EasyRosterLinkConfig.ConfigItem.SMTPUser).Trim() : (replyEmail ?? "");
             string password = config.GetConfigValue(EasyRosterLinkConfig.ConfigItem.SMTPPassword);
             if (server.ToLower().EndsWith("aol.com"))
             {
