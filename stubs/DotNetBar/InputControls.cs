@@ -191,7 +191,7 @@ namespace DevComponents.DotNetBar.Controls
     public class ComboTree : Control
     {
         private readonly global::DevComponents.AdvTree.AdvTree mTree;
-        private readonly ToolStripDropDown mDropDown;
+        private readonly DropDown mDropDown;
         private readonly ToolStripControlHost mHost;
         private bool mHot;
 
@@ -202,16 +202,25 @@ namespace DevComponents.DotNetBar.Controls
             mTree = new global::DevComponents.AdvTree.AdvTree();
             mTree.BorderStyle = BorderStyle.None;
             mTree.AfterNodeSelect += Tree_AfterNodeSelect;
-            mTree.NodeClick += delegate { mDropDown.Close(); };
-            mTree.KeyDown += delegate (object s, KeyEventArgs e) { if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape) mDropDown.Close(); };
+            mTree.NodeClick += delegate { mDropDown.Dismiss(); Focus(); };
+            mTree.KeyDown += delegate (object s, KeyEventArgs e) { if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape) { mDropDown.Dismiss(); Focus(); } };
             mHost = new ToolStripControlHost(mTree);
             mHost.AutoSize = false;
             mHost.Margin = Padding.Empty;
             mHost.Padding = Padding.Empty;
-            mDropDown = new ToolStripDropDown();
+            mDropDown = new DropDown();
             mDropDown.Padding = Padding.Empty;
             mDropDown.Items.Add(mHost);
             Height = 21;
+        }
+
+        /// <summary>
+        /// The drop-down, closed as Escape closes it: Mono keeps the keyboard (and the next click) for a
+        /// shown drop-down until it is dismissed so, and Close alone leaves them with the hidden one.
+        /// </summary>
+        private sealed class DropDown : ToolStripDropDown
+        {
+            public void Dismiss() { if (!ProcessDialogKey(Keys.Escape)) Close(); }
         }
 
         public global::DevComponents.AdvTree.AdvTree AdvTree { get { return mTree; } }
