@@ -250,6 +250,9 @@ namespace ExcelStandIn
                 Excel.Workbook wb = mApp.ActiveWorkbook;
                 Text = wb == null ? "Microsoft Excel" : "Microsoft Excel - " + wb.Name;
                 mSheetTabs.SuspendLayout();
+                // Focus in a sheet's grid goes to the tabs first: else Mono, moving it on as each page
+                // goes, asks the tabs for a selected page that is already gone.
+                if (mSheetTabs.Contains(ActiveControl)) ActiveControl = mSheetTabs;
                 mSheetTabs.TabPages.Clear();
                 mStatus.Text = "";
                 if (wb == null) return;
