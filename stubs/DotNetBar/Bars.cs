@@ -77,6 +77,9 @@ namespace DevComponents.DotNetBar
         private void OnChanged()
         {
             if (Changed != null) Changed(this, EventArgs.Empty);
+            // An item on a bar shows whether it has sub-items, so the bar that shows it builds again.
+            Bar bar = mOwnerItem != null && mOwnerItem.View != null && mOwnerItem.View.Owner != null ? mOwnerItem.View.Owner.Parent as Bar : null;
+            if (bar != null) bar.RecalcLayout();
         }
     }
 
@@ -303,6 +306,8 @@ namespace DevComponents.DotNetBar
             }
             else if (hasSubItems && ShowSubItems)
             {
+                // Filled now too: Mono opens the drop-down of a bar's button only when it has items.
+                FillItems(GetPopup().Items, SubItems, true, false);
                 if (AutoExpandOnClick)
                 {
                     ToolStripDropDownButton drop = new ToolStripDropDownButton();
