@@ -204,7 +204,7 @@ namespace LormeTix
                     {
                         try
                         {
-                            DateTime oldDate = rng.Value2 is double ? DateTime.FromOADate((double)rng.Value2) : Convert.ToDateTime(oldTime);
+                            DateTime oldDate = rng.Value2 is double oldSerial ? DateTime.FromOADate(oldSerial) : Convert.ToDateTime(oldTime);
                             if (localTime < oldDate)
                             {
                                 canUpdate = false;
