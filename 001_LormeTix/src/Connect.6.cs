@@ -169,9 +169,9 @@ namespace LormeTix
                         Utils.SetRangeVaule2(range, System.DateTime.Now.ToString(DateTimeFormatInfo.CurrentInfo));
                         // Keys are worksheet row numbers. A row number repeated in rowIndex would
                         // throw here and drop into the failure branch, where Add can throw again.
-                        // The value joins name, address and the stamped time with the literal
-                        // two-character text backslash-zero, not a NUL character.
-                        dicSuccess.Add((int)rowIndex[i], Name + "\\0" + oldEmail + "\\0" + range.Value2);
+                        // The value joins name, address and the stamped time as the cell shows it
+                        // with the literal two-character text backslash-zero, not a NUL character.
+                        dicSuccess.Add((int)rowIndex[i], Name + "\\0" + oldEmail + "\\0" + range.Text);
 
                         // This pause runs only after a row is sent successfully: one second per
                         // pass, so an interval of 3 waits 3 seconds. Cancellation is checked
