@@ -169,7 +169,7 @@ namespace LormeTix
                         Utils.SetRangeVaule2(range, System.DateTime.Now.ToString(DateTimeFormatInfo.CurrentInfo));
                         // Keys are worksheet row numbers. A row number repeated in rowIndex would
                         // throw here and drop into the failure branch, where Add can throw again.
-                        // The value joins name, address and the stamped time as the cell shows it
+                        // The value joins name, address and the stamped time (as the cell shows it)
                         // with the literal two-character text backslash-zero, not a NUL character.
                         dicSuccess.Add((int)rowIndex[i], Name + "\\0" + oldEmail + "\\0" + range.Text);
 
