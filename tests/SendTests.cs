@@ -79,9 +79,9 @@ namespace LormeTix.Tests
                     Assert.Contains("3. Guests", ann);
                     Assert.Contains("[", ann);
                     Assert.Contains("ExcelID=" + id, ann);
-                    Assert.Contains(Harness.SurveyServiceURL() + "JoinSurvey?ExcelID=" + id + "&amp;MemberEmail=ann@example.org", ann);
+                    Assert.Contains(Harness.SurveyServiceURL() + "JoinSurvey?ExcelID=" + id + "&amp;MemberEmail=ann%40example.org", ann);
                     // ...one who answers on the web form the link alone; both carry the mark while not activated.
-                    Assert.Contains("JoinSurvey?ExcelID=" + id + "&amp;MemberEmail=bob@example.org", bob);
+                    Assert.Contains("JoinSurvey?ExcelID=" + id + "&amp;MemberEmail=bob%40example.org", bob);
                     Assert.DoesNotContain("1. Colour", bob);
                     Assert.Contains("Sent with LormeTix", ann);
                     Assert.DoesNotContain("Email_Body_", ann);

@@ -116,6 +116,23 @@ namespace LormeTix.Tests
             Assert.Null(SurveyServiceTests.Answer(data, "ann@example.org", "Colour", null));
             Assert.Equal("", SurveyServiceTests.Answer(data, "ann@example.org", "Guests", null));
             Assert.Contains("name=\"Colours\" type=\"Multiple Selection\"", Harness.Text(Harness.ByCode(workbook, "ERL_CFG_SHEET"), "C36"));
+
+            // A Multiple Selection question renamed and given another item in one edit keeps its columns.
+            Harness.Call(connect, "InitSheet");
+            survey = (Servey)Harness.Call(connect, "CreateServeyFromTemplete", workbook);
+            form = Designer(connect, survey, roster);
+            tree = (DevComponents.AdvTree.AdvTree)Harness.Get(form, "advTreeField");
+            tree.SelectedNode = tree.Nodes[0].Nodes[1];
+            colour = (Field)tree.SelectedNode.Tag;
+            colour.Name = "Colors";
+            colour.Formula1 += "Pink\\0";
+            form.winEditField(colour);
+            Harness.Call(form, "SaveSurveyToExcel");
+            form.Dispose();
+            data = Harness.ByCode(workbook, "ERL_DATA");
+            Assert.Equal("", SurveyServiceTests.Answer(data, "ann@example.org", "Colors", "Yellow"));
+            Assert.Equal("", SurveyServiceTests.Answer(data, "ann@example.org", "Colors", "Pink"));
+            Assert.Null(SurveyServiceTests.Answer(data, "ann@example.org", "Colours", null));
             workbook.Close(false, Type.Missing, Type.Missing);
             Directory.Delete(folder, true);
         }

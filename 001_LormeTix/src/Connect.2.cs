@@ -243,11 +243,12 @@ namespace LormeTix
                         {
                             // The item lists are compared as the raw Formula1 string. Any
                             // difference, including a change in item order, sends the field
-                            // through ChangeMultipleItems.
+                            // through ChangeMultipleItems; a new name then goes into its header.
                             if (sourceType == "Multiple Selection" && targetType == "Multiple Selection" &&
                                 field.Formula1 != childXmlElement.GetAttribute("value"))
                             {
                                 ChangeMultipleItems(field, topColumn, childXmlElement.GetAttribute("name"));
+                                ChangeFieldName(field.Name, childXmlElement.GetAttribute("name"), topColumn);
                                 break;
                             }
                             else if (field.Name == childXmlElement.GetAttribute("name"))
@@ -644,21 +645,27 @@ namespace LormeTix
             {
                 string displayName = "";
                 string address = "";
+                RDOSession session = null;
                 try
                 {
                     string exchURL = "";
                     string mailboxDN = "";
 
-                    RDOSession session = new RDOSessionClass();
+                    session = new RDOSessionClass();
                     session.Logon("", "", false, false, null, false);
                     RDOAccount account = Utils.GetDefaultAccountInOutlook(session);
                     Utils.GetExchangeUserInfo(session, ref exchURL, ref mailboxDN);
                     address = Utils.GetAccountAddress(account, exchURL);
                     displayName = Utils.GetAccountUserName(account, mailboxDN);
-
-                    session.Logoff();
                 }
                 catch { }
+                finally
+                {
+                    if (session != null && session.LoggedOn)
+                    {
+                        session.Logoff();
+                    }
+                }
 
                 if (displayName == null)
                 {

@@ -139,6 +139,7 @@ namespace LormeTix
             for (int i = 0, len = astrValue.Length; i < len; i = i + EXCEL_CELL_LIMIT)
             {
                 Microsoft.Office.Interop.Excel.Range bodyPos = (Microsoft.Office.Interop.Excel.Range)mobjTemplateSheet.Cells[row, column + j];
+                bodyPos.NumberFormat = "@";
                 if (i + EXCEL_CELL_LIMIT < len)
                 {
                     string body = astrValue.Substring(i, EXCEL_CELL_LIMIT);
@@ -450,8 +451,8 @@ namespace LormeTix
             xmlNode.InnerText = Utils.GetGoogleAppURL() + "JoinSurvey?ExcelID=" + surveyMeta.SurveyID;
             if (Email != null && Email.Length > 0)
             {
-                // The member's address is appended to the join URL as is, without URL encoding.
-                xmlNode.InnerText = xmlNode.InnerText + "&MemberEmail=" + Email;
+                // The member's address is URL-encoded, so a '+' or '&' in it reaches the page as typed.
+                xmlNode.InnerText = xmlNode.InnerText + "&MemberEmail=" + Uri.EscapeDataString(Email);
             }
             xmlNode = xmlDoc.SelectSingleNode("//ExcelID");
             xmlNode.InnerText = surveyMeta.SurveyID;
@@ -562,6 +563,7 @@ namespace LormeTix
                     }
                 }
             }
+            webClient.Dispose();
             SetOnlineTemplateUpdateStatus(mobjConfig, blnUpdated);
             if (blnUpdated)
             {

@@ -39,28 +39,26 @@ namespace LormeTix
 			// code name, which does not change when a user renames the tab.
 			for(int intIndex = 0; intIndex < workbook.Worksheets.Count; intIndex ++)
 			{
-				// Sheets are read from the active workbook while the count comes from the passed
-				// workbook; both must be the same workbook.
-				Excel.Worksheet sheet = (Excel.Worksheet)mobjExcelApplication.ActiveWorkbook.Worksheets[intIndex + 1];
+				Excel.Worksheet sheet = (Excel.Worksheet)workbook.Worksheets[intIndex + 1];
 				if (sheet.CodeName == VELRADOR_SHEET_CODENAME_CONFIG)
 				{
-					workConfigSheet = (Excel.Worksheet)mobjExcelApplication.ActiveWorkbook.Worksheets[intIndex + 1];
+					workConfigSheet = (Excel.Worksheet)workbook.Worksheets[intIndex + 1];
 				}
 				else if (sheet.CodeName == VELRADOR_SHEET_CODENAME_DATA)
 				{
-					workDataSheet = (Excel.Worksheet)mobjExcelApplication.ActiveWorkbook.Worksheets[intIndex + 1];
+					workDataSheet = (Excel.Worksheet)workbook.Worksheets[intIndex + 1];
 				}
 				else if (sheet.CodeName == VELRADOR_SHEET_CODENAME_STYLE)
 				{
-					Excel.Worksheet workStyleSheet = (Excel.Worksheet)mobjExcelApplication.ActiveWorkbook.Worksheets[intIndex + 1];
+					Excel.Worksheet workStyleSheet = (Excel.Worksheet)workbook.Worksheets[intIndex + 1];
 				}
 				else if (sheet.CodeName == VELRADOR_SHEET_CODENAME_TEMPLATE)
 				{
-					workTemplateSheet = (Excel.Worksheet)mobjExcelApplication.ActiveWorkbook.Worksheets[intIndex + 1];
+					workTemplateSheet = (Excel.Worksheet)workbook.Worksheets[intIndex + 1];
 				}
 				else if (sheet.CodeName == VELRADOR_SHEET_CODENAME_FIELD)
 				{
-					workFieldSheet = (Excel.Worksheet)mobjExcelApplication.ActiveWorkbook.Worksheets[intIndex + 1];
+					workFieldSheet = (Excel.Worksheet)workbook.Worksheets[intIndex + 1];
 				}
 			}
 
@@ -512,10 +510,17 @@ namespace LormeTix
 				smtp.Credentials = new System.Net.NetworkCredential();
 			}
 			smtp.EnableSsl = _blnSMTPUseSSL;            
-			smtp.Send(mail);
-			// The message and its attachment file handles are released only after a successful
-			// send; if Send throws, they stay open until collected.
-			mail.Dispose();
+			try
+			{
+				smtp.Send(mail);
+			}
+			finally
+			{
+				// The message, its attachment file handles and the client are released whether
+				// or not the send succeeded.
+				mail.Dispose();
+				smtp.Dispose();
+			}
 		}
 		#endregion
 

@@ -682,30 +682,33 @@ namespace LormeTix
                     Excel.Range rng = null;
                     int row = link.Range.Row;
                     int col = link.Range.Column;
-                    // The file path lives in the cell just left of the link. The cell is looked up
-                    // on the template sheet even when the click came from the field sheet.
-                    rng = (Excel.Range)mobjTemplateSheet.Cells[row, col - 1];
+                    // The file path lives in the cell just left of the link, on the sheet that
+                    // was clicked.
+                    rng = (Excel.Range)wsTemp.Cells[row, col - 1];
                     string strFilePath = GetExcelRangeValue(rng).Trim();
-                    // Browse is offered only when the cell already holds a path. An empty cell
-                    // does nothing.
-                    if (strFilePath.Length != 0)
-                    {
-                        OpenFileDialog obj = new OpenFileDialog();
-                        obj.FileName = strFilePath;
-                        obj.Filter = "All Files(*.*)|*.*";
-                        obj.Multiselect = false;
+                    // An empty cell opens the dialog too, so a path can be chosen for it.
+                    OpenFileDialog obj = new OpenFileDialog();
+                    obj.FileName = strFilePath;
+                    obj.Filter = "All Files(*.*)|*.*";
+                    obj.Multiselect = false;
 
-                        if (obj.ShowDialog() == DialogResult.OK)
+                    if (obj.ShowDialog() == DialogResult.OK)
+                    {
+                        // The sheet is protected, so it is unprotected just long enough to
+                        // write the chosen path.
+                        UnprotectERLTemplateSheet(wsTemp);
+                        rng.Value2 = obj.FileName;
+                        if (wsTemp.CodeName == VELRADOR_SHEET_CODENAME_TEMPLATE)
                         {
-                            // The template sheet is protected, so it is unprotected just long
-                            // enough to write the chosen path.
-                            UnprotectERLTemplateSheet(mobjTemplateSheet);
-                            rng.Value2 = obj.FileName;
-                            ProtectERLTemplateSheet(mobjTemplateSheet);
+                            ProtectERLTemplateSheet(wsTemp);
                         }
-                        obj.Dispose();
-                        obj = null;
+                        else
+                        {
+                            ProtectERLFieldSheet(wsTemp);
+                        }
                     }
+                    obj.Dispose();
+                    obj = null;
                 }
             }
             catch (Exception e)
