@@ -37,10 +37,10 @@ namespace LormeTix.Tests
                 "ExcelID=" + id + "\r\n";
         }
 
-        private static XmlDocument Parse(string id)
+        private static XmlDocument Parse(string id, string fields = Fields)
         {
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(new OutlookParser.BLL.OutlookParser().ParserText(id, Fields));
+            doc.LoadXml(new OutlookParser.BLL.OutlookParser().ParserText(id, fields));
             return doc;
         }
 
@@ -96,6 +96,20 @@ namespace LormeTix.Tests
                 Assert.Equal("", surveys[0]["Answer"].InnerText);
                 Assert.True(File.Exists(other));
                 Assert.False(File.Exists(empty));
+            }
+        }
+
+        [Fact]
+        public void AFieldNameEndingAnotherKeepsBothAnswers()
+        {
+            using (TempMailStore store = new TempMailStore())
+            {
+                store.PutMail(Folder, "ann@example.org", "1. Full Name\r\n[Ann Smith]\r\n2. Name\r\n[Ann]\r\nExcelID=" + SurveyID + "\r\n", DateTime.UtcNow);
+
+                string answer = Parse(SurveyID, "<FieldList><Field name=\"Full Name\" type=\"Text\" /><Field name=\"Name\" type=\"Text\" /></FieldList>")
+                    .SelectSingleNode("//Answer").InnerText;
+
+                Assert.Equal(Md5("Full Name") + "=Ann Smith&" + Md5("Name") + "=Ann&", answer);
             }
         }
 

@@ -36,71 +36,94 @@ namespace OutlookParser.BLL
             RDOFolder dfolder = null;
             try
             {
-                mySession = new RDOSession();
-                // The call logs on to the default profile without UI, and errors from it or the
-                // inbox lookup are swallowed. A null folder is the only failure signal and gives
-                // an empty string.
-                mySession.Logon("", "", false, true, null, false);
-                // 获取收件箱
-                dfolder = (RDOFolder)mySession.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
-            }
-            catch
-            { }
-            if (dfolder == null)
-            {
-                return "";
-            }
-            // 广播{ 文件夹 }
-            RDOFolder itemsfolder = null;
-            try
-            {
-                itemsfolder = dfolder.Folders[ERL_FOLDER_NAME];
-            }
-            catch
-            {
-
-            }
-            if (itemsfolder == null)
-            {
-                return "";
-            }
-            // 初始化输出xml
-            XmlDocument xDoc = new XmlDocument();
-            // The Result ID is the caller's strID as given, while mails are matched against it
-            // case-insensitively.
-            xDoc.LoadXml("<ResultList>" + "<Result>" + "<SurveyList></SurveyList>" + "</Result>" + "</ResultList>");
-            ((XmlElement)xDoc.SelectSingleNode("//Result")).SetAttribute("ID", strID);
-            //取得内网服务器内指定文件夹的所有邮件
-            foreach (RDOMail mailitem in itemsfolder.Items)
-            {
-                string strText = mailitem.Body;
-                strText = strText.Replace("\r\n", "");
-
-                // This uses the first ExcelID GUID in the body with CRLFs removed, so a GUID
-                // wrapped across lines is still found. Mails without one are left in the folder
-                // untouched.
-                Regex rg = new Regex("ExcelID=([a-f0-9]{8,8}-[a-f0-9]{4,4}-[a-f0-9]{4,4}-[a-f0-9]{4,4}-[a-f0-9]{12,12})", RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
-                MatchCollection mc = rg.Matches(strText);
-                if (mc.Count != 0)
+                try
                 {
-                    System.Text.RegularExpressions.Group grp = mc[0].Groups[1];
-                    string strUserID = grp.Value.ToString();
-                    // 核对返回的邮件编号和用户编号
-                    if (strUserID.ToUpper() != strID.ToUpper())
+                    mySession = new RDOSession();
+                    // The call logs on to the default profile without UI, and errors from it or the
+                    // inbox lookup are swallowed. A null folder is the only failure signal and gives
+                    // an empty string.
+                    mySession.Logon("", "", false, true, null, false);
+                    // 获取收件箱
+                    dfolder = (RDOFolder)mySession.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
+                }
+                catch
+                { }
+                if (dfolder == null)
+                {
+                    return "";
+                }
+                // 广播{ 文件夹 }
+                RDOFolder itemsfolder = null;
+                try
+                {
+                    itemsfolder = dfolder.Folders[ERL_FOLDER_NAME];
+                }
+                catch
+                {
+
+                }
+                if (itemsfolder == null)
+                {
+                    return "";
+                }
+                // 初始化输出xml
+                XmlDocument xDoc = new XmlDocument();
+                // The Result ID is the caller's strID as given, while mails are matched against it
+                // case-insensitively.
+                xDoc.LoadXml("<ResultList>" + "<Result>" + "<SurveyList></SurveyList>" + "</Result>" + "</ResultList>");
+                ((XmlElement)xDoc.SelectSingleNode("//Result")).SetAttribute("ID", strID);
+                //取得内网服务器内指定文件夹的所有邮件
+                // The mails are listed before any is deleted, as deleting shifts the folder's items.
+                ArrayList aryMails = new ArrayList();
+                foreach (RDOMail mailitem in itemsfolder.Items)
+                {
+                    aryMails.Add(mailitem);
+                }
+                foreach (RDOMail mailitem in aryMails)
+                {
+                    string strText = mailitem.Body;
+                    strText = strText.Replace("\r\n", "");
+
+                    // This uses the first ExcelID GUID in the body with CRLFs removed, so a GUID
+                    // wrapped across lines is still found. Mails without one are left in the folder
+                    // untouched.
+                    Regex rg = new Regex("ExcelID=([a-f0-9]{8,8}-[a-f0-9]{4,4}-[a-f0-9]{4,4}-[a-f0-9]{4,4}-[a-f0-9]{12,12})", RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+                    MatchCollection mc = rg.Matches(strText);
+                    if (mc.Count != 0)
                     {
-                        continue;
+                        System.Text.RegularExpressions.Group grp = mc[0].Groups[1];
+                        string strUserID = grp.Value.ToString();
+                        // 核对返回的邮件编号和用户编号
+                        if (strUserID.ToUpper() != strID.ToUpper())
+                        {
+                            continue;
+                        }
+                        // 关键字符串解析
+                        XmlNode node = xDoc.SelectSingleNode("//SurveyList");
+                        node.AppendChild(TextAnswerNode(xDoc, mailitem, aryFields, strFields));
+                        // 删除
+                        mailitem.UnRead = false;//将邮件置为已读
+                        // Only mails matching strID are marked read and deleted. A matching mail whose
+                        // answers all came out empty is still deleted, with an empty Answer.
+                        mailitem.Delete(false);//删除邮件
                     }
-                    // 关键字符串解析
-                    XmlNode node = xDoc.SelectSingleNode("//SurveyList");
-                    node.AppendChild(TextAnswerNode(xDoc, mailitem, aryFields, strFields));
-                    // 删除
-                    mailitem.UnRead = false;//将邮件置为已读
-                    // Only mails matching strID are marked read and deleted. A matching mail whose
-                    // answers all came out empty is still deleted, with an empty Answer.
-                    mailitem.Delete(false);//删除邮件
+                }
+                return xDoc.OuterXml;
+            }
+            finally
+            {
+                // The session is logged off however the parsing ends.
+                try
+                {
+                    if (mySession != null)
+                    {
+                        mySession.Logoff();
+                    }
+                }
+                catch
+                {
                 }
             }
-            return xDoc.OuterXml;
         }
 
         // 字段解析
@@ -158,9 +181,9 @@ namespace OutlookParser.BLL
             ansNode.AppendChild(answerNode);
             // 取得回答时间(邮件发送时间)
             XmlElement answerNode2 = xDoc.CreateElement("CreateDate");
-            // Uses the item's creation time in UTC, with an invariant-style month-first format, as
-            // the answer time.
-            answerNode2.InnerText = mailItem.CreationTime.ToUniversalTime().ToString("MM/dd/yyyy HH:mm:ss");
+            // Uses the item's creation time in UTC, in the invariant month-first format, as the
+            // answer time.
+            answerNode2.InnerText = mailItem.CreationTime.ToUniversalTime().ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
             ansNode.AppendChild(answerNode2);
             return ansNode;
         }
@@ -186,16 +209,19 @@ namespace OutlookParser.BLL
                     strName = Replace(strName);
                     // The pattern requires a number and a dot, then at most 10 non-digit
                     // characters, then the escaped field name, so "3. Name" matches for field
-                    // "Name". Only the first match per field is kept.
+                    // "Name". Only the first match not already taken by an earlier field is
+                    // kept, so "Name" after "Full Name" skips the "1. Full Name" heading.
                     rg = new Regex("\\d+[.]\\D{0,10}?" + strName, RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
                     mc = rg.Matches(strText);
-                    if (mc.Count > 0)
+                    foreach (Match match in mc)
                     {
                         // Keyed by match start so sorting the keys gives the questions in body
-                        // order. Value is "length\0name" using a literal backslash-zero separator;
-                        // two fields found at the same index make Add throw, which aborts all
-                        // parsing and yields an empty result.
-                        hs.Add(mc[0].Index, mc[0].Length + "\\0" + aryFields[i].ToString());
+                        // order. Value is "length\0name" using a literal backslash-zero separator.
+                        if (!hs.ContainsKey(match.Index))
+                        {
+                            hs.Add(match.Index, match.Length + "\\0" + aryFields[i].ToString());
+                            break;
+                        }
                     }
                 }
                 ArrayList keyList = new ArrayList(hs.Keys);
