@@ -236,5 +236,25 @@ namespace LormeTix.Tests
             form.Close();
             form.Dispose();
         }
+
+        [Fact]
+        public void ANewParticipantDialogGivenSeveralListsKeepsThemChecked()
+        {
+            frmMasterRosterManager form = Open();
+            NewList(form, "Team A");
+            NewList(form, "Team B");
+            string lists = List(form, "Team A").TagString + ";" + List(form, "Team B").TagString;
+            string given = lists;
+            ArrayList added = null;
+            Answer(form, () => new frmNewMember().ShowNewRoster(ref lists, (DataSet)Harness.Get(form, "mdsDistributionAndRoster"), ref added), f =>
+            {
+                ((Control)Harness.Get(f, "txtName")).Text = "Dave";
+                ((Control)Harness.Get(f, "txtEmail")).Text = "dave@example.com";
+                Harness.Call(f, "btnOK_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal(given.Split(';').OrderBy(id => id), lists.Split(';').OrderBy(id => id));
+            form.Close();
+            form.Dispose();
+        }
     }
 }

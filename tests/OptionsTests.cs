@@ -222,5 +222,22 @@ namespace LormeTix.Tests
             workbook.Close(false);
             Assert.Equal(0, app.Workbooks.Count);
         }
+
+        [Fact]
+        public void WithNoConfigOptionsShowTheDefaultSendingIntervalOfOneSecond()
+        {
+            using (new KeptSettings())
+            {
+                File.Delete(Path.Combine(Path.Combine(Utils.GetAppDataDIR(), "BelraTec"), "Config.xml"));
+                Connect connect = StartupTests.Start("12.0");
+                decimal interval = -1;
+                Options(connect, On("frmConfig", form =>
+                {
+                    interval = Control<NumericUpDown>(form, "iInterval").Value;
+                    Harness.Call(form, "cmdCancel_Click", null, EventArgs.Empty);
+                }));
+                Assert.Equal(1m, interval);
+            }
+        }
     }
 }

@@ -88,9 +88,10 @@ namespace LormeTix
         }
 
         /// <summary>
-        /// With ConfigVersion "0", the stored value is taken as milliseconds and turned into whole
-        /// seconds. For example, "2500" gives "2", and anything under 1000 gives "0". Other
-        /// versions return the stored text unchanged.
+        /// With ConfigVersion "0", a stored value is taken as milliseconds and turned into whole
+        /// seconds. For example, "2500" gives "2", and anything under 1000 gives "0". With no
+        /// stored value the default, already in seconds, is returned. Other versions return the
+        /// stored text unchanged.
         /// </summary>
         public string GetConfigSendIntervalValue(ConfigItem aItem)
         {
@@ -102,7 +103,8 @@ namespace LormeTix
                 {
                     // Integer division truncates. If the text is not a number, the result stays at
                     // DEFAULT_SendingInterval.
-                    strReturn = (Convert.ToInt32(GetConfigValue(aItem)) / 1000).ToString();
+                    if (mxmlDoc.DocumentElement.SelectSingleNode("setting[Name='" + GetConfigName(aItem) + "']/Value") != null)
+                        strReturn = (Convert.ToInt32(GetConfigValue(aItem)) / 1000).ToString();
                 }
                 catch { }
             }

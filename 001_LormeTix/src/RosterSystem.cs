@@ -75,7 +75,7 @@ namespace LormeTix
             ArrayList userList = new ArrayList();
             Hashtable userHash = new Hashtable();
 
-            Redemption.RDOSession Session;
+            Redemption.RDOSession Session = null;
             Redemption.RDOFolder myFolder;
             try
             {
@@ -155,14 +155,20 @@ namespace LormeTix
                     {
                     }
                 }
-                // Logoff runs only when the loop finishes. If an error reaches the outer catch,
-                // the addresses gathered so far are still returned.
-                Session.Logoff();
             }
             catch
             {
+                throw;
             }
-            // Any failure yields a partial or empty list. No exception reaches the caller.
+            finally
+            {
+                // A session that was logged on is logged off on every path; a failure reaches the
+                // caller.
+                if (Session != null && Session.LoggedOn)
+                {
+                    Session.Logoff();
+                }
+            }
             return userList;
         }
 
@@ -255,6 +261,7 @@ namespace LormeTix
             }
             catch
             {
+                throw;
             }
             finally
             {

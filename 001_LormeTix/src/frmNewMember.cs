@@ -54,7 +54,7 @@ namespace LormeTix
                     return;
                 }
 
-                mobjRoster.Name = txtName.Text;
+                mobjRoster.Name = strName;
                 mobjRoster.Email = strEmail;
                 mobjRoster.Mode = RosterSystem.ChangeReplyModeFromDisplayValueToRealValue(cmbRosterMode.Text);
 
@@ -189,9 +189,9 @@ namespace LormeTix
 
             if (mOperateType == OperateType.NewMember)
             {
-                // The caller's value goes between the quotes unchanged, so a single ID such as "a"
-                // becomes ID IN ('a').
-                strIDList = mstrDistributionID;
+                // The caller's ';'-separated IDs become quoted items, so "a;b" becomes
+                // ID IN ('a','b').
+                strIDList = mstrDistributionID.Replace(";", "','");
             }
             else
             {
@@ -275,6 +275,7 @@ namespace LormeTix
                     objNewDistribution.Name = strNewName;
                     this.maryNewDistributionList.Add(objNewDistribution);
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             {

@@ -72,7 +72,7 @@ namespace LormeTix
                     txtEmail.Focus(); return;
                 }
 
-                mobjRoster.Name = txtName.Text;
+                mobjRoster.Name = strRosterName;
                 mobjRoster.Email = strRosterEmail;
                 mobjRoster.Mode = RosterSystem.ChangeReplyModeFromDisplayValueToRealValue(cmbRosterMode.Text);
 
@@ -209,6 +209,7 @@ namespace LormeTix
                     dtUserGroup.Rows.Add(drDis);
                     dtUserGroup.AcceptChanges();
                 }
+                objfrmDistribution.Dispose();
             }
             catch (Exception ex)
             {
