@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using LormeTix;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -87,6 +91,71 @@ namespace LormeTix.Tests
             Assert.Equal("3", Answer(data, "bob@example.org", "Guests", null));
             // The time of the last reply is kept, so the next fetch asks for newer ones only.
             Assert.False((bool)Harness.Call(connect, "blnExistReply", new Servey().GetGAELastUpdateReplyTime(config)));
+        }
+
+        [Fact]
+        public void RepliesInTheServicesListFormAreReadAndTheFetchEnds()
+        {
+            Connect connect = StartupTests.Start("12.0");
+            Servey survey = new Servey();
+            survey.Subject = "Visit";
+            survey.FieldChange = true;
+            survey.RosterChange = true;
+            survey.SetFieldDefineXML("<FieldList>" +
+                "<Field id=\"1\" name=\"Dish\" type=\"Text\" value=\"\" PageNo=\"1\" />" +
+                "<Field id=\"2\" name=\"Visit\" type=\"Date\" value=\"\" PageNo=\"1\" />" +
+                "</FieldList>");
+            Excel.Workbook workbook = Harness.NewSurvey(connect, Harness.NewFolder(), survey, Members);
+
+            // A service answering as the online one does: the pairs as a list whose last pair ends
+            // with "')]", a date as milliseconds since 1970, and a count of one even once the page
+            // after its last reply is empty.
+            const string time = "2024-01-02 10:00:00.000000";
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            HttpListener service = new HttpListener();
+            service.Prefixes.Add(url);
+            service.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = service.GetContext();
+                        string text = "1";
+                        if (context.Request.Url.AbsolutePath.EndsWith("ReceiveReplyAfterTime"))
+                        {
+                            text = "<ResultList><Result><SurveyList>" + (context.Request.QueryString["AfterTime"] == time ? "" :
+                                "<Survey><MemberEmail>ann@example.org</MemberEmail><Answer>[(u'" + Utils.CreateMd5("Visit") + "', u'1704067200000'), (u'" +
+                                Utils.CreateMd5("Dish") + "', u'Soup')]</Answer><CreateDate>" + time + "</CreateDate></Survey>") + "</SurveyList></Result></ResultList>";
+                        }
+                        byte[] bytes = Encoding.UTF8.GetBytes(text);
+                        context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            Environment.SetEnvironmentVariable("LORMETIX_SURVEY_URL", url);
+            try
+            {
+                Task fetch = Task.Run(() => Harness.Call(connect, "UpdateFromGoogleApp", new Dictionary<int, string>(), new Dictionary<int, string>()));
+                Assert.True(fetch.Wait(20000));
+
+                Excel.Worksheet data = Harness.ByCode(workbook, "ERL_DATA");
+                Assert.Equal("Soup", Answer(data, "ann@example.org", "Dish", null));
+                Assert.Equal(new DateTime(2024, 1, 1).ToShortDateString(), Answer(data, "ann@example.org", "Visit", null));
+            }
+            finally
+            {
+                service.Close();
+                Harness.SurveyServiceURL();
+            }
         }
     }
 }

@@ -374,9 +374,9 @@ namespace LormeTix
 
             // Each match is a pair in the form [ (u'HEX', u'text'), where HEX is exactly 32
             // uppercase hex digits. Group 1 is compared with the MD5 of a column header, and group
-            // 2 is the answer still in quotes. A pair is only found when a comma follows it, so a
-            // final pair written as "...')]" is not matched.
-            MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(text, @"[\[\s]\(u'([0-9A-F]{32,32})', u(['""].*?['""])\),", RegexOptions.None);
+            // 2 is the answer still in quotes. A pair is followed by a comma, or by the closing
+            // bracket when it is the last one, as in "...')]".
+            MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(text, @"[\[\s]\(u'([0-9A-F]{32,32})', u(['""].*?['""])\)[,\]]", RegexOptions.None);
 
             for (int i = replyFileIndex + 1; i <= this.mobjDataSheet.UsedRange.Columns.Count; i++)
             {
@@ -429,14 +429,9 @@ namespace LormeTix
                                     // not a fraction.
                                     double hour = second / 24 / 3600 / 1000;
 
-                                    // The millisecond count is a day count from 1970, but
-                                    // FromOADate counts days from 30 Dec 1899. Adding 70 years and
-                                    // one day shifts the result onto the 1970 base. For example, 0
-                                    // days becomes 30 Dec 1899, then 30 Dec 1969, then 31 Dec
-                                    // 1969.
-                                    DateTime date = DateTime.FromOADate(hour);
-                                    date = date.AddYears(70);
-                                    date = date.AddDays(1);
+                                    // The day count is counted from 1 Jan 1970. For example, 0
+                                    // days is 1 Jan 1970.
+                                    DateTime date = new DateTime(1970, 1, 1).AddDays(hour);
                                     answer = date.ToShortDateString();
                                 }
                                 catch
@@ -615,9 +610,13 @@ namespace LormeTix
             bw.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker_ProgressChanged);
 
             // Reading Handle forces the window handle to be created on the calling UI thread.
-            // invokeMethod can then marshal calls back to that thread.
-            invokeMethod = new Control();
-            IntPtr intPtr = invokeMethod.Handle;
+            // invokeMethod can then marshal calls back to that thread. It is made once and kept
+            // for the later workers.
+            if (invokeMethod == null)
+            {
+                invokeMethod = new Control();
+                IntPtr intPtr = invokeMethod.Handle;
+            }
             bw.RunWorkerAsync(pass);
         }
         #endregion
@@ -725,9 +724,9 @@ namespace LormeTix
 
         /// <summary>
         /// Pulls replies in pages newer than afterTime. afterTime moves forward to the CreateDate
-        /// of the last item in each page. Errors are swallowed, and then afterTime stays the same,
-        /// so the loop repeats the same request for as long as blnExistReply reports replies. The
-        /// final time is saved so that the next run continues from there.
+        /// of the last item in each page. A failed page, or one with no items, ends the loop, as
+        /// afterTime could not move on. The final time is saved so that the next run continues
+        /// from there.
         /// </summary>
         private void UpdateFromGoogleApp(Dictionary<int,string> dicFail,Dictionary<int,string> dicSuccess)
         {
@@ -757,8 +756,15 @@ namespace LormeTix
                     {
                         afterTime = listNode.LastChild.SelectSingleNode("CreateDate").InnerText;
                     }
+                    else
+                    {
+                        break;
+                    }
                 }
-                catch { }
+                catch
+                {
+                    break;
+                }
             }
 
             servey.SetGAELastUpdateReplyTime(this.mobjConfig, afterTime);

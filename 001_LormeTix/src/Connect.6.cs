@@ -119,7 +119,7 @@ namespace LormeTix
                     if (backgroundWorker.CancellationPending)
                     {
                         e.Cancel = true;
-                        return;
+                        break;
                     }
 
                     range = (Microsoft.Office.Interop.Excel.Range)consolrSheet.get_Range("C19", Missing.Value);
@@ -219,6 +219,20 @@ namespace LormeTix
 
                     Utils.DisposeObject(outlookNameSpace);
                     Utils.DisposeObject(outlookApplication);
+
+                    try
+                    {
+                        session.Logoff();
+                    }
+                    catch
+                    { }
+
+                    Utils.DisposeObject(session);
+                }
+
+                if (e.Cancel)
+                {
+                    return;
                 }
 
                 // The survey is marked as sent even when every row failed, as long as the loop
@@ -279,8 +293,8 @@ namespace LormeTix
                 dicFail = new Dictionary<int, string>();
                 dicSuccess = new Dictionary<int, string>();
                 // Screen updating is switched off while the data sheet is unprotected and changed.
-                // The finally block switches it back on even if something throws, but the sheet is
-                // protected again only on success.
+                // The finally block switches it back on even if something throws, and the catch
+                // protects the sheet again before the workbook is saved.
                 mobjExcelApplication.ScreenUpdating = false;
                 UnprotectERLDataSheet(dataSheet);
 
@@ -294,6 +308,12 @@ namespace LormeTix
             }
             catch (System.Exception ex)
             {
+                try
+                {
+                    ProtectERLDataSheet(GetDataSheet(oWorkbook));
+                }
+                catch
+                { }
                 Utils.ShowError(ex);
             }
             finally
@@ -895,7 +915,8 @@ namespace LormeTix
         private void DeleteExcelColumn(Microsoft.Office.Interop.Excel.Worksheet aobjWorksheet, string astrColumnName)
         {
             // Columns are deleted while the loop walks forward and UsedRange is reread on every
-            // pass. After a delete, the column to its right moves into index i and is not tested.
+            // pass. After a delete, the column to its right moves into index i, so i is tested
+            // again.
             for (int i = 1; i <= aobjWorksheet.UsedRange.Columns.Count; i++)
             {
                 Microsoft.Office.Interop.Excel.Range range = (Microsoft.Office.Interop.Excel.Range)aobjWorksheet.Cells[1, i];
@@ -904,6 +925,7 @@ namespace LormeTix
                     // The whole merged area's columns are removed, so a header merged across
                     // several columns takes all of them.
                     range.MergeArea.EntireColumn.Delete(Missing.Value);
+                    i--;
                 }
             }
         }
