@@ -130,5 +130,72 @@ namespace LormeTix.Tests
                 designer.Dispose();
             }
         }
+
+        /// <summary>
+        /// Mail with an attachment through ESMTPServer, which the SMTP send takes for AOL's servers,
+        /// reaches the SMTP server with the file attached.
+        /// </summary>
+        [Fact]
+        public void SmtpMailThroughESMTPServerCarriesItsAttachment()
+        {
+            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            string received = null;
+            Thread server = new Thread(() =>
+            {
+                // A client that gives up mid-session leaves the connection open: the read times out.
+                using (System.Net.Sockets.TcpClient client = listener.AcceptTcpClient())
+                using (StreamReader reader = new StreamReader(client.GetStream()))
+                using (StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+                {
+                    client.ReceiveTimeout = 5000;
+                    writer.WriteLine("220 localhost");
+                    System.Text.StringBuilder data = null;
+                    string line;
+                    try
+                    {
+                        while ((line = reader.ReadLine()) != null && !line.StartsWith("QUIT"))
+                        {
+                            if (data == null && line.StartsWith("DATA"))
+                            {
+                                data = new System.Text.StringBuilder();
+                                writer.WriteLine("354 go on");
+                            }
+                            else if (data == null || line == ".")
+                            {
+                                received = data == null ? received : data.ToString();
+                                data = null;
+                                writer.WriteLine("250 OK");
+                            }
+                            else
+                            {
+                                data.AppendLine(line);
+                            }
+                        }
+                        writer.WriteLine("221 bye");
+                    }
+                    catch (IOException)
+                    {
+                    }
+                }
+            }) { IsBackground = true };
+            server.Start();
+            try
+            {
+                string file = Path.Combine(Harness.NewFolder(), "menu.txt");
+                File.WriteAllText(file, "Soup of the day");
+                object smtp = Activator.CreateInstance(typeof(Connect).Assembly.GetType("LormeTix.ESMTPServer"),
+                    "127.0.0.1", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port, false, "organizer@example.org", "");
+
+                Harness.Call(smtp, "SendMail", "ann@example.org", "Lunch", "See the menu.", false, new string[] { file });
+                server.Join(10000);
+                Assert.Contains("menu.txt", received);
+                Assert.Contains(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("Soup of the day")), received);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
     }
 }

@@ -68,7 +68,7 @@ class ESMTPServer
 			// Blank or whitespace-only entries are skipped; the others must be file paths.
 			string t_strAttachment = aryAttachments[i].Trim();
 			if(t_strAttachment.Length > 0)
-				t_MailMessage.Attachments.Add(t_strAttachment);
+				t_MailMessage.Attachments.Add(new MailAttachment(t_strAttachment));
 		}
 		// CDO configuration fields set per message. They carry the server, port, login and SSL
 		// choice, so no machine-wide SMTP setup is used.
