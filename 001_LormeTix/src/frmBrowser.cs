@@ -119,9 +119,9 @@ namespace LormeTix
 			if (mOperateType == OperateType.Preview)
 			{
 				string newURL = e.Url.OriginalString;
-				// The exact original string must match for the previewed file itself to load. Any
-				// other target is cancelled and opened externally instead.
-				if (newURL == mstrOpenURL)
+				// The previewed file itself loads, in whatever form the browser reports its address.
+				// Any other target is cancelled and opened externally instead.
+				if (e.Url.Equals(new Uri(mstrOpenURL)))
 				{
 					return;
 				}
