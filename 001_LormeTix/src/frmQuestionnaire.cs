@@ -578,12 +578,13 @@ namespace LormeTix
             try
             {
                 // preserveChanges is true and unknown columns are ignored. A merge failure is
-                // swallowed, so the grid may open with only part of the data rather than failing
-                // to load.
+                // shown, and the grid opens with the part of the data that merged rather than
+                // failing to load.
                 dtMember.Merge(mobjDataSet.Tables[0], true, MissingSchemaAction.Ignore);
             }
-            catch
+            catch (Exception ex)
             {
+                Utils.ShowError(ex);
             }
             dtMember.AcceptChanges();
 
@@ -1626,9 +1627,9 @@ namespace LormeTix
 			Roster roster = new Roster();
 			roster.Email = strEmail;
 			roster.Name = strName;
-			// Mode is passed as the display text from the grid here, while the double-click edit
-			// converts it to the real value first.
-			roster.Mode = strMode;
+			// The grid holds the display text of the mode; the roster takes the real value, as in
+			// the double-click edit.
+			roster.Mode = RosterSystem.ChangeReplyModeFromDisplayValueToRealValue(strMode);
 
 			frmNewRoster frm = new frmNewRoster();
 			roster = frm.ShowEditRoster(roster);
