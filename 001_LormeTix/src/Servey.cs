@@ -776,7 +776,7 @@ namespace LormeTix
             {
                 objChart.HasTitle = false;
                 objSeries1.Name = Utils.GetMessage("MT_0123");
-                objSeries1.ApplyDataLabels(XlDataLabelsType.xlDataLabelsShowNone, true, Type.Missing, Type.Missing,
+                objSeries1.ApplyDataLabels(XlDataLabelsType.xlDataLabelsShowValue, true, Type.Missing, Type.Missing,
                        Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             }
             objChart.Legend.Border.LineStyle = XlLineStyle.xlLineStyleNone;

@@ -66,6 +66,7 @@ namespace LormeTix
             }
             catch (Exception ex)
             {
+                maryMember.Clear();
                 Utils.ShowError(ex);
             }
         }

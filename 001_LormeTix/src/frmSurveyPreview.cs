@@ -176,7 +176,7 @@ namespace LormeTix
 		{
 			XmlDocument xmlDoc = Utils.GetTemplateXMLDoc(mobjServey, "", "", true, this.mIsActived);
 			this._OnlineFile = this.CreateHtmlFile(xmlDoc, PreviewMode.Online);
-			string url = this._OnlineFile + "?fix=1" + "?cancelvalid=1";
+			string url = this._OnlineFile + "?fix=1" + "&cancelvalid=1";
 			webBrowserOnline.Navigate(url);
 		}
 
