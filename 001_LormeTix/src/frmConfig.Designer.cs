@@ -500,6 +500,7 @@ namespace LormeTix
             this.MinimizeBox = false;
             this.Name = "frmConfig";
             this.Load += new System.EventHandler(this.frmConfig_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmConfig_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.tabControl1)).EndInit();
             this.tabControl1.ResumeLayout(false);
             this.tabControlPanel1.ResumeLayout(false);
@@ -542,6 +543,22 @@ namespace LormeTix
             catch
             {
                 throw;
+            }
+        }
+
+        private void frmConfig_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            try
+            {
+                if (mSession != null)
+                {
+                    mSession.Logoff();
+                    Utils.DisposeObject(mSession);
+                    mSession = null;
+                }
+            }
+            catch
+            {
             }
         }
 
@@ -823,41 +840,48 @@ namespace LormeTix
 					Microsoft.Office.Interop.Outlook.NameSpace ns = app.GetNamespace("MAPI");
 					ns.Logon(null, null, null, null);
 					Microsoft.Office.Interop.Outlook.MailItem oMsg = app.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem) as Microsoft.Office.Interop.Outlook.MailItem;
-					if(oMsg != null)
+					try
 					{
-                        ComboItem testItem = cboxAccounts.SelectedItem as ComboItem;
-						frmTestMail frmTestMail = new frmTestMail();
-						string mailto = frmTestMail.Display(testItem != null && testItem.Tag != null ? testItem.Tag.ToString() : "");
-						if(mailto.Length>0)
+						if(oMsg != null)
 						{
-                            oMsg.To = mailto;
-                            SafeMailItem F = new SafeMailItem();
-                            F.Item = oMsg;
-                            int pid = F.GetIDsFromNames("{00020386-0000-0000-C000-000000000046}", "Subject");
-                            F.set_Fields(pid, Utils.GetMessage("MT_0099"));
-                            F.Body = Utils.GetMessage("MT_0098");
-                            F.Send();
-                            bookSucess = true;
+                            ComboItem testItem = cboxAccounts.SelectedItem as ComboItem;
+							frmTestMail frmTestMail = new frmTestMail();
+							string mailto = frmTestMail.Display(testItem != null && testItem.Tag != null ? testItem.Tag.ToString() : "");
+							if(mailto.Length>0)
+							{
+                                oMsg.To = mailto;
+                                SafeMailItem F = new SafeMailItem();
+                                F.Item = oMsg;
+                                int pid = F.GetIDsFromNames("{00020386-0000-0000-C000-000000000046}", "Subject");
+                                F.set_Fields(pid, Utils.GetMessage("MT_0099"));
+                                F.Body = Utils.GetMessage("MT_0098");
+                                F.Send();
+                                bookSucess = true;
+							}
+						}
+						try
+						{
+							Outlook.SyncObject syncObj = ns.SyncObjects[1];
+							syncObj.Start();
+							Utils.DisposeObject(syncObj);
+						}
+						catch
+						{
 						}
 					}
-					try
+					finally
 					{
-						Outlook.SyncObject syncObj = ns.SyncObjects[1];
-						syncObj.Start();
-						Utils.DisposeObject(syncObj);
+						try
+						{
+							ns.Logoff();
+						}
+						catch
+						{
+						}
+						Utils.DisposeObject(oMsg);
+						Utils.DisposeObject(ns);
+						Utils.DisposeObject(app);
 					}
-					catch
-					{
-					}
-					try
-					{
-						ns.Logoff();
-					}
-					catch
-					{
-					}
-					Utils.DisposeObject(ns);
-					Utils.DisposeObject(app);
 				}
                 return bookSucess;
             }
@@ -1653,6 +1677,7 @@ namespace LormeTix
 					mServerPort = frm.Port;
 					mServerSSL = frm.SSL;
 				}
+				frm.Dispose();
             }
             catch (Exception exp)
             {
@@ -1684,7 +1709,7 @@ namespace LormeTix
         {
             try
             {
-                string result = "";
+                string result = strEmailUser;
                 int atIndex = strEmailUser.LastIndexOf("@");
                 if (atIndex >= 0)
                 {
@@ -1778,8 +1803,9 @@ namespace LormeTix
                 }
             
             }
-            catch
+            catch (Exception exp)
             {
+                Utils.ShowError(exp);
             }
         }
 

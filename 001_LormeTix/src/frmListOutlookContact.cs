@@ -24,6 +24,7 @@ namespace LormeTix
         private System.Data.DataSet mdsData;
         private System.Collections.ArrayList maryNewDistributionList = new System.Collections.ArrayList();
         private string mstrDistributionID = "";
+        private RDOSession mSession;
         #endregion
 
         private System.ComponentModel.IContainer components;
@@ -277,16 +278,32 @@ namespace LormeTix
             }
         }
 
+        private void frmListOutlookContact_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            try
+            {
+                if (mSession != null)
+                {
+                    mSession.Logoff();
+                    Utils.DisposeObject(mSession);
+                    mSession = null;
+                }
+            }
+            catch
+            {
+            }
+        }
+
         private void InitAddressBookList()
         {
             try
             {
-                RDOSession session = new RDOSession();
+                mSession = new RDOSession();
                 // Logs on to the Outlook profile through Redemption. Any failure here or while
                 // listing the books is swallowed, which leaves cmbType empty or only partly
                 // filled.
-                session.Logon("", "", false, true, null, false);
-                RDOAddressLists addrLists = session.AddressBook.AddressLists(true);
+                mSession.Logon("", "", false, true, null, false);
+                RDOAddressLists addrLists = mSession.AddressBook.AddressLists(true);
 
                 for (int i = 1; i <= addrLists.Count; i++)
                 {
@@ -797,6 +814,7 @@ namespace LormeTix
             this.Name = "frmListOutlookContact";
             this.ShowIcon = false;
             this.Load += new System.EventHandler(this.frmListOutlookContact_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmListOutlookContact_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.dsMember)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dtMember)).EndInit();
             this.panelButton.ResumeLayout(false);
