@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -235,6 +236,64 @@ namespace LormeTix.Tests
             Assert.Equal(0, ((DataSet)Harness.Get(form, "mdsDistributionAndRoster")).Tables["Member"].Rows.Count);
             form.Close();
             form.Dispose();
+        }
+
+        [Fact]
+        public void ParticipantsImportedIntoTwoListsJoinBoth()
+        {
+            string text = Path.Combine(folder, "members.txt");
+            File.WriteAllText(text, "alice@example.com\nbob@example.com\n");
+            frmMasterRosterManager form = Open();
+            NewList(form, "Team A");
+            NewList(form, "Team B");
+            string teamA = List(form, "Team A").TagString;
+            string teamB = List(form, "Team B").TagString;
+            Import(form, Read("GetUserListFromFile", text), teamA + ";" + teamB);
+            form.Close();
+            form.Dispose();
+
+            Assert.Empty(Answer(null, () => form = Open()));
+            Assert.Equal(new[] { "alice@example.com", "bob@example.com" }, Members(form, teamA));
+            Assert.Equal(new[] { "alice@example.com", "bob@example.com" }, Members(form, teamB));
+            form.Close();
+            form.Dispose();
+        }
+
+        [Fact]
+        public void ParticipantsDraggedOverEmptySpaceCannotBeDropped()
+        {
+            frmMasterRosterManager form = Open();
+            NewList(form, "Team A");
+            AdvTree lists = Lists(form);
+            Rectangle teamA = lists.GetNodeBounds(List(form, "Team A"));
+            Point overTeamA = lists.PointToScreen(new Point(teamA.X + 10, teamA.Y + teamA.Height / 2));
+            Point overNothing = lists.PointToScreen(new Point(teamA.X + 10, lists.ClientSize.Height - 5));
+
+            DragEventArgs over = new DragEventArgs(new DataObject(), 0, overTeamA.X, overTeamA.Y, DragDropEffects.Copy, DragDropEffects.None);
+            Harness.Call(form, "advDistribution_DragOver", lists, over);
+            Assert.Equal(DragDropEffects.Copy, over.Effect);
+            // Each DragOver starts from the effect the last one gave.
+            over = new DragEventArgs(new DataObject(), 0, overNothing.X, overNothing.Y, DragDropEffects.Copy, over.Effect);
+            Harness.Call(form, "advDistribution_DragOver", lists, over);
+            Assert.Equal(DragDropEffects.None, over.Effect);
+            form.Close();
+            form.Dispose();
+        }
+
+        [Fact]
+        public void UnreadableListFileIsReportedAndKept()
+        {
+            string lists = (string)typeof(Connect).Assembly.GetType("LormeTix.RosterSystem").GetMethod("GetDistributionXMLFilePath").Invoke(null, null);
+            string damaged = "<?xml version=\"1.0\" standalone=\"yes\"?>\n<DocumentElement>\n  <Distribution>\n    <ID>a1</ID>\n    <Na";
+            File.WriteAllText(lists, damaged);
+
+            frmMasterRosterManager form = null;
+            List<string> messages = Answer(null, () => form = Open());
+            Assert.Single(messages);
+            Assert.Equal(damaged, File.ReadAllText(lists));
+            // The manager still closes after the failed load.
+            form.Close();
+            Assert.True(form.IsDisposed);
         }
     }
 }

@@ -1010,6 +1010,9 @@ namespace LormeTix
             catch (Exception ex)
             {
                 Utils.ShowError(ex);
+                // The Close bar is the busy flag that FormClosing reads, so a failed load can
+                // still be closed.
+                rbOther.Enabled = true;
             }
             finally
             {
@@ -1055,6 +1058,7 @@ namespace LormeTix
                         SetFindContextState(false);
 
                         SetFindState(true);
+                        mIsFind = true;
 
                         RecordSelectedDistributionList();
                         SetDistributionButtonsEnableState();
@@ -1161,20 +1165,21 @@ namespace LormeTix
         {
             try
             {
+                // mIsFind is true while the button is in Find mode. It changes only when a search
+                // or a clear ran.
                 if (mIsFind)
                 {
                     if (!string.IsNullOrEmpty(txtxKeyword.Text.Trim()) && !IsInitFindContext())
                     {
                         FindParticipant();
+                        mIsFind = false;
                     }
                 }
                 else
                 {
                     ClearSearchResult();
+                    mIsFind = true;
                 }
-                // mIsFind is true while the button is in Find mode. It flips on every click,
-                // whether or not a search ran.
-                mIsFind = !mIsFind;
             }
             catch (Exception ex)
             {
@@ -1355,8 +1360,7 @@ namespace LormeTix
                 {
                     if (memberTable.Rows.Count > 0)
                     {
-                        memberTable.WriteXmlSchema(RosterSystem.GetMemberXMLFilePath());
-                        memberTable.WriteXml(RosterSystem.GetMemberXMLFilePath());
+                        memberTable.WriteXml(RosterSystem.GetMemberXMLFilePath(), XmlWriteMode.WriteSchema);
                     }
                     else
                     {

@@ -155,16 +155,19 @@ namespace LormeTix
                 dtMemberWhenLoadData.AcceptChanges();
 
                 DataTable dtMemberTemp = mdsDistributionAndRoster.Tables["Member"];
+                // Member.ID is unique, and new rows have no ID until the loop below, so the
+                // constraints are checked once the IDs are given.
+                mdsDistributionAndRoster.EnforceConstraints = false;
                 try
                 {
                     // preserveChanges is true and extra columns are ignored. If Member has a
                     // primary key, matching rows are updated in place; otherwise the batch rows
-                    // are appended. A failed merge is swallowed, and Member keeps whatever the
-                    // merge had already applied.
+                    // are appended. A failed merge goes to the caller, which saves nothing.
                     dtMemberTemp.Merge(dtMemberWhenLoadData, true, MissingSchemaAction.Ignore);
                 }
                 catch
                 {
+                    throw;
                 }
                 // UserData has no ID column, so rows that came in by the merge have no ID. This
                 // gives each one a new GUID. It must run before User reads IDs through the
@@ -173,6 +176,7 @@ namespace LormeTix
                 {
                     dr["ID"] = System.Guid.NewGuid().ToString();
                 }
+                mdsDistributionAndRoster.EnforceConstraints = true;
                 dtMember.Clear();
                 dtMember.Merge(dtMemberWhenLoadData, true, MissingSchemaAction.Ignore);
                 if (!mdsDistributionAndRoster.Relations.Contains(@"User_Roster_Link"))
@@ -198,8 +202,9 @@ namespace LormeTix
         //add row to DistributionLink table
         private void AddBatchRosterAndDistributionLink(string distributionId)
         {
-            // Adds one DistributionLink row per User row, all with the same ParentID. It reads
-            // User.ID, so AddBatchRosterRows must have run first for the same batch.
+            // Adds one DistributionLink row per User row for each list in the ';'-separated
+            // distributionId. It reads User.ID, so AddBatchRosterRows must have run first for the
+            // same batch.
             try
             {
                 DataTable dtLink = new DataTable();
@@ -210,7 +215,10 @@ namespace LormeTix
                 dtLink.Clear();
                 foreach (DataRow drRoster in mdsDistributionAndRoster.Tables["User"].Rows)
                 {
-                    dtLink.Rows.Add(new object[] { distributionId, drRoster["ID"] });
+                    foreach (string id in distributionId.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        dtLink.Rows.Add(new object[] { id, drRoster["ID"] });
+                    }
                 }
                 dtLink.EndLoadData();
                 DataTable dtRosterAndDistributionLink = mdsDistributionAndRoster.Tables["DistributionLink"];
@@ -241,8 +249,7 @@ namespace LormeTix
             // Marks the rows unchanged before they are written to the member file.
             dt.AcceptChanges();
             string xmlPath = RosterSystem.GetMemberXMLFilePath();
-            dt.WriteXmlSchema(xmlPath);
-            dt.WriteXml(xmlPath);
+            dt.WriteXml(xmlPath, XmlWriteMode.WriteSchema);
         }
 
         private void txtxKeyword_KeyDown(object sender, KeyEventArgs e)
@@ -574,14 +581,14 @@ namespace LormeTix
                     }
                     if (NeedAddRosterNode(distributionIds))
                     {
-                        // Empty IDs mean no list filter, so the whole roster is shown.
-                        if (distributionIds.Length == 0)
+                        // The roster-list node shows the whole roster, any other node its own list.
+                        if (IsRosterListNode(advDistribution.SelectedNode))
                         {
                             DisplayAllRoster();
                         }
                         else
                         {
-                            DisplayRosterFromViewTable(distributionIds);
+                            DisplayRosterFromViewTable(advDistribution.SelectedNode.TagString);
                         }
                         SelectRosterNode("");
                         SetNoRosterInfo(Utils.GetMessage("MT_0184"));
@@ -648,13 +655,13 @@ namespace LormeTix
                             }
                             if (NeedAddRosterNode(distributionIds))
                             {
-                                if (distributionIds.Length == 0)
+                                if (IsRosterListNode(advDistribution.SelectedNode))
                                 {
                                     DisplayAllRoster();
                                 }
                                 else
                                 {
-                                    DisplayRosterFromViewTable(distributionIds);
+                                    DisplayRosterFromViewTable(advDistribution.SelectedNode.TagString);
                                 }
                                 SelectRosterNode("");
                                 SetNoRosterInfo(Utils.GetMessage("MT_0184"));
@@ -715,13 +722,13 @@ namespace LormeTix
                             }
                             if (NeedAddRosterNode(distributionIds))
                             {
-                                if (distributionIds.Length == 0)
+                                if (IsRosterListNode(advDistribution.SelectedNode))
                                 {
                                     DisplayAllRoster();
                                 }
                                 else
                                 {
-                                    DisplayRosterFromViewTable(distributionIds);
+                                    DisplayRosterFromViewTable(advDistribution.SelectedNode.TagString);
                                 }
                                 SelectRosterNode("");
                                 SetNoRosterInfo(Utils.GetMessage("MT_0184"));
@@ -796,7 +803,7 @@ namespace LormeTix
 
         /// <summary>
         /// Replaces all memberships of one participant: every link and view row is deleted, then
-        /// one row is made per ID. Pieces are not trimmed or skipped here.
+        /// one row is made per ID. Empty pieces are skipped; pieces are not trimmed.
         /// </summary>
         private void UpdateRosterLink(string distributionListIds, string rosterId)
         {
@@ -804,9 +811,7 @@ namespace LormeTix
             {
                 DeleteRosterAndDistributionViewByRosterID(rosterId);
                 DeleteRosterAndDistributionLinkByRosterID(rosterId);
-                string[] dpids = distributionListIds.Split(';');
-                // Split on an empty string yields one empty piece. This check keeps that piece
-                // from becoming a link.
+                string[] dpids = distributionListIds.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (distributionListIds.Length > 0)
                 {
                     foreach (string dpid in dpids)

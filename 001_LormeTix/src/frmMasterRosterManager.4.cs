@@ -231,6 +231,11 @@ namespace LormeTix
                     this.advDistribution.Select();
                  
                 }
+                else
+                {
+                    // Empty space under the pointer is no target, so nothing can be dropped there.
+                    e.Effect = DragDropEffects.None;
+                }
                                
             }
             catch (Exception ex)

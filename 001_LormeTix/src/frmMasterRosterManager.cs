@@ -204,8 +204,8 @@ namespace LormeTix
                     }
                     catch
                     {
-                        dtDistribution.Columns.Add("ID");
-                        dtDistribution.Columns.Add("Name");
+                        // A file that cannot be read is reported by the caller, and is not saved over.
+                        throw;
                     }
                 }
                 else
