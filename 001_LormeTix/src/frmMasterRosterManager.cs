@@ -206,6 +206,8 @@ namespace LormeTix
                     {
                         dtDistribution.Columns.Add("ID");
                         dtDistribution.Columns.Add("Name");
+                        // A file that cannot be read is reported by the caller, and is not saved over.
+                        throw;
                     }
                 }
                 else
