@@ -220,14 +220,7 @@ namespace LormeTix
                     Utils.DisposeObject(outlookNameSpace);
                     Utils.DisposeObject(outlookApplication);
 
-                    try
-                    {
-                        session.Logoff();
-                    }
-                    catch
-                    { }
-
-                    Utils.DisposeObject(session);
+                    Utils.LogoffSession(session);
                 }
 
                 if (e.Cancel)

@@ -1322,6 +1322,25 @@ namespace LormeTix
             }
         }
 
+        /// <summary>
+        /// Logs a Redemption session off, if there is one, and lets go of it; a failed logoff is
+        /// ignored.
+        /// </summary>
+        public static void LogoffSession(RDOSession session)
+        {
+            try
+            {
+                if (session != null)
+                {
+                    session.Logoff();
+                }
+            }
+            catch
+            {
+            }
+            DisposeObject(session);
+        }
+
         #endregion
     }
 }

@@ -548,18 +548,8 @@ namespace LormeTix
 
         private void frmConfig_FormClosed(object sender, FormClosedEventArgs e)
         {
-            try
-            {
-                if (mSession != null)
-                {
-                    mSession.Logoff();
-                    Utils.DisposeObject(mSession);
-                    mSession = null;
-                }
-            }
-            catch
-            {
-            }
+            Utils.LogoffSession(mSession);
+            mSession = null;
         }
 
 		private delegate void AddAccountItemCallback(string address, string name, string realName, bool defaultAccount);

@@ -280,18 +280,8 @@ namespace LormeTix
 
         private void frmListOutlookContact_FormClosed(object sender, FormClosedEventArgs e)
         {
-            try
-            {
-                if (mSession != null)
-                {
-                    mSession.Logoff();
-                    Utils.DisposeObject(mSession);
-                    mSession = null;
-                }
-            }
-            catch
-            {
-            }
+            Utils.LogoffSession(mSession);
+            mSession = null;
         }
 
         private void InitAddressBookList()

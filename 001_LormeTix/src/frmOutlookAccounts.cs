@@ -170,18 +170,8 @@ namespace LormeTix
 
         private void frmOutlookAccounts_FormClosed(object sender, FormClosedEventArgs e)
         {
-            try
-            {
-                if (mSession != null)
-                {
-                    mSession.Logoff();
-                    Utils.DisposeObject(mSession);
-                    mSession = null;
-                }
-            }
-            catch
-            {
-            }
+            Utils.LogoffSession(mSession);
+            mSession = null;
         }
     }
 }
