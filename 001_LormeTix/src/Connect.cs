@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using LormeTix.Office1;
+using LormeTix.OfficeRibbon;
 using Extensibility;
 using System.Runtime.InteropServices;
 using System.Data;
@@ -22,7 +22,7 @@ namespace LormeTix
     [GuidAttribute("C48F5A31-6661-4583-A1C4-8EF4EF626938"), ProgId("LormeTix.Connect")]
     public partial class Connect : Object,
         Extensibility.IDTExtensibility2,
-        LormeTix.Office1.IRibbonExtensibility
+        LormeTix.OfficeRibbon.IRibbonExtensibility
     {
         #region 字段
 
@@ -853,13 +853,13 @@ namespace LormeTix
         /// </summary>
         /// <param name="control"></param>
         /// <returns></returns>
-        public bool IsCustomEnabled(LormeTix.Office1.IRibbonControl control)
+        public bool IsCustomEnabled(LormeTix.OfficeRibbon.IRibbonControl control)
         {
             return _IsRibbonEnable;
         }
 
          private bool _IsRibbonEnable = false;
-         private LormeTix.Office1.IRibbonUI m_Ribbon;
+         private LormeTix.OfficeRibbon.IRibbonUI m_Ribbon;
          private bool _IsNewButtonRibbonEnable = true;
 
         /// <summary>
@@ -867,7 +867,7 @@ namespace LormeTix
         /// </summary>
         /// <param name="control"></param>
         /// <returns></returns>
-        public bool IsNewButtonEnabled(LormeTix.Office1.IRibbonControl control)
+        public bool IsNewButtonEnabled(LormeTix.OfficeRibbon.IRibbonControl control)
         {
             return _IsNewButtonRibbonEnable;
         }
@@ -877,7 +877,7 @@ namespace LormeTix
         /// </summary>
         /// <param name="control"></param>
         /// <returns></returns>
-        public bool IsCustomVisible(LormeTix.Office1.IRibbonControl control)
+        public bool IsCustomVisible(LormeTix.OfficeRibbon.IRibbonControl control)
         {
             // Ribbon controls bound to this callback are visible only while mIsActived is false.
             return !mIsActived;

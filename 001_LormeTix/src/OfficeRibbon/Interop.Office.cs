@@ -1,4 +1,4 @@
-namespace LormeTix.Office1
+namespace LormeTix.OfficeRibbon
 {
     /// <summary>
     /// COM import of an Office ribbon interface. The GUID and DispIds must match what Office uses,

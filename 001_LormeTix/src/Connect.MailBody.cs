@@ -24,7 +24,7 @@ using System.Security.Cryptography;
 
 
 
-using LormeTix.Office1;
+using LormeTix.OfficeRibbon;
 
 using KMSciences.EasyLink.Active;
 using System.Text.RegularExpressions;
@@ -34,7 +34,7 @@ using Application = Microsoft.Office.Interop.Excel.Application;
 
 namespace LormeTix
 {
-    public partial class Connect : IDTExtensibility2, LormeTix.Office1.IRibbonExtensibility
+    public partial class Connect : IDTExtensibility2, LormeTix.OfficeRibbon.IRibbonExtensibility
     {
         #region Private Function
         /// <summary>

@@ -16,7 +16,7 @@ namespace LormeTix
     using Microsoft.Win32;
 
 
-    public partial class Connect: IDTExtensibility2, Office1.IRibbonExtensibility
+    public partial class Connect: IDTExtensibility2, OfficeRibbon.IRibbonExtensibility
     {
         /// <summary>
         /// Create a new survey

@@ -11,14 +11,14 @@ using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
 using System.Xml;
 using LormeTix.Properties;
-using LormeTix.Office1;
+using LormeTix.OfficeRibbon;
 
 namespace LormeTix
 {
 	/// <summary>
 	///   The object for implementing an Add-in.
 	/// </summary>
-	public partial class Connect : IDTExtensibility2, LormeTix.Office1.IRibbonExtensibility
+	public partial class Connect : IDTExtensibility2, LormeTix.OfficeRibbon.IRibbonExtensibility
     {
         private void backgroundWorker_DoWorkSend(Object sender, DoWorkEventArgs e)
         {
@@ -958,7 +958,7 @@ namespace LormeTix
             return retResult;
         }
 
-        public void OnLoadCustomUI(LormeTix.Office1.IRibbonUI ribbon)
+        public void OnLoadCustomUI(LormeTix.OfficeRibbon.IRibbonUI ribbon)
         {
             // The ribbon reference is kept so that EnableMenuByActived can invalidate it. Before
             // this callback runs, m_Ribbon is null and the Invalidate call fails inside its empty

@@ -25,13 +25,13 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 using Excel = Microsoft.Office.Interop.Excel;
 using stdole;
 using DevComponents.DotNetBar;
-using LormeTix.Office1;
+using LormeTix.OfficeRibbon;
 using Microsoft.Win32;
 using Redemption;
 
 namespace LormeTix
 {
-	public partial class Connect : Extensibility.IDTExtensibility2, Office1.IRibbonExtensibility
+	public partial class Connect : Extensibility.IDTExtensibility2, OfficeRibbon.IRibbonExtensibility
 	{
         #region Internal Methods
         /// <summary>

@@ -20,7 +20,7 @@ namespace LormeTix
 {
 	/// <summary>The object for implementing an Add-in.</summary>
 	/// <seealso class='IDTExtensibility2' />
-    public partial class Connect : Extensibility.IDTExtensibility2, Office1.IRibbonExtensibility
+    public partial class Connect : Extensibility.IDTExtensibility2, OfficeRibbon.IRibbonExtensibility
 	{
 		#region call back method
 		/// <summary>
@@ -77,7 +77,7 @@ namespace LormeTix
 		/// Each ribbon handler only starts a 100 ms one-shot timer, so the real work runs after the
 		/// ribbon callback has returned, on the UI thread through the message loop.
 		/// </summary>
-		public void tlbNewSurvry_Click(Office1.IRibbonControl control)
+		public void tlbNewSurvry_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -109,7 +109,7 @@ namespace LormeTix
             }
         }
 
-		public void tlbEditSurvry_Click(Office1.IRibbonControl control)
+		public void tlbEditSurvry_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -139,7 +139,7 @@ namespace LormeTix
             }
         }
 		
-		public void tlbUpdateTemplate_Click(Office1.IRibbonControl control)
+		public void tlbUpdateTemplate_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -169,7 +169,7 @@ namespace LormeTix
             }
         }
 
-		public void tblSend_Click(Office1.IRibbonControl control)
+		public void tblSend_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -199,7 +199,7 @@ namespace LormeTix
             }
         }
 		
-		public void ReportPie_Click(Office1.IRibbonControl control)
+		public void ReportPie_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -228,7 +228,7 @@ namespace LormeTix
                 Utils.ShowError(ex);
             }
         }
-		public void ReportColumn_Click(Office1.IRibbonControl control)
+		public void ReportColumn_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -257,7 +257,7 @@ namespace LormeTix
                 Utils.ShowError(ex);
             }
         }
-		public void TellAFriend_Click(Office1.IRibbonControl control)
+		public void TellAFriend_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -292,7 +292,7 @@ namespace LormeTix
                 Utils.ShowError(ex);
             }
         }
-		public void MasterRoster_Click(Office1.IRibbonControl control)
+		public void MasterRoster_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -323,7 +323,7 @@ namespace LormeTix
                 Utils.ShowError(ex);
             }
         }
-        public void Option_Click(Office1.IRibbonControl control)
+        public void Option_Click(OfficeRibbon.IRibbonControl control)
         {
             try
             {
@@ -368,7 +368,7 @@ namespace LormeTix
                 Utils.ShowError(ex);
             }
         }
-		public void Buy_Click(Office1.IRibbonControl control)
+		public void Buy_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -398,7 +398,7 @@ namespace LormeTix
             }
         }
 
-		public void Activation_Click(Office1.IRibbonControl control)
+		public void Activation_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -440,7 +440,7 @@ namespace LormeTix
                 Utils.ShowError(ex);
             }
         }
-		public void About_Click(Office1.IRibbonControl control)
+		public void About_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -470,7 +470,7 @@ namespace LormeTix
                 Utils.ShowError(ex);
             }
         }
-		public void Help_Click(Office1.IRibbonControl control)
+		public void Help_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {
@@ -498,7 +498,7 @@ namespace LormeTix
                 Utils.ShowError(ex);
             }
         }
-		public void Receive_Click(Office1.IRibbonControl control)
+		public void Receive_Click(OfficeRibbon.IRibbonControl control)
 		{
             try
             {

@@ -19,7 +19,7 @@ namespace LormeTix
 	/// <summary>
 	///   The object for implementing an Add-in.
 	/// </summary>
-	public partial class Connect : IDTExtensibility2, Office1.IRibbonExtensibility
+	public partial class Connect : IDTExtensibility2, OfficeRibbon.IRibbonExtensibility
 	{
         #region －－－ method ---
         private bool GetAnonymousofSurvey(EXCEL.Worksheet configSheet)
