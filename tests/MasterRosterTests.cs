@@ -301,6 +301,21 @@ namespace LormeTix.Tests
         }
 
         [Fact]
+        public void AListFileSavedWithNoListLoadsAgain()
+        {
+            frmMasterRosterManager form = Open();
+            form.Close();
+            form.Dispose();
+
+            List<string> messages = Answer(null, () => form = Open());
+            Assert.Empty(messages);
+            NewList(form, "Team A");
+            Assert.NotNull(List(form, "Team A"));
+            form.Close();
+            form.Dispose();
+        }
+
+        [Fact]
         public void UnreadableListFileIsReportedAndKept()
         {
             string lists = (string)typeof(Connect).Assembly.GetType("LormeTix.RosterSystem").GetMethod("GetDistributionXMLFilePath").Invoke(null, null);

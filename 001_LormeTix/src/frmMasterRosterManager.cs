@@ -206,8 +206,10 @@ namespace LormeTix
                     {
                         dtDistribution.Columns.Add("ID");
                         dtDistribution.Columns.Add("Name");
-                        // A file that cannot be read is reported by the caller, and is not saved over.
-                        throw;
+                        // A file saved without its schema (as SaveDistributionList leaves it) is read
+                        // as data; one that cannot be read at all is reported by the caller, and is
+                        // not saved over.
+                        dtDistribution.ReadXml(dataPath);
                     }
                 }
                 else
