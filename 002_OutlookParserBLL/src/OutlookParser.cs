@@ -10,7 +10,7 @@ using System.Security.Cryptography;
 
 namespace OutlookParser.BLL
 {
-    public   class OutlookParser
+    public class OutlookParser
     {
         // 用于广播{ 文件夹 }
         private const string ERL_FOLDER_NAME = "BelraTec Log";
@@ -44,7 +44,7 @@ namespace OutlookParser.BLL
                     // an empty string.
                     mySession.Logon("", "", false, true, null, false);
                     // 获取收件箱
-                    dfolder = (RDOFolder)mySession.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
+                    dfolder = mySession.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
                 }
                 catch
                 { }
@@ -87,12 +87,11 @@ namespace OutlookParser.BLL
                     // This uses the first ExcelID GUID in the body with CRLFs removed, so a GUID
                     // wrapped across lines is still found. Mails without one are left in the folder
                     // untouched.
-                    Regex rg = new Regex("ExcelID=([a-f0-9]{8,8}-[a-f0-9]{4,4}-[a-f0-9]{4,4}-[a-f0-9]{4,4}-[a-f0-9]{12,12})", RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+                    Regex rg = new Regex("ExcelID=([a-f0-9]{8,8}-[a-f0-9]{4,4}-[a-f0-9]{4,4}-[a-f0-9]{4,4}-[a-f0-9]{12,12})", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     MatchCollection mc = rg.Matches(strText);
                     if (mc.Count != 0)
                     {
-                        System.Text.RegularExpressions.Group grp = mc[0].Groups[1];
-                        string strUserID = grp.Value.ToString();
+                        string strUserID = mc[0].Groups[1].Value;
                         // 核对返回的邮件编号和用户编号
                         if (strUserID.ToUpper() != strID.ToUpper())
                         {
@@ -152,7 +151,7 @@ namespace OutlookParser.BLL
                 // Every child of FieldList must be an element. A comment or text node makes this
                 // cast throw out of ParserText.
                 XmlElement subelem = (XmlElement)node;
-                aryFields.Add(subelem.GetAttribute("name").ToString());
+                aryFields.Add(subelem.GetAttribute("name"));
             }
             return aryFields;
         }
@@ -211,7 +210,7 @@ namespace OutlookParser.BLL
                     // characters, then the escaped field name, so "3. Name" matches for field
                     // "Name". Only the first match not already taken by an earlier field is
                     // kept, so "Name" after "Full Name" skips the "1. Full Name" heading.
-                    rg = new Regex("\\d+[.]\\D{0,10}?" + strName, RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline);
+                    rg = new Regex("\\d+[.]\\D{0,10}?" + strName, RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     mc = rg.Matches(strText);
                     foreach (Match match in mc)
                     {
@@ -257,7 +256,7 @@ namespace OutlookParser.BLL
                         // 将描述型题目的问题部分先过滤掉
                         strBakText = RemoveDescriptive(strBakText, aryFields, FieldsXml);
                         
-                        string strQuestionType = GetQuestionType(FieldsXml, strBegin[2].ToString());
+                        string strQuestionType = GetQuestionType(FieldsXml, strBegin[2]);
                         #region 文本，数字，日期
                         if (strQuestionType == "Text" || strQuestionType == "Number" || strQuestionType == "Date" || strQuestionType == "Multi-line Text")
                         {
@@ -270,7 +269,7 @@ namespace OutlookParser.BLL
                                 string strReturn = "";
                                 foreach (Match matGroup in mc)
                                 {
-                                    strReturn = matGroup.Groups[1].Value.ToString().Trim();
+                                    strReturn = matGroup.Groups[1].Value.Trim();
                                     if (strReturn.Length > 0)
                                     {
                                         break;
@@ -283,7 +282,7 @@ namespace OutlookParser.BLL
                                 // Each answer is emitted as MD5(field name)=value&. Any '=' in the
                                 // value becomes a literal backslash-zero so the pair can still be
                                 // split on '='.
-                                returntext += CreateMd5(strBegin[2].ToString()) + "=" + strReturn.Replace("=", "\\0") + "&";
+                                returntext += CreateMd5(strBegin[2]) + "=" + strReturn.Replace("=", "\\0") + "&";
                             }
                         }
                         #endregion 文本，数字，日期
@@ -297,8 +296,8 @@ namespace OutlookParser.BLL
                             mc = rg.Matches(strBakText);
                             if (mc.Count > 0)
                             {
-                                string strChoice = mc[0].Groups[1].Value.ToString();
-                                string optionValues = GetOptionValues(strBegin[2].ToString(), FieldsXml);
+                                string strChoice = mc[0].Groups[1].Value;
+                                string optionValues = GetOptionValues(strBegin[2], FieldsXml);
                                 string[] aryChoice = optionValues.Split(new string[] { "\\0" }, StringSplitOptions.RemoveEmptyEntries);
                                 strChoice = strChoice.Trim();
                                 string strReturn = "";
@@ -308,7 +307,7 @@ namespace OutlookParser.BLL
                                 int index = GetChoiceIndex(strChoice, aryChoice.Length);
                                 if (index != -1)
                                 {
-                                    strReturn = aryChoice[index].ToString();
+                                    strReturn = aryChoice[index];
                                 }
                                 else
                                 {
@@ -318,7 +317,7 @@ namespace OutlookParser.BLL
                                 {
                                     blnfg = false;
                                 }
-                                returntext += CreateMd5(strBegin[2].ToString()) + "=" + strReturn.Replace("=", "\\0") + "&";
+                                returntext += CreateMd5(strBegin[2]) + "=" + strReturn.Replace("=", "\\0") + "&";
                             }
                         }
                         #endregion 单选，下拉框
@@ -329,12 +328,12 @@ namespace OutlookParser.BLL
                             mc = rg.Matches(strBakText);
                             if (mc.Count > 0)
                             {
-                                string strChoice = mc[0].Groups[1].Value.ToString();
+                                string strChoice = mc[0].Groups[1].Value;
                                 // Choices may be split by ASCII or full-width commas. Each choice
                                 // becomes its own key=value pair under the same hashed key, so a
                                 // multi-select yields repeated keys.
                                 string[] aryChoice = strChoice.Split(new string[] { ",", "，" }, StringSplitOptions.RemoveEmptyEntries);
-                                string optionValues = GetOptionValues(strBegin[2].ToString(), FieldsXml);
+                                string optionValues = GetOptionValues(strBegin[2], FieldsXml);
                                 string[] aryOption = optionValues.Split(new string[] { "\\0" }, StringSplitOptions.RemoveEmptyEntries);
                                 for (int j = 0; j < aryChoice.Length; j++)
                                 {
@@ -343,7 +342,7 @@ namespace OutlookParser.BLL
                                     int index = GetChoiceIndex(strAnswer, aryOption.Length);
                                     if (index != -1)
                                     {
-                                        strReturn = aryOption[index].ToString();
+                                        strReturn = aryOption[index];
                                     }
                                     else
                                     {
@@ -353,7 +352,7 @@ namespace OutlookParser.BLL
                                     {
                                         blnfg = false;
                                     }
-                                    returntext += CreateMd5(strBegin[2].ToString()) + "=" + strReturn.Replace("=", "\\0") + "&";
+                                    returntext += CreateMd5(strBegin[2]) + "=" + strReturn.Replace("=", "\\0") + "&";
                                 }
                             }
                         }
@@ -414,13 +413,13 @@ namespace OutlookParser.BLL
             // The leading // makes the search cover the whole document, not only the FieldList
             // subtree. The first element anywhere with a matching name attribute wins, and a
             // FieldList must still exist or Item(0) throws.
-            node = (XmlNode)nodeList.Item(0).SelectSingleNode("//*[@name=" + XPathLiteral(astrKey) + "]");
+            node = nodeList.Item(0).SelectSingleNode("//*[@name=" + XPathLiteral(astrKey) + "]");
             if (node != null)
             {
                 // The value attribute holds every option joined by literal backslash-zero, in
                 // letter order. If the attribute is missing, this throws and the caller's catch
                 // skips the question.
-                return node.Attributes["value"].Value.ToString();
+                return node.Attributes["value"].Value;
             }
             else
             {
@@ -459,7 +458,7 @@ namespace OutlookParser.BLL
         {
             Byte[] clearBytes = Encoding.Default.GetBytes(input);
             string strReturn = "";
-            MD5 md5 = System.Security.Cryptography.MD5.Create();
+            MD5 md5 = MD5.Create();
             Byte[] hashedBytes = md5.ComputeHash(clearBytes);
             for (int i = 0; i < hashedBytes.Length; i++)
             {
@@ -476,19 +475,17 @@ namespace OutlookParser.BLL
         /// <returns></returns>
         private string GetQuestionType(string strFields, string name)
         {
-            string strReturn = "";
             // using XmlDocument
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.LoadXml(strFields);
             //取得结点fieldlist结点
             XmlNodeList nodeList = doc.GetElementsByTagName("FieldList");
-            XmlNode node = (XmlNode)nodeList.Item(0).SelectSingleNode("//*[@name=" + XPathLiteral(name) + "]");
+            XmlNode node = nodeList.Item(0).SelectSingleNode("//*[@name=" + XPathLiteral(name) + "]");
             // Throws if no element has this name or it has no type attribute. Callers catch this,
             // so the question, or the whole mail when raised from RemoveDescriptive, is dropped
             // silently.
-            strReturn = node.Attributes["type"].Value.ToString();
-            return strReturn;
+            return node.Attributes["type"].Value;
         }
 
         // 生成XPath字符串常量
