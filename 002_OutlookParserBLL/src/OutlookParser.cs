@@ -33,7 +33,7 @@ namespace OutlookParser.BLL
             // 创建activeX对象
             RDOSession mySession = null;
             // 获取收件箱
-            RDOFolder dfolder = null;
+            RDOFolder inboxFolder = null;
             try
             {
                 try
@@ -44,11 +44,11 @@ namespace OutlookParser.BLL
                     // an empty string.
                     mySession.Logon("", "", false, true, null, false);
                     // 获取收件箱
-                    dfolder = mySession.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
+                    inboxFolder = mySession.GetDefaultFolder(rdoDefaultFolders.olFolderInbox);
                 }
                 catch
                 { }
-                if (dfolder == null)
+                if (inboxFolder == null)
                 {
                     return "";
                 }
@@ -56,7 +56,7 @@ namespace OutlookParser.BLL
                 RDOFolder itemsfolder = null;
                 try
                 {
-                    itemsfolder = dfolder.Folders[ERL_FOLDER_NAME];
+                    itemsfolder = inboxFolder.Folders[ERL_FOLDER_NAME];
                 }
                 catch
                 {
@@ -162,35 +162,35 @@ namespace OutlookParser.BLL
             // 取得回答结果
             string strData = GetMiddleTextAnswer(aryFields, strFields, mailItem);
             // 取得Survey结点
-            XmlElement ansNode = xDoc.CreateElement("Survey");
+            XmlElement surveyNode = xDoc.CreateElement("Survey");
             // 取得MemberEmail结点
-            XmlElement answerNode1 = xDoc.CreateElement("MemberEmail");
+            XmlElement emailNode = xDoc.CreateElement("MemberEmail");
             if (strData.Length > 0)
             {
                 RDOAddressEntry mailfrom = mailItem.Sender;
                 if (mailfrom != null)
                 {
-                    answerNode1.InnerText = mailfrom.SMTPAddress;
+                    emailNode.InnerText = mailfrom.SMTPAddress;
                 }
             }
-            ansNode.AppendChild(answerNode1);
+            surveyNode.AppendChild(emailNode);
             // 取得回答结果
             XmlElement answerNode = xDoc.CreateElement("Answer");
             answerNode.InnerText = strData;
-            ansNode.AppendChild(answerNode);
+            surveyNode.AppendChild(answerNode);
             // 取得回答时间(邮件发送时间)
-            XmlElement answerNode2 = xDoc.CreateElement("CreateDate");
+            XmlElement dateNode = xDoc.CreateElement("CreateDate");
             // Uses the item's creation time in UTC, in the invariant month-first format, as the
             // answer time.
-            answerNode2.InnerText = mailItem.CreationTime.ToUniversalTime().ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
-            ansNode.AppendChild(answerNode2);
-            return ansNode;
+            dateNode.InnerText = mailItem.CreationTime.ToUniversalTime().ToString("MM/dd/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+            surveyNode.AppendChild(dateNode);
+            return surveyNode;
         }
 
         // 字符串处理(邮件)
         private string GetMiddleTextAnswer(ArrayList aryFields, string FieldsXml, RDOMail mailItem)
         {
-            bool blnfg = true;
+            bool blnNoAnswer = true;
             string returntext = "";
             try
             {
@@ -201,11 +201,11 @@ namespace OutlookParser.BLL
                 // continuation lines back onto the previous line; other line breaks stay, so
                 // question and answer offsets are measured on this text.
                 string strText = mailItem.Body.Replace("\r\n>", "");
-                Hashtable hs = new Hashtable();
+                Hashtable hsHeadings = new Hashtable();
                 for (int i = 0; i < aryFields.Count; i++)
                 {
                     string strName = aryFields[i].ToString();
-                    strName = Replace(strName);
+                    strName = EscapeRegex(strName);
                     // The pattern requires a number and a dot, then at most 10 non-digit
                     // characters, then the escaped field name, so "3. Name" matches for field
                     // "Name". Only the first match not already taken by an earlier field is
@@ -216,18 +216,18 @@ namespace OutlookParser.BLL
                     {
                         // Keyed by match start so sorting the keys gives the questions in body
                         // order. Value is "length\0name" using a literal backslash-zero separator.
-                        if (!hs.ContainsKey(match.Index))
+                        if (!hsHeadings.ContainsKey(match.Index))
                         {
-                            hs.Add(match.Index, match.Length + "\\0" + aryFields[i].ToString());
+                            hsHeadings.Add(match.Index, match.Length + "\\0" + aryFields[i].ToString());
                             break;
                         }
                     }
                 }
-                ArrayList keyList = new ArrayList(hs.Keys);
+                ArrayList keyList = new ArrayList(hsHeadings.Keys);
                 keyList.Sort();
                 for (int i = 0; i < keyList.Count; i++)
                 {
-                    aryIndex.Add(keyList[i].ToString() + "\\0" + hs[keyList[i]]);
+                    aryIndex.Add(keyList[i].ToString() + "\\0" + hsHeadings[keyList[i]]);
                 }
                 // The last roster marker ends the final answer, so trailer text after it is never
                 // read as an answer. Without a marker the final answer runs to the end of the
@@ -277,7 +277,7 @@ namespace OutlookParser.BLL
                                 }
                                 if (strReturn.Length > 0)
                                 {
-                                    blnfg = false;
+                                    blnNoAnswer = false;
                                 }
                                 // Each answer is emitted as MD5(field name)=value&. Any '=' in the
                                 // value becomes a literal backslash-zero so the pair can still be
@@ -315,7 +315,7 @@ namespace OutlookParser.BLL
                                 }
                                 if (strReturn.Length > 0)
                                 {
-                                    blnfg = false;
+                                    blnNoAnswer = false;
                                 }
                                 returntext += CreateMd5(strBegin[2]) + "=" + strReturn.Replace("=", "\\0") + "&";
                             }
@@ -350,7 +350,7 @@ namespace OutlookParser.BLL
                                     }
                                     if (strReturn.Length > 0)
                                     {
-                                        blnfg = false;
+                                        blnNoAnswer = false;
                                     }
                                     returntext += CreateMd5(strBegin[2]) + "=" + strReturn.Replace("=", "\\0") + "&";
                                 }
@@ -371,7 +371,7 @@ namespace OutlookParser.BLL
             }
             // If no question produced a non-empty value, the result is cleared even though empty
             // pairs were built. The caller relies on this to leave MemberEmail empty.
-            if (blnfg)
+            if (blnNoAnswer)
             {
                 returntext = "";
             }
@@ -381,22 +381,22 @@ namespace OutlookParser.BLL
         /// <summary>
         /// 获取字母A-Z对应的数值，超出A-Z范围返回-1
         /// </summary>
-        /// <param name="awser"></param>
+        /// <param name="answer"></param>
         /// <param name="optionsNum"></param>
         /// <returns></returns>
-        private int GetChoiceIndex(string awser, int optionsNum)
+        private int GetChoiceIndex(string answer, int optionsNum)
         {
             // Multi-character answers are never treated as letters. After upper-casing, 'A' is 65,
-            // so b is the zero-based option position.
-            if (awser.Length != 1)
+            // so index is the zero-based option position.
+            if (answer.Length != 1)
             {
                 return -1;
             }
-            awser = awser.ToUpper();
-            char c = char.Parse(awser);
-            int b = c - 65;
-            if (b < optionsNum && b >= 0)
-                return b;
+            answer = answer.ToUpper();
+            char c = char.Parse(answer);
+            int index = c - 65;
+            if (index < optionsNum && index >= 0)
+                return index;
             else
                 return -1;
         }
@@ -428,7 +428,7 @@ namespace OutlookParser.BLL
         }
 
         // 替换特殊字符
-        private string Replace(string str)
+        private string EscapeRegex(string str)
         {
             // Backslash must be escaped first, or the backslashes added for the other characters
             // would be doubled again.
