@@ -10,54 +10,31 @@ namespace LormeTix
         private Dictionary<string, object> mResults = new Dictionary<string, object>();
         public bool AddResult(string id, object result)
         {
-            bool boo = false;
-            try
-            {
-                // Dictionary.Add throws on a duplicate or null ID, and the exception passes to the
-                // caller. The method never returns false.
-                this.mResults.Add(id, result);
-                boo = true;
-                return boo;
-            }
-            catch
-            {
-                throw;
-            }
+            // Dictionary.Add throws on a duplicate or null ID, and the exception passes to the
+            // caller. The method never returns false.
+            this.mResults.Add(id, result);
+            return true;
         }
 
         public void RemoveResult(string id)
         {
-            try
+            // A null, empty or unknown ID is ignored instead of throwing.
+            if (id != null && id.Length > 0 && this.mResults.ContainsKey(id))
             {
-                // A null, empty or unknown ID is ignored instead of throwing.
-                if (id != null && id.Length > 0 && this.mResults.ContainsKey(id))
-                {
-                    this.mResults.Remove(id);
-                }
-            }
-            catch
-            {
-                throw;
+                this.mResults.Remove(id);
             }
         }
 
         public object FindResultById(string id)
         {
-            try
+            object obj = null;
+            // Returns null for an unknown ID, so that case looks the same as a stored null
+            // result. ContainsKey throws on a null id.
+            if (this.mResults.ContainsKey(id))
             {
-                object obj = null;
-                // Returns null for an unknown ID, so that case looks the same as a stored null
-                // result. ContainsKey throws on a null id.
-                if (this.mResults.ContainsKey(id))
-                {
-                    obj = this.mResults[id];
-                }
-                return obj;
+                obj = this.mResults[id];
             }
-            catch
-            {
-                throw;
-            }
+            return obj;
         }
     }
 }

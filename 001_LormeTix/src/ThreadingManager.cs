@@ -20,21 +20,12 @@ namespace LormeTix
         /// </summary>
         public bool AddBackgroundWorker(ref string id, ref BackgroundWorker worker)
         {
-            bool bRet = false;
-            try
-            {
-                // Both ref arguments are overwritten and their incoming values are ignored.
-                // Returns true or throws, never false.
-                worker = new BackgroundWorker();
-                id = System.Guid.NewGuid().ToString();
-                mThreadingDictionary.Add(id, worker);
-                bRet = true;
-                return bRet;
-            }
-            catch
-            {
-                throw;
-            }
+            // Both ref arguments are overwritten and their incoming values are ignored.
+            // Returns true or throws, never false.
+            worker = new BackgroundWorker();
+            id = System.Guid.NewGuid().ToString();
+            mThreadingDictionary.Add(id, worker);
+            return true;
         }
 
         /// <summary>
@@ -42,17 +33,10 @@ namespace LormeTix
         /// </summary>
         public void RemoveWorker(string id)
         {
-            try
+            // Null, empty or unknown ids are ignored.
+            if ((null != id) && id.Length > 0 && this.mThreadingDictionary.ContainsKey(id))
             {
-                // Null, empty or unknown ids are ignored.
-                if ((null != id) && id.Length > 0 && this.mThreadingDictionary.ContainsKey(id))
-                {
-                    this.mThreadingDictionary.Remove(id);
-                }
-            }
-            catch
-            {
-                throw;
+                this.mThreadingDictionary.Remove(id);
             }
         }
 
@@ -61,27 +45,20 @@ namespace LormeTix
         /// </summary>
         public string FindWorkerIdByValue(BackgroundWorker worker)
         {
-            try
+            string id = null;
+            // Matches by reference and returns the first key found, or null when absent.
+            if (mThreadingDictionary.ContainsValue(worker))
             {
-                string id = null;
-                // Matches by reference and returns the first key found, or null when absent.
-                if (mThreadingDictionary.ContainsValue(worker))
+                foreach (KeyValuePair<string, BackgroundWorker> current in mThreadingDictionary)
                 {
-                    foreach (KeyValuePair<string, BackgroundWorker> current in mThreadingDictionary)
+                    if (current.Value == worker)
                     {
-                        if (current.Value == worker)
-                        {
-                            id = current.Key;
-                            break;
-                        }
+                        id = current.Key;
+                        break;
                     }
                 }
-                return id;
             }
-            catch
-            {
-                throw;
-            }
+            return id;
         }
 
         /// <summary>
@@ -89,20 +66,13 @@ namespace LormeTix
         /// </summary>
         public BackgroundWorker FindWorkerById(string id)
         {
-            try
+            BackgroundWorker worker = null;
+            // Unknown ids return null. A null id makes ContainsKey throw.
+            if (this.mThreadingDictionary.ContainsKey(id))
             {
-                BackgroundWorker worker = null;
-                // Unknown ids return null. A null id makes ContainsKey throw.
-                if (this.mThreadingDictionary.ContainsKey(id))
-                {
-                    worker = this.mThreadingDictionary[id];
-                }
-                return worker;
+                worker = this.mThreadingDictionary[id];
             }
-            catch
-            {
-                throw;
-            }
+            return worker;
         }
         #endregion
     }
