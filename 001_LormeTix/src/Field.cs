@@ -277,7 +277,7 @@ namespace LormeTix
                 // Convert.ToInt16 throws FormatException for empty or non-numeric text and
                 // OverflowException above 32767. The read fails after the other attributes are
                 // already set.
-                _PageNo = Convert.ToInt16((xAttr.Value));
+                _PageNo = Convert.ToInt16(xAttr.Value);
             }
         }
 
