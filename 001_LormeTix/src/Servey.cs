@@ -353,21 +353,21 @@ namespace LormeTix
             int intSumColCount = Convert.ToInt16(objSumNode.GetAttribute("colCount"));
 
             rowIndex = rowIndex + intSumJoinRow;
-            bool blnNoError = false;
+            bool blnDrawChart = false;
             foreach(XmlElement objRowNode in objSumNode.SelectNodes("Row"))
             {
                 rowIndex++;
-                bool blnNoErrorRow = SummaryReportAddFieldRow(objSheet, rowIndex, intSumJoinCol, objRowNode, objComputeRange, null, 0, objExcelColums,intSumColCount);
-                if (!blnNoErrorRow)
+                bool blnZeroCountRow = SummaryReportAddFieldRow(objSheet, rowIndex, intSumJoinCol, objRowNode, objComputeRange, null, 0, objExcelColums,intSumColCount);
+                if (!blnZeroCountRow)
                 {
-                    // The name is inverted. This becomes true when at least one summary row
-                    // reports a nonzero count, and only then is a chart drawn. If every count is
-                    // zero, no chart is created.
-                    blnNoError = true;
+                    // This becomes true when at least one summary row reports a nonzero count,
+                    // and only then is a chart drawn. If every count is zero, no chart is
+                    // created.
+                    blnDrawChart = true;
                 }
             }
 
-            if (blnNoError)
+            if (blnDrawChart)
             {
                 // The summary chart sits three columns to the right of the summary table's last
                 // column. Its data is four rows of titles at offset+2 and values at offset+4,
@@ -387,7 +387,7 @@ namespace LormeTix
                 string strFieldType = objField.NumberFormatName;
                 // The flag is reset for every field, so a chart is drawn for this field only if
                 // one of its own option rows has a nonzero count.
-                blnNoError = false;
+                blnDrawChart = false;
                 // Fields whose NumberFormatName has no matching Field template in the report
                 // definition are skipped entirely, and they do not take a field number.
                 XmlElement objFieldNode = (XmlElement)objFieldListNode.SelectSingleNode("Field[@type='" + strFieldType + "']");
@@ -431,11 +431,11 @@ namespace LormeTix
                                 foreach (XmlElement objRowNode in objBodyNode.SelectNodes("Row"))
                                 {
                                     rowIndex++;
-                                    bool blnNoErrorRow = SummaryReportAddOptionRow(objSheet, rowIndex, intFieldListJoinCol, objRowNode, objComputeRange, 
+                                    bool blnZeroCountRow = SummaryReportAddOptionRow(objSheet, rowIndex, intFieldListJoinCol, objRowNode, objComputeRange, 
                                         objField, arrStrfieldOptions[optionIndex], objExcelColums, 0, 0,intColCount);
-                                    if (!blnNoErrorRow)
+                                    if (!blnZeroCountRow)
                                     {
-                                        blnNoError = true;
+                                        blnDrawChart = true;
                                     }
                                 }
                             }
@@ -448,11 +448,11 @@ namespace LormeTix
                                 foreach (XmlElement objRowNode in objBodyNode.SelectNodes("Row"))
                                 {
                                     rowIndex++;
-                                    bool blnNoErrorRow = SummaryReportAddOptionRow(objSheet, rowIndex, intFieldListJoinCol, objRowNode, objComputeRange,
+                                    bool blnZeroCountRow = SummaryReportAddOptionRow(objSheet, rowIndex, intFieldListJoinCol, objRowNode, objComputeRange,
                                         objField, arrStrOptions[optionIndex], objExcelColums, optionIndex, intOptionCount, intColCount);
-                                    if (!blnNoErrorRow)
+                                    if (!blnZeroCountRow)
                                     {
-                                        blnNoError = true;
+                                        blnDrawChart = true;
                                     }
                                 }
                             }
@@ -486,7 +486,7 @@ namespace LormeTix
                     objTableRange.Borders[XlBordersIndex.xlEdgeRight].Color = -39373;
 
                     //add excel chart
-                    if (blnNoError) {
+                    if (blnDrawChart) {
                         Range objRangeChartNow = (Range)objSheet.Cells[intTableBeginRow, intTableBeginCol + intColCount + 2];
                         // The chart reads from columns offset+2 (option names) and offset+4
                         // (values), taken from the rows after intTableBeginRow, with one row per
@@ -506,7 +506,7 @@ namespace LormeTix
         private bool SummaryReportAddOptionRow(Worksheet aobjSheet, int intRow, int colOffset, XmlElement xmlNodeRow,
             Range objComputeRange, Field objField, string strOption, Hashtable hatExcelColums,int intMulOptionIndex,int intMulOptionCount,int intColCount)
         {
-            bool blnNoError = true;
+            bool blnZeroCount = true;
             for (int colIndex = 0; colIndex < xmlNodeRow.ChildNodes.Count; colIndex++)
             {
                 XmlElement xmlNodeCol = (XmlElement)xmlNodeRow.ChildNodes[colIndex];
@@ -517,7 +517,7 @@ namespace LormeTix
                 {
                     // The row's flag is decided by the last "Count" column in the row. It stays
                     // true when that count is "0" and turns false when any responses were counted.
-                    blnNoError = (strValue == "0");
+                    blnZeroCount = (strValue == "0");
                 }
 
                 string strFormat = xmlNodeCol.GetAttribute("format");
@@ -542,13 +542,13 @@ namespace LormeTix
                 Range objTableRange = objRangeTemp.get_Resize(1,intColCount);
                 objTableRange.Interior.Color = strDataRowBackColor;
             }
-            return blnNoError;
+            return blnZeroCount;
         }
 
         private bool SummaryReportAddFieldRow(Worksheet aobjSheet, int intRow, int colOffset, XmlElement xmlNodeRow, 
             Range objComputeRange, Field objField, int intFieldIndex, Hashtable hatExcelColums, int intColCount)
         {
-            bool blnNoError = true;
+            bool blnZeroCount = true;
             for (int colIndex = 0; colIndex < xmlNodeRow.ChildNodes.Count; colIndex++)
             {
                 XmlElement xmlNodeCol = (XmlElement)xmlNodeRow.ChildNodes[colIndex];
@@ -561,7 +561,7 @@ namespace LormeTix
                 if (strNodeName == "SendErrorCount" || strNodeName == "ResponseCount" 
                     || strNodeName == "UnresponseCount" || strNodeName == "ResponseErrorCount")
                 {
-                    blnNoError = (strValue == "0");
+                    blnZeroCount = (strValue == "0");
                 }
                 string strFormat  = xmlNodeCol.GetAttribute("format");
                 string strAlign = xmlNodeCol.GetAttribute("align");
@@ -587,7 +587,7 @@ namespace LormeTix
                 Range objTableRange = objRangeTemp.get_Resize(1, intColCount);
                 objTableRange.Interior.Color = strDataRowBackColor;
             }
-            return blnNoError;
+            return blnZeroCount;
         }
 
         private string SummaryReportGetOptionValue(XmlElement axmlNodeCol, Range aobjComputeRange, Field objField, 
@@ -733,7 +733,7 @@ namespace LormeTix
             string strChartRange = strTitleCol + (intRowIndex+1) + ":" + strTitleCol + (intRowIndex + intRowCount) +
                 "," + strValueCol + (intRowIndex+1) + ":" + strValueCol + (intRowIndex + intRowCount);
 
-            Range objRangeChart = (Range)aobjWorksheet.get_Range(strChartRange,Type.Missing);
+            Range objRangeChart = aobjWorksheet.get_Range(strChartRange,Type.Missing);
             double dblWidth = 336d;
             // The chart height grows with the number of data rows: 12.75 points per row plus four
             // rows of space, so 5 options give 114.75. Clustered column charts also widen by 48
@@ -751,7 +751,7 @@ namespace LormeTix
             objChart.ChartType = aChartType;
             // Only 3-D pie charts are tilted and given percentage labels. Clustered columns get a
             // series name and value labels with no title.
-            if ((int)aChartType == (int)XlChartType.xl3DPie)
+            if (aChartType == XlChartType.xl3DPie)
             {
                 objChart.Rotation = 30;
                 objChart.Elevation = 20;
@@ -767,7 +767,7 @@ namespace LormeTix
             Series objSeries1 = (Series)objChart.SeriesCollection(1);
             objSeries1.Border.LineStyle = XlLineStyle.xlLineStyleNone;
 
-            if ((int)aChartType == (int)XlChartType.xl3DPie)
+            if (aChartType == XlChartType.xl3DPie)
             {
                 objSeries1.ApplyDataLabels(XlDataLabelsType.xlDataLabelsShowPercent, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                         Type.Missing, Type.Missing, true, Type.Missing, Type.Missing);
