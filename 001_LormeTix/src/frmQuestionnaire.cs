@@ -526,7 +526,7 @@ namespace LormeTix
 
             // For SurveyType 1 the unreceived filter and the two error sub-filters are hidden.
             // Only All, Unsent and the error parent stay visible.
-            if (mobjServey.SurveyType == 1)
+            if (mobjServey.SurveyType == SurveyType.Announcement)
             {
                 objUnReceiveNode.Visible = false;
                 objReceiveErrorNode.Visible = false;
@@ -630,7 +630,7 @@ namespace LormeTix
 
 				// An existing survey whose SurveyType is not 0 hides the auto-fill option, and the
 				// tab control is resized into the space this frees.
-				if((mOperateType!=OperateType.NewSurvey)&&(mobjServey.SurveyType != 0))
+				if((mOperateType!=OperateType.NewSurvey)&&(mobjServey.SurveyType != SurveyType.New))
 				{
 					SetAnonymousSurveyVisable(false);
 					SetTabControlHeight();
@@ -668,7 +668,7 @@ namespace LormeTix
 
             if (mOperateType == OperateType.NewSurvey)
             {
-                if (mobjServey.SurveyType == 0)
+                if (mobjServey.SurveyType == SurveyType.New)
                 {
                     labelCooWireTypeText.Text = Utils.GetMessage("CooWire_Type_Survey");
                 }
@@ -729,7 +729,7 @@ namespace LormeTix
 				this.webBrowserEmailBody.DocumentText = GetDefaultAnnouncementBody();
 			}
 			
-			if(mobjServey.SurveyType == 0)
+			if(mobjServey.SurveyType == SurveyType.New)
 			{
 				this.txtDescription.Text= mobjServey.Description;
 				this.txtInstruction.Text = mobjServey.Instruction;
@@ -905,12 +905,12 @@ namespace LormeTix
 			{
 				// SurveyType 0 is a survey and 1 is an announcement. Only type 0 takes its
 				// description from the plain text box.
-				mobjServey.SurveyType = 0;
+				mobjServey.SurveyType = SurveyType.New;
 				mobjServey.Description=this.txtDescription.Text.Trim();
 			}
 			else
 			{
-				mobjServey.SurveyType = 1;
+				mobjServey.SurveyType = SurveyType.Announcement;
 				mobjServey.Description=this.webBrowserEmailBody.DocumentText;
 			}
 
@@ -932,7 +932,7 @@ namespace LormeTix
 
 				mobjServey.Anonymous = !chkxAutoFillParticipant.Checked;
 
-				if (mobjServey.SurveyType == 0)
+				if (mobjServey.SurveyType == SurveyType.New)
 				{
 					int pageCount = advTreeField.Nodes.Count;
 					mobjServey.PageCount = pageCount;
@@ -1206,7 +1206,7 @@ namespace LormeTix
                     if ((strConfigMailMode == "0")
                         || (comboBoxCooWireType.SelectedItem == comboItemAnnouncement))
                     {
-                        if (mobjServey.SurveyType == 1 || comboBoxCooWireType.SelectedItem == comboItemAnnouncement)
+                        if (mobjServey.SurveyType == SurveyType.Announcement || comboBoxCooWireType.SelectedItem == comboItemAnnouncement)
                         {
                             string strDoNotShowThisAgain = config.GetConfigValue(EasyRosterLinkConfig.ConfigItem.DoNotShowThisAgain);
                             // The Outlook account picker is shown only while the do-not-show
@@ -2372,7 +2372,7 @@ namespace LormeTix
         {
             SetSurveyInfo();
 
-            if (mobjServey.SurveyType == 0)
+            if (mobjServey.SurveyType == SurveyType.New)
             {
                 int intOldStyle = mobjServey.Style;
                 frmSurveyPreview frm = new frmSurveyPreview();
@@ -2729,7 +2729,7 @@ namespace LormeTix
 					{
 						if(comboBoxCooWireType.SelectedItem == comboItemAnnouncement)
 						{
-							mobjServey.SurveyType = 1;
+							mobjServey.SurveyType = SurveyType.Announcement;
 						}
 						this.DialogResult = DialogResult.No;
 					}
