@@ -770,12 +770,12 @@ namespace LormeTix
             advTreeField.BeginUpdate();//do not DRAW 
 
             advTreeField.Nodes.Clear();
-			int ints;
-			for (ints = 1; ints <= mobjServey.PageCount; ints++)
+			int intPageNo;
+			for (intPageNo = 1; intPageNo <= mobjServey.PageCount; intPageNo++)
 			{
 				pageNode = AddTreePageNode(advTreeField);
 				// The key is the 1-based page number, matching Field.PageNo.
-				hashTable.Add(ints, pageNode);
+				hashTable.Add(intPageNo, pageNode);
 			}
 			
 			int pageNo;
@@ -1777,7 +1777,7 @@ namespace LormeTix
 				}
 
 				frmSetupMode frm = new frmSetupMode();
-				string str = frm.ShowSetupMode(strMode);
+				string strNewMode = frm.ShowSetupMode(strMode);
 				if (frm.DialogResult == DialogResult.Cancel)
 				{
 					return;
@@ -1788,7 +1788,7 @@ namespace LormeTix
 
                 foreach (DataRow dr in drSelected)
 				{
-                    dr["Mode"] = RosterSystem.ChangeReplyModeFromRealValueToDisplayValue(str, hashTableReplyModeT2D);
+                    dr["Mode"] = RosterSystem.ChangeReplyModeFromRealValueToDisplayValue(strNewMode, hashTableReplyModeT2D);
 				}
                 dtMember.EndLoadData();
                 dtMember.AcceptChanges();
@@ -1867,8 +1867,7 @@ namespace LormeTix
 
 		private string GetPageName(int intPageNo)
 		{
-            string strMessage = Utils.GetMessageFomatted("MT_0122", intPageNo.ToString());
-			return strMessage;
+            return Utils.GetMessageFomatted("MT_0122", intPageNo.ToString());
 		}
 
 		/// <summary>
@@ -2065,7 +2064,7 @@ namespace LormeTix
                 return blnSuccess;
             }
 
-            int posit = 0; ;
+            int posit = 0;
             switch (aMoveOption)
             {
                 case MoveOptions.First:
@@ -2536,9 +2535,9 @@ namespace LormeTix
                     string strHTML = "";
                     string strFilename = openFileDialogImport.FileName;
 
-                    frmImportAnnouncementBodyOption frmImportAnnouncementBodyOption = new frmImportAnnouncementBodyOption();
-                    frmImportAnnouncementBodyOption.ImportOption enumOption = frmImportAnnouncementBodyOption.ShowImport(strFilename);
-                    if (frmImportAnnouncementBodyOption.DialogResult == DialogResult.Cancel)
+                    frmImportAnnouncementBodyOption frmImportOption = new frmImportAnnouncementBodyOption();
+                    frmImportAnnouncementBodyOption.ImportOption enumOption = frmImportOption.ShowImport(strFilename);
+                    if (frmImportOption.DialogResult == DialogResult.Cancel)
                     {
                         return;
                     }
@@ -2557,7 +2556,7 @@ namespace LormeTix
                     string strPattern = "";
                     // The header goes straight after the first <body ...> tag. Without a body tag
                     // it is placed at the front.
-                    if ((enumOption & LormeTix.frmImportAnnouncementBodyOption.ImportOption.Import_Header)!=0)
+                    if ((enumOption & frmImportAnnouncementBodyOption.ImportOption.Import_Header)!=0)
                     {
                         strPattern = "<body.*?>";
                         Regex regEx = new Regex(strPattern, RegexOptions.Singleline | RegexOptions.IgnoreCase);
@@ -2627,8 +2626,7 @@ namespace LormeTix
 
 		private string GetDefaultAnnouncementBody()
 		{
-            string strHTML = Utils.GetMessage("Email_Body_Default_Announcement");
-			return strHTML;
+            return Utils.GetMessage("Email_Body_Default_Announcement");
 
 		}
 
@@ -2819,8 +2817,7 @@ namespace LormeTix
         private void RefreshRosterLabelCount()
         {
             int intResultCount = dgvRoster.Rows.Count;
-            string strMessageFormat = Utils.GetMessageFomatted("Label_Total", intResultCount.ToString());
-            lblCount.Text = strMessageFormat;
+            lblCount.Text = Utils.GetMessageFomatted("Label_Total", intResultCount.ToString());
         }
 
         private void checkBoxSelectRoster_CheckedChanged(object sender, EventArgs e)
