@@ -417,7 +417,7 @@ namespace LormeTix
                 string[] aryFormula1 = mField.Formula1.Split(new string[] { "\\0" },StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < aryFormula1.Length; i++)
                 {
-                    string strNewOption = aryFormula1.GetValue(i).ToString();
+                    string strNewOption = aryFormula1[i];
                     listOption.Items.Add(strNewOption);
                 }
             }
@@ -776,21 +776,21 @@ namespace LormeTix
                 {
                     if (mintTypeIndex >=0)
                     {
-                        cmbFormat.SelectedIndex = mintTypeIndex; ;
+                        cmbFormat.SelectedIndex = mintTypeIndex;
                     }
                     return;
                 }
-                string temp = e.Node.Tag.ToString();
-                groupPanelText.Visible = (temp == "Text");
-                groupPanelNumber.Visible = (temp == "Number");
-                groupPanelDate.Visible = (temp == "Date");
-                groupPanelMulText.Visible = (temp == "Multi-line Text");
-                groupPanelOption.Visible = (temp == "Single Selection" || temp == "Multiple Selection" || temp == "List Box Selection");
-                lblDescriptiveText.Visible = (temp == "Descriptive Text");
-                lblQuestionText.Visible = (temp != "Descriptive Text");
-                lblDescriptiveNote.Visible = (temp == "Descriptive Text");
+                string strType = e.Node.Tag.ToString();
+                groupPanelText.Visible = (strType == "Text");
+                groupPanelNumber.Visible = (strType == "Number");
+                groupPanelDate.Visible = (strType == "Date");
+                groupPanelMulText.Visible = (strType == "Multi-line Text");
+                groupPanelOption.Visible = (strType == "Single Selection" || strType == "Multiple Selection" || strType == "List Box Selection");
+                lblDescriptiveText.Visible = (strType == "Descriptive Text");
+                lblQuestionText.Visible = (strType != "Descriptive Text");
+                lblDescriptiveNote.Visible = (strType == "Descriptive Text");
                 //Set the tool-tip example for the control's type list.
-                SetToolipExample(cmbFormat, temp);
+                SetToolipExample(cmbFormat, strType);
                 // The index is remembered for the restore above.
                 mintTypeIndex = e.Node.Index;
                #endregion
