@@ -17,12 +17,12 @@ namespace LormeTix
             InitializeComponent();
         }
 
-        public void Display(Dictionary<int, string> dic1, Dictionary<int, string> dic2)
+        public void Display(Dictionary<int, string> adicSuccess, Dictionary<int, string> adicFail)
         {
             // Both dictionaries are used as given and must be non-null, since Load reads their
             // counts.
-            this.dicSuccess = dic1;
-            this.dicFail = dic2;
+            this.dicSuccess = adicSuccess;
+            this.dicFail = adicFail;
             // The culture is set before ShowDialog so the Load handler's message lookups use it.
             Utils.SetCurrnetThreadCulture();
             this.ShowDialog();
@@ -37,10 +37,10 @@ namespace LormeTix
                 // Each value must split into at least three parts on the literal two-character
                 // text backslash-zero, not a NUL char: count, e-mail, party name. Fewer parts
                 // throw, which the Load handler reports.
-                string[] aaa = kv.Value.ToString().Split(new string[] { "\\0" }, StringSplitOptions.None);
-                string count = aaa[0].ToString();
-                string email = aaa[1].ToString();
-                string partencyname = aaa[2].ToString();
+                string[] aryParts = kv.Value.Split(new string[] { "\\0" }, StringSplitOptions.None);
+                string count = aryParts[0];
+                string email = aryParts[1];
+                string partencyname = aryParts[2];
 
                 Node node = new Node();
                 node.Text = email;
@@ -56,10 +56,10 @@ namespace LormeTix
             {
                 // Failure entries use the same backslash-zero layout, but the third part is the
                 // failure reason, not a name.
-                string[] bbb = kv.Value.ToString().Split(new string[] { "\\0" }, StringSplitOptions.None);
-                string count = bbb[0].ToString();
-                string email = bbb[1].ToString();
-                string reason = bbb[2].ToString();
+                string[] aryParts = kv.Value.Split(new string[] { "\\0" }, StringSplitOptions.None);
+                string count = aryParts[0];
+                string email = aryParts[1];
+                string reason = aryParts[2];
 
                 Node node = new Node();
                 node.Text = email;
