@@ -526,7 +526,7 @@ namespace LormeTix
 
             // For SurveyType 1 the unreceived filter and the two error sub-filters are hidden.
             // Only All, Unsent and the error parent stay visible.
-            if (mobjServey.SurveyType == 1)
+            if (mobjServey.SurveyType == SurveyType.Announcement)
             {
                 objUnReceiveNode.Visible = false;
                 objReceiveErrorNode.Visible = false;
@@ -630,7 +630,7 @@ namespace LormeTix
 
 				// An existing survey whose SurveyType is not 0 hides the auto-fill option, and the
 				// tab control is resized into the space this frees.
-				if((mOperateType!=OperateType.NewSurvey)&&(mobjServey.SurveyType != 0))
+				if((mOperateType!=OperateType.NewSurvey)&&(mobjServey.SurveyType != SurveyType.New))
 				{
 					SetAnonymousSurveyVisable(false);
 					SetTabControlHeight();
@@ -668,7 +668,7 @@ namespace LormeTix
 
             if (mOperateType == OperateType.NewSurvey)
             {
-                if (mobjServey.SurveyType == 0)
+                if (mobjServey.SurveyType == SurveyType.New)
                 {
                     labelCooWireTypeText.Text = Utils.GetMessage("CooWire_Type_Survey");
                 }
@@ -729,7 +729,7 @@ namespace LormeTix
 				this.webBrowserEmailBody.DocumentText = GetDefaultAnnouncementBody();
 			}
 			
-			if(mobjServey.SurveyType == 0)
+			if(mobjServey.SurveyType == SurveyType.New)
 			{
 				this.txtDescription.Text= mobjServey.Description;
 				this.txtInstruction.Text = mobjServey.Instruction;
@@ -770,12 +770,12 @@ namespace LormeTix
             advTreeField.BeginUpdate();//do not DRAW 
 
             advTreeField.Nodes.Clear();
-			int ints;
-			for (ints = 1; ints <= mobjServey.PageCount; ints++)
+			int intPageNo;
+			for (intPageNo = 1; intPageNo <= mobjServey.PageCount; intPageNo++)
 			{
 				pageNode = AddTreePageNode(advTreeField);
 				// The key is the 1-based page number, matching Field.PageNo.
-				hashTable.Add(ints, pageNode);
+				hashTable.Add(intPageNo, pageNode);
 			}
 			
 			int pageNo;
@@ -905,12 +905,12 @@ namespace LormeTix
 			{
 				// SurveyType 0 is a survey and 1 is an announcement. Only type 0 takes its
 				// description from the plain text box.
-				mobjServey.SurveyType = 0;
+				mobjServey.SurveyType = SurveyType.New;
 				mobjServey.Description=this.txtDescription.Text.Trim();
 			}
 			else
 			{
-				mobjServey.SurveyType = 1;
+				mobjServey.SurveyType = SurveyType.Announcement;
 				mobjServey.Description=this.webBrowserEmailBody.DocumentText;
 			}
 
@@ -932,7 +932,7 @@ namespace LormeTix
 
 				mobjServey.Anonymous = !chkxAutoFillParticipant.Checked;
 
-				if (mobjServey.SurveyType == 0)
+				if (mobjServey.SurveyType == SurveyType.New)
 				{
 					int pageCount = advTreeField.Nodes.Count;
 					mobjServey.PageCount = pageCount;
@@ -1206,7 +1206,7 @@ namespace LormeTix
                     if ((strConfigMailMode == "0")
                         || (comboBoxCooWireType.SelectedItem == comboItemAnnouncement))
                     {
-                        if (mobjServey.SurveyType == 1 || comboBoxCooWireType.SelectedItem == comboItemAnnouncement)
+                        if (mobjServey.SurveyType == SurveyType.Announcement || comboBoxCooWireType.SelectedItem == comboItemAnnouncement)
                         {
                             string strDoNotShowThisAgain = config.GetConfigValue(EasyRosterLinkConfig.ConfigItem.DoNotShowThisAgain);
                             // The Outlook account picker is shown only while the do-not-show
@@ -1777,7 +1777,7 @@ namespace LormeTix
 				}
 
 				frmSetupMode frm = new frmSetupMode();
-				string str = frm.ShowSetupMode(strMode);
+				string strNewMode = frm.ShowSetupMode(strMode);
 				if (frm.DialogResult == DialogResult.Cancel)
 				{
 					return;
@@ -1788,7 +1788,7 @@ namespace LormeTix
 
                 foreach (DataRow dr in drSelected)
 				{
-                    dr["Mode"] = RosterSystem.ChangeReplyModeFromRealValueToDisplayValue(str, hashTableReplyModeT2D);
+                    dr["Mode"] = RosterSystem.ChangeReplyModeFromRealValueToDisplayValue(strNewMode, hashTableReplyModeT2D);
 				}
                 dtMember.EndLoadData();
                 dtMember.AcceptChanges();
@@ -1867,8 +1867,7 @@ namespace LormeTix
 
 		private string GetPageName(int intPageNo)
 		{
-            string strMessage = Utils.GetMessageFomatted("MT_0122", intPageNo.ToString());
-			return strMessage;
+            return Utils.GetMessageFomatted("MT_0122", intPageNo.ToString());
 		}
 
 		/// <summary>
@@ -2065,7 +2064,7 @@ namespace LormeTix
                 return blnSuccess;
             }
 
-            int posit = 0; ;
+            int posit = 0;
             switch (aMoveOption)
             {
                 case MoveOptions.First:
@@ -2372,7 +2371,7 @@ namespace LormeTix
         {
             SetSurveyInfo();
 
-            if (mobjServey.SurveyType == 0)
+            if (mobjServey.SurveyType == SurveyType.New)
             {
                 int intOldStyle = mobjServey.Style;
                 frmSurveyPreview frm = new frmSurveyPreview();
@@ -2536,9 +2535,9 @@ namespace LormeTix
                     string strHTML = "";
                     string strFilename = openFileDialogImport.FileName;
 
-                    frmImportAnnouncementBodyOption frmImportAnnouncementBodyOption = new frmImportAnnouncementBodyOption();
-                    frmImportAnnouncementBodyOption.ImportOption enumOption = frmImportAnnouncementBodyOption.ShowImport(strFilename);
-                    if (frmImportAnnouncementBodyOption.DialogResult == DialogResult.Cancel)
+                    frmImportAnnouncementBodyOption frmImportOption = new frmImportAnnouncementBodyOption();
+                    frmImportAnnouncementBodyOption.ImportOption enumOption = frmImportOption.ShowImport(strFilename);
+                    if (frmImportOption.DialogResult == DialogResult.Cancel)
                     {
                         return;
                     }
@@ -2557,7 +2556,7 @@ namespace LormeTix
                     string strPattern = "";
                     // The header goes straight after the first <body ...> tag. Without a body tag
                     // it is placed at the front.
-                    if ((enumOption & LormeTix.frmImportAnnouncementBodyOption.ImportOption.Import_Header)!=0)
+                    if ((enumOption & frmImportAnnouncementBodyOption.ImportOption.Import_Header)!=0)
                     {
                         strPattern = "<body.*?>";
                         Regex regEx = new Regex(strPattern, RegexOptions.Singleline | RegexOptions.IgnoreCase);
@@ -2627,8 +2626,7 @@ namespace LormeTix
 
 		private string GetDefaultAnnouncementBody()
 		{
-            string strHTML = Utils.GetMessage("Email_Body_Default_Announcement");
-			return strHTML;
+            return Utils.GetMessage("Email_Body_Default_Announcement");
 
 		}
 
@@ -2729,7 +2727,7 @@ namespace LormeTix
 					{
 						if(comboBoxCooWireType.SelectedItem == comboItemAnnouncement)
 						{
-							mobjServey.SurveyType = 1;
+							mobjServey.SurveyType = SurveyType.Announcement;
 						}
 						this.DialogResult = DialogResult.No;
 					}
@@ -2819,8 +2817,7 @@ namespace LormeTix
         private void RefreshRosterLabelCount()
         {
             int intResultCount = dgvRoster.Rows.Count;
-            string strMessageFormat = Utils.GetMessageFomatted("Label_Total", intResultCount.ToString());
-            lblCount.Text = strMessageFormat;
+            lblCount.Text = Utils.GetMessageFomatted("Label_Total", intResultCount.ToString());
         }
 
         private void checkBoxSelectRoster_CheckedChanged(object sender, EventArgs e)
