@@ -1002,7 +1002,7 @@ namespace LormeTix
                 string[] addressparts = mailServer.Split(new string[] { "." }, StringSplitOptions.RemoveEmptyEntries);
                 if(addressparts.Length>=2)
                 {
-                    mailFrom = mailFrom + "@" + addressparts[addressparts.Length-2].ToString() + '.' + addressparts[addressparts.Length-1].ToString();
+                    mailFrom = mailFrom + "@" + addressparts[addressparts.Length-2] + '.' + addressparts[addressparts.Length-1];
                 }
             }
             return mailFrom;

@@ -357,7 +357,7 @@ namespace LormeTix
             {
                 try
                 {
-                    RDOAddressEntry aAddressEntry = (RDOAddressEntry)aAddressBook.AddressEntries[i];
+                    RDOAddressEntry aAddressEntry = aAddressBook.AddressEntries[i];
                     // An entry with an SMTP address is added as a contact. Any other entry is
                     // treated as a group and its members are expanded one level. An entry that
                     // fails, or has no Members, is skipped.
@@ -382,7 +382,7 @@ namespace LormeTix
                         {
                             try
                             {
-                                RDOAddressEntry aMember = (RDOAddressEntry)aAddressEntry.Members[j];
+                                RDOAddressEntry aMember = aAddressEntry.Members[j];
                                 if (aMember.SMTPAddress != null)
                                 {
                                     // Group members use Name, while top-level entries join
