@@ -326,11 +326,11 @@ namespace LormeTix
                     strReturn = DEFAULT_Port;
                     break;
                 case ConfigItem.SSL:
-                    strReturn = "0";
+                    strReturn = DEFAULT_SSL;
                     break;
 
                 case ConfigItem.Authentication:
-                    strReturn = "1";
+                    strReturn = DEFAULT_Authentication;
                     break;
                 case ConfigItem.Language:
                     // Reads the Language value under Root_Key in HKEY_CURRENT_USER. An empty
@@ -340,29 +340,29 @@ namespace LormeTix
                         strReturn = DEFAULT_Language;
                     break;
                 case ConfigItem.Wizard:
-                    strReturn = "1";
+                    strReturn = DEFAULT_Wizard;
                     break;
 
                 case ConfigItem.SendLog:
-                    strReturn = "1";
+                    strReturn = DEFAULT_SendLog;
                     break;
                 case ConfigItem.RosterMode:
-                    strReturn = "0";
+                    strReturn = DEFAULT_RosterMode;
                     break;
                 case ConfigItem.ReplyEmail:
-                    strReturn = "";
+                    strReturn = DEFAULT_ReplyEmail;
                     break;
                 case ConfigItem.FillTrialSurvey:
                     strReturn = "0";
                     break;
                 case ConfigItem.SendingInterval:
-                    strReturn = "1";
+                    strReturn = DEFAULT_SendingInterval;
                     break;
                 case ConfigItem.DoNotShowThisAgain:
-                    strReturn = "0";
+                    strReturn = DEFAULT_DoNotShowThisAgain;
                     break;
                 case ConfigItem.ConfigVersion:
-                    strReturn = "0";
+                    strReturn = DEFAULT_ConfigVersion;
                     break;
 
 
