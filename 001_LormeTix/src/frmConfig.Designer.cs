@@ -840,12 +840,12 @@ namespace LormeTix
 							if(mailto.Length>0)
 							{
                                 oMsg.To = mailto;
-                                SafeMailItem F = new SafeMailItem();
-                                F.Item = oMsg;
-                                int pid = F.GetIDsFromNames("{00020386-0000-0000-C000-000000000046}", "Subject");
-                                F.set_Fields(pid, Utils.GetMessage("MT_0099"));
-                                F.Body = Utils.GetMessage("MT_0098");
-                                F.Send();
+                                SafeMailItem safeMail = new SafeMailItem();
+                                safeMail.Item = oMsg;
+                                int pid = safeMail.GetIDsFromNames("{00020386-0000-0000-C000-000000000046}", "Subject");
+                                safeMail.set_Fields(pid, Utils.GetMessage("MT_0099"));
+                                safeMail.Body = Utils.GetMessage("MT_0098");
+                                safeMail.Send();
                                 bookSucess = true;
 							}
 						}
@@ -1386,8 +1386,8 @@ namespace LormeTix
 
         private void InitServer()
         {
-			string dr = mobjConfig.GetConfigValue(EasyRosterLinkConfig.ConfigItem.MailMode);
-			SelectEmailProvider(dr);
+			string mailMode = mobjConfig.GetConfigValue(EasyRosterLinkConfig.ConfigItem.MailMode);
+			SelectEmailProvider(mailMode);
 					
 			if(cboServiceType.SelectedItem == ciUseOutlook)
 			{
