@@ -532,17 +532,10 @@ namespace LormeTix
 
         private void InitSession()
         {
-            try
+            if (mSession==null)
             {
-                if (mSession==null)
-                {
-                    mSession = new RDOSession();
-                    mSession.Logon("", "", false, false, null, false);
-                }
-            }
-            catch
-            {
-                throw;
+                mSession = new RDOSession();
+                mSession.Logon("", "", false, false, null, false);
             }
         }
 
@@ -556,230 +549,174 @@ namespace LormeTix
 
 		private int InitAccounts(AddAccountItemCallback add)
 		{
-			try
-			{
-				int result = 0;
-				RDOAccountOrderList lstAccounts = Utils.GetMailAccountsInOutlook(mSession);
+			int result = 0;
+			RDOAccountOrderList lstAccounts = Utils.GetMailAccountsInOutlook(mSession);
 
-				foreach(RDOAccount objAccount in lstAccounts)
-				{
-					if(objAccount.AccountType != rdoAccountType.atOther
-						&& objAccount.AccountType != rdoAccountType.atLDAP)
-					{
-						bool blnDefaultAccount = false;
-						string address = Utils.GetAccountAddress(objAccount, mExchangeUserAddress);
-						string name = Utils.GetAccountUserName(objAccount, mExchangeUserName);
-						string realName = objAccount.Name;
-						if(Utils.CurrentAccountIsDefaultAccount(mSession, realName))
-						{
-							blnDefaultAccount = true;
-						}
-						add(address, name, realName, blnDefaultAccount);
-						result++;
-					}
-				}
-				return result;
-			}
-			catch
+			foreach(RDOAccount objAccount in lstAccounts)
 			{
-				throw;
+				if(objAccount.AccountType != rdoAccountType.atOther
+					&& objAccount.AccountType != rdoAccountType.atLDAP)
+				{
+					bool blnDefaultAccount = false;
+					string address = Utils.GetAccountAddress(objAccount, mExchangeUserAddress);
+					string name = Utils.GetAccountUserName(objAccount, mExchangeUserName);
+					string realName = objAccount.Name;
+					if(Utils.CurrentAccountIsDefaultAccount(mSession, realName))
+					{
+						blnDefaultAccount = true;
+					}
+					add(address, name, realName, blnDefaultAccount);
+					result++;
+				}
 			}
+			return result;
 		}
 
 
 		private void AddOutlookOutgoingAccount(string address, string name, string realName, bool defaultAccount)
 		{
-			try
+			ComboItem item = new ComboItem();
+			if (!defaultAccount)
 			{
-				ComboItem item = new ComboItem();
-				if (!defaultAccount)
-				{
-					item.Image = LormeTix.Properties.Resources.user;
-				}
-				else
-				{
-                    item.Image = Properties.Resources.defaultUser;
-					mDefaultAccount = item;
-				}
-				item.Text = realName;
-				item.Tag = address;
-				cboxAccounts.Items.Add(item);
+				item.Image = LormeTix.Properties.Resources.user;
 			}
-			catch
+			else
 			{
-				throw;
+                item.Image = Properties.Resources.defaultUser;
+				mDefaultAccount = item;
 			}
+			item.Text = realName;
+			item.Tag = address;
+			cboxAccounts.Items.Add(item);
 		}
 
 		private void AddOutlookReplyAccount(string address, string name, string realName, bool defaultAccount)
 		{
-			try
+            ButtonItem item = new ButtonItem();
+            item.CheckedChanged += new EventHandler(item_CheckedChanged);
+			if (!defaultAccount)
 			{
-                ButtonItem item = new ButtonItem();
-                item.CheckedChanged += new EventHandler(item_CheckedChanged);
-				if (!defaultAccount)
-				{
-					item.Image = Properties.Resources.user;
-				}
-				else
-				{
-                    item.Image = Properties.Resources.defaultUser;
-				}
-                item.Text = realName;
-                item.Tag = name + '|' + address;
-                item.AutoCheckOnClick = true;
-                btnOutlookAccounts.SubItems.Add(item);
+				item.Image = Properties.Resources.user;
 			}
-			catch
+			else
 			{
-				throw;
+                item.Image = Properties.Resources.defaultUser;
 			}
+            item.Text = realName;
+            item.Tag = name + '|' + address;
+            item.AutoCheckOnClick = true;
+            btnOutlookAccounts.SubItems.Add(item);
 		}
 
 		private void SelectOutgoingAccount()
 		{
-			try
+			string account = Utils.GetCurrentAccount(mobjConfig, mSession);
+			foreach(ComboItem objItem in cboxAccounts.Items)
 			{
-				string account = Utils.GetCurrentAccount(mobjConfig, mSession);
-				foreach(ComboItem objItem in cboxAccounts.Items)
+				if(String.Equals(account, objItem.Text, StringComparison.CurrentCultureIgnoreCase))
 				{
-					if(String.Equals(account, objItem.Text, StringComparison.CurrentCultureIgnoreCase))
-					{
-						cboxAccounts.SelectedItem = objItem;
-						break;
-					}
+					cboxAccounts.SelectedItem = objItem;
+					break;
 				}
-				if (cboxAccounts.SelectedItem == null)
-				{
-					if (cboxAccounts.Items.Count > 0)
-					{
-						cboxAccounts.SelectedItem = cboxAccounts.Items[0];
-					}
-				}                
 			}
-			catch
+			if (cboxAccounts.SelectedItem == null)
 			{
-				throw;
-			}
+				if (cboxAccounts.Items.Count > 0)
+				{
+					cboxAccounts.SelectedItem = cboxAccounts.Items[0];
+				}
+			}                
 		}
 
         
 		private void SelectReplayAccount(string account)
 		{
-			try
-			{
-                if (btnOutlookAccounts.SubItems != null
-                    && btnOutlookAccounts.SubItems.Count > 1)
+            if (btnOutlookAccounts.SubItems != null
+                && btnOutlookAccounts.SubItems.Count > 1)
+            {
+                foreach (ButtonItem item in btnOutlookAccounts.SubItems)
                 {
-                    foreach (ButtonItem item in btnOutlookAccounts.SubItems)
+                    if (String.Equals(account, item.Text, StringComparison.CurrentCultureIgnoreCase))
                     {
-                        if (String.Equals(account, item.Text, StringComparison.CurrentCultureIgnoreCase))
-                        {
-                            item.Checked = true;
-                            break;
-                        }
+                        item.Checked = true;
+                        break;
                     }
                 }
-			}
-			catch
-			{
-				throw;
-			}
+            }
 		}
 
         private void SetPanelVisable()
         {
-            try
+            if (cboServiceType.SelectedItem == ciUseOutlook)
             {
-                if (cboServiceType.SelectedItem == ciUseOutlook)
-                {
-                    lblxAccounts.Visible = true;
-                    cboxAccounts.Visible = true;
-                    lblxUseDefaultOutlookAccount.Visible = true;
-                    pleOrganizer.Visible = false;
-                    groupBoxEmail.Visible = false;
-                    
-                }
-                else if (cboServiceType.SelectedItem == ciFavoriteEmailProvidersGmail 
-                    || cboServiceType.SelectedItem == ciFavoriteEmailProvidersHotmail
-                    || cboServiceType.SelectedItem == ciFavoriteEmailProvidersAOL 
-                    || cboServiceType.SelectedItem == ciFavoriteEmailProviders)
-                {
-                    lblxAccounts.Visible = false;
-                    cboxAccounts.Visible = false;
-                    lblxUseDefaultOutlookAccount.Visible = false;
-                    pleOrganizer.Visible = false;
-                    groupBoxEmail.Visible = true;
-                }
-                else if (cboServiceType.SelectedItem == ciCooWireService)
-                {
-                    lblxAccounts.Visible = false;
-                    cboxAccounts.Visible = false;
-                    lblxUseDefaultOutlookAccount.Visible = false;
-                    pleOrganizer.Visible = true;
-                    groupBoxEmail.Visible = false;
-                }
-                else if (cboServiceType.SelectedItem == ciOther)
-                {
-                    lblxAccounts.Visible = false;
-                    cboxAccounts.Visible = false;
-                    lblxUseDefaultOutlookAccount.Visible = false;
-                    pleOrganizer.Visible = false;
-                    groupBoxEmail.Visible = true;
-                }
+                lblxAccounts.Visible = true;
+                cboxAccounts.Visible = true;
+                lblxUseDefaultOutlookAccount.Visible = true;
+                pleOrganizer.Visible = false;
+                groupBoxEmail.Visible = false;
+                
             }
-            catch
+            else if (cboServiceType.SelectedItem == ciFavoriteEmailProvidersGmail 
+                || cboServiceType.SelectedItem == ciFavoriteEmailProvidersHotmail
+                || cboServiceType.SelectedItem == ciFavoriteEmailProvidersAOL 
+                || cboServiceType.SelectedItem == ciFavoriteEmailProviders)
             {
-                throw;
+                lblxAccounts.Visible = false;
+                cboxAccounts.Visible = false;
+                lblxUseDefaultOutlookAccount.Visible = false;
+                pleOrganizer.Visible = false;
+                groupBoxEmail.Visible = true;
+            }
+            else if (cboServiceType.SelectedItem == ciCooWireService)
+            {
+                lblxAccounts.Visible = false;
+                cboxAccounts.Visible = false;
+                lblxUseDefaultOutlookAccount.Visible = false;
+                pleOrganizer.Visible = true;
+                groupBoxEmail.Visible = false;
+            }
+            else if (cboServiceType.SelectedItem == ciOther)
+            {
+                lblxAccounts.Visible = false;
+                cboxAccounts.Visible = false;
+                lblxUseDefaultOutlookAccount.Visible = false;
+                pleOrganizer.Visible = false;
+                groupBoxEmail.Visible = true;
             }
         }
 
         private void SetPanelPostion()
         {
-            try
+            if (cboServiceType.SelectedItem == ciUseOutlook)
             {
-                if (cboServiceType.SelectedItem == ciUseOutlook)
-                {
-                    SetAccountPrompt();
-                }
-                else if (cboServiceType.SelectedItem == ciFavoriteEmailProvidersGmail
-                    || cboServiceType.SelectedItem == ciFavoriteEmailProvidersHotmail
-                    || cboServiceType.SelectedItem == ciFavoriteEmailProvidersAOL
-                    || cboServiceType.SelectedItem == ciFavoriteEmailProviders)
-                {
-                    groupBoxEmail.Top = lblxAccounts.Top - 6;
-                    cmdTest.Top = groupBoxEmail.Top + groupBoxEmail.Height + 5;
-
-                }
-                else if (cboServiceType.SelectedItem == ciCooWireService)
-                {
-                    pleOrganizer.Top = lblxAccounts.Top - 2;
-                    cmdTest.Top = pleOrganizer.Top + pleOrganizer.Height + 3;
-                }
-                else if (cboServiceType.SelectedItem == ciOther)
-                {
-                    groupBoxEmail.Top = lblxAccounts.Top - 6;
-                    cmdTest.Top = groupBoxEmail.Top + groupBoxEmail.Height + 5;
-                }
+                SetAccountPrompt();
             }
-            catch
+            else if (cboServiceType.SelectedItem == ciFavoriteEmailProvidersGmail
+                || cboServiceType.SelectedItem == ciFavoriteEmailProvidersHotmail
+                || cboServiceType.SelectedItem == ciFavoriteEmailProvidersAOL
+                || cboServiceType.SelectedItem == ciFavoriteEmailProviders)
             {
-                throw;
+                groupBoxEmail.Top = lblxAccounts.Top - 6;
+                cmdTest.Top = groupBoxEmail.Top + groupBoxEmail.Height + 5;
+
+            }
+            else if (cboServiceType.SelectedItem == ciCooWireService)
+            {
+                pleOrganizer.Top = lblxAccounts.Top - 2;
+                cmdTest.Top = pleOrganizer.Top + pleOrganizer.Height + 3;
+            }
+            else if (cboServiceType.SelectedItem == ciOther)
+            {
+                groupBoxEmail.Top = lblxAccounts.Top - 6;
+                cmdTest.Top = groupBoxEmail.Top + groupBoxEmail.Height + 5;
             }
         }
 
 		private void SetReplyEmail(string address, string name)
 		{
-			try
-			{
-				textBoxXUserName.Text = name;
-				textBoxXReplyEmail.Text = address;
-                    
-			}
-			catch
-			{
-				throw;
-			}
+			textBoxXUserName.Text = name;
+			textBoxXReplyEmail.Text = address;
+                
 		}
 
         private bool CheckEmailConfig()
@@ -817,148 +754,127 @@ namespace LormeTix
 
         private bool TestOutlookAccount()
         {
-            try
-            {
-                bool bookSucess = false;
-                if(!Utils.IsProcessOpen("Outlook"))
+            bool bookSucess = false;
+            if(!Utils.IsProcessOpen("Outlook"))
+			{
+				Utils.ShowMessageInformation(Utils.GetMessage("MT_0157"));                    
+			}
+			else
+			{
+				Microsoft.Office.Interop.Outlook.Application app = new Microsoft.Office.Interop.Outlook.ApplicationClass();
+				Microsoft.Office.Interop.Outlook.NameSpace ns = app.GetNamespace("MAPI");
+				ns.Logon(null, null, null, null);
+				Microsoft.Office.Interop.Outlook.MailItem oMsg = app.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem) as Microsoft.Office.Interop.Outlook.MailItem;
+				try
 				{
-					Utils.ShowMessageInformation(Utils.GetMessage("MT_0157"));                    
-				}
-				else
-				{
-					Microsoft.Office.Interop.Outlook.Application app = new Microsoft.Office.Interop.Outlook.ApplicationClass();
-					Microsoft.Office.Interop.Outlook.NameSpace ns = app.GetNamespace("MAPI");
-					ns.Logon(null, null, null, null);
-					Microsoft.Office.Interop.Outlook.MailItem oMsg = app.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem) as Microsoft.Office.Interop.Outlook.MailItem;
+					if(oMsg != null)
+					{
+                        ComboItem testItem = cboxAccounts.SelectedItem as ComboItem;
+						frmTestMail frmTestMail = new frmTestMail();
+						string mailto = frmTestMail.Display(testItem != null && testItem.Tag != null ? testItem.Tag.ToString() : "");
+						if(mailto.Length>0)
+						{
+                            oMsg.To = mailto;
+                            SafeMailItem safeMail = new SafeMailItem();
+                            safeMail.Item = oMsg;
+                            int pid = safeMail.GetIDsFromNames("{00020386-0000-0000-C000-000000000046}", "Subject");
+                            safeMail.set_Fields(pid, Utils.GetMessage("MT_0099"));
+                            safeMail.Body = Utils.GetMessage("MT_0098");
+                            safeMail.Send();
+                            bookSucess = true;
+						}
+					}
 					try
 					{
-						if(oMsg != null)
-						{
-                            ComboItem testItem = cboxAccounts.SelectedItem as ComboItem;
-							frmTestMail frmTestMail = new frmTestMail();
-							string mailto = frmTestMail.Display(testItem != null && testItem.Tag != null ? testItem.Tag.ToString() : "");
-							if(mailto.Length>0)
-							{
-                                oMsg.To = mailto;
-                                SafeMailItem safeMail = new SafeMailItem();
-                                safeMail.Item = oMsg;
-                                int pid = safeMail.GetIDsFromNames("{00020386-0000-0000-C000-000000000046}", "Subject");
-                                safeMail.set_Fields(pid, Utils.GetMessage("MT_0099"));
-                                safeMail.Body = Utils.GetMessage("MT_0098");
-                                safeMail.Send();
-                                bookSucess = true;
-							}
-						}
-						try
-						{
-							Outlook.SyncObject syncObj = ns.SyncObjects[1];
-							syncObj.Start();
-							Utils.DisposeObject(syncObj);
-						}
-						catch
-						{
-						}
+						Outlook.SyncObject syncObj = ns.SyncObjects[1];
+						syncObj.Start();
+						Utils.DisposeObject(syncObj);
 					}
-					finally
+					catch
 					{
-						try
-						{
-							ns.Logoff();
-						}
-						catch
-						{
-						}
-						Utils.DisposeObject(oMsg);
-						Utils.DisposeObject(ns);
-						Utils.DisposeObject(app);
 					}
 				}
-                return bookSucess;
-            }
-            catch
-            {
-                throw;
-            }
+				finally
+				{
+					try
+					{
+						ns.Logoff();
+					}
+					catch
+					{
+					}
+					Utils.DisposeObject(oMsg);
+					Utils.DisposeObject(ns);
+					Utils.DisposeObject(app);
+				}
+			}
+            return bookSucess;
         }
 
         private bool TestCoowireAccount()
         {
-            try
+            bool bookSucess = false;
+            string defaultvalue = mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SMTPUser);
+            frmTestMail frmTestMail = new frmTestMail();
+            string mailto = frmTestMail.Display(defaultvalue);
+            if(mailto.Length>0)
             {
-                bool bookSucess = false;
-                string defaultvalue = mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SMTPUser);
-                frmTestMail frmTestMail = new frmTestMail();
-                string mailto = frmTestMail.Display(defaultvalue);
-                if(mailto.Length>0)
-                {
-                    string subject = Utils.GetMessage("MT_0099");
-                    string body = Utils.GetMessage("MT_0098");
-                    string smtpserver = mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SMTPServer);
-                    int smtpport = Convert.ToInt32(mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.Port));
-                    bool ssl = Convert.ToInt32(mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SSL))==0? false:true;
-                    string lognuser = mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SMTPUser);
-                    string logpass = mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SMTPPassword);
-                    string replyname = textBoxXUserName.Text.Trim();
-                    SMTPServer smtp = new SMTPServer(smtpserver, smtpport, ssl,lognuser, logpass);
-                    smtp.SendMail(mailto, subject, body, false, new string[]{}, textBoxXReplyEmail.Text, textBoxXUserName.Text,replyname);
-                    bookSucess = true;
-                }
-                return bookSucess;
+                string subject = Utils.GetMessage("MT_0099");
+                string body = Utils.GetMessage("MT_0098");
+                string smtpserver = mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SMTPServer);
+                int smtpport = Convert.ToInt32(mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.Port));
+                bool ssl = Convert.ToInt32(mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SSL))==0? false:true;
+                string lognuser = mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SMTPUser);
+                string logpass = mobjConfig.GetConfigDefaultValue(EasyRosterLinkConfig.ConfigItem.SMTPPassword);
+                string replyname = textBoxXUserName.Text.Trim();
+                SMTPServer smtp = new SMTPServer(smtpserver, smtpport, ssl,lognuser, logpass);
+                smtp.SendMail(mailto, subject, body, false, new string[]{}, textBoxXReplyEmail.Text, textBoxXUserName.Text,replyname);
+                bookSucess = true;
             }
-            catch
-            {
-                throw;
-            }
+            return bookSucess;
         }
 
         private bool TestCustomAccount()
         {
-            try
+            bool bookSucess = false;
+            string defaultValue = "";
+            if(txtMailUser.Enabled)
             {
-                bool bookSucess = false;
-                string defaultValue = "";
-                if(txtMailUser.Enabled)
-                {
-                    defaultValue = txtMailUser.Text.Trim();
-                }
-                frmTestMail frmTestMail = new frmTestMail();
-                string mailto = frmTestMail.Display(defaultValue);
-                if(mailto.Length>0)
-                {
-                    string Server = txtMailServer.Text.Trim();
-                    string User = txtMailUser.Text.Trim();
-                    string Password = txtMailPassword.Text.Trim();
-                    int Port = 25;
-                    if(mServerPort.Length!=0)
-                    {
-                        Port = Convert.ToInt16(mServerPort);
-                    }
-                    bool auth = chkAuthentication.Checked;  
-                    if(User==string.Empty)
-                    {
-                        User = "CooWire";
-                    }    
-                    User = ServiceGetConfig(User, Server).Trim();
-                    string subject = Utils.GetMessage("MT_0099");
-                    string body = Utils.GetMessage("MT_0098");
-                    if(Server.ToLower().EndsWith("aol.com"))
-                    {
-                        ESMTPServer smtp = new ESMTPServer(Server, Port, mServerSSL, User, Password);
-                        smtp.SendMail(mailto, subject, body);
-                    }
-                    else
-                    {
-                        SMTPServer smtp = new SMTPServer(Server, Port, mServerSSL, auth, User, Password);
-                        smtp.SendMail(mailto, subject, body,false,new string[]{}, textBoxXReplyEmail.Text, textBoxXUserName.Text);
-                    }
-                    bookSucess = true;
-                }
-                return bookSucess;
+                defaultValue = txtMailUser.Text.Trim();
             }
-            catch
+            frmTestMail frmTestMail = new frmTestMail();
+            string mailto = frmTestMail.Display(defaultValue);
+            if(mailto.Length>0)
             {
-                throw;
+                string Server = txtMailServer.Text.Trim();
+                string User = txtMailUser.Text.Trim();
+                string Password = txtMailPassword.Text.Trim();
+                int Port = 25;
+                if(mServerPort.Length!=0)
+                {
+                    Port = Convert.ToInt16(mServerPort);
+                }
+                bool auth = chkAuthentication.Checked;  
+                if(User==string.Empty)
+                {
+                    User = "CooWire";
+                }    
+                User = ServiceGetConfig(User, Server).Trim();
+                string subject = Utils.GetMessage("MT_0099");
+                string body = Utils.GetMessage("MT_0098");
+                if(Server.ToLower().EndsWith("aol.com"))
+                {
+                    ESMTPServer smtp = new ESMTPServer(Server, Port, mServerSSL, User, Password);
+                    smtp.SendMail(mailto, subject, body);
+                }
+                else
+                {
+                    SMTPServer smtp = new SMTPServer(Server, Port, mServerSSL, auth, User, Password);
+                    smtp.SendMail(mailto, subject, body,false,new string[]{}, textBoxXReplyEmail.Text, textBoxXUserName.Text);
+                }
+                bookSucess = true;
             }
+            return bookSucess;
 
         }
 
@@ -1312,16 +1228,9 @@ namespace LormeTix
 
         private void InitEnableOutlookAccounts()
         {
-            try
-            {
-                string strDoNotShowThisAgain = mobjConfig.GetConfigValue(EasyRosterLinkConfig.ConfigItem.DoNotShowThisAgain);
-                chkxEnableOutlookAccounts.Checked = 
-                    strDoNotShowThisAgain == "0" ? true : false;
-            }
-            catch
-            {
-                throw;
-            }
+            string strDoNotShowThisAgain = mobjConfig.GetConfigValue(EasyRosterLinkConfig.ConfigItem.DoNotShowThisAgain);
+            chkxEnableOutlookAccounts.Checked = 
+                strDoNotShowThisAgain == "0" ? true : false;
         }
 
         #region VELRADOR Roster Mode
@@ -1344,43 +1253,36 @@ namespace LormeTix
 
 		private void SelectEmailProvider(string strMailMode)
 		{
-			try
+			if(string.Equals(strMailMode, "0"))
 			{
-				if(string.Equals(strMailMode, "0"))
-				{
-					if (!mIsOutlookInstalled)
-					{
-						cboServiceType.SelectedItem = ciFavoriteEmailProvidersGmail;
-					}
-					else
-					{ 
-						cboServiceType.SelectedItem = ciUseOutlook;
-					}
-				}
-				else if (string.Equals(strMailMode, "1"))
-				{
-					cboServiceType.SelectedItem = ciOther;
-				}
-                else if (string.Equals(strMailMode, "2"))
-                {
-                    cboServiceType.SelectedItem = ciCooWireService;
-                }
-				else if (string.Equals(strMailMode, "3"))
+				if (!mIsOutlookInstalled)
 				{
 					cboServiceType.SelectedItem = ciFavoriteEmailProvidersGmail;
 				}
-				else if (string.Equals(strMailMode, "4"))
-				{
-					cboServiceType.SelectedItem = ciFavoriteEmailProvidersHotmail; 
-				}
-				else if (string.Equals(strMailMode, "5"))
-				{
-					cboServiceType.SelectedItem = ciFavoriteEmailProvidersAOL;
+				else
+				{ 
+					cboServiceType.SelectedItem = ciUseOutlook;
 				}
 			}
-			catch
+			else if (string.Equals(strMailMode, "1"))
 			{
-				throw;
+				cboServiceType.SelectedItem = ciOther;
+			}
+            else if (string.Equals(strMailMode, "2"))
+            {
+                cboServiceType.SelectedItem = ciCooWireService;
+            }
+			else if (string.Equals(strMailMode, "3"))
+			{
+				cboServiceType.SelectedItem = ciFavoriteEmailProvidersGmail;
+			}
+			else if (string.Equals(strMailMode, "4"))
+			{
+				cboServiceType.SelectedItem = ciFavoriteEmailProvidersHotmail; 
+			}
+			else if (string.Equals(strMailMode, "5"))
+			{
+				cboServiceType.SelectedItem = ciFavoriteEmailProvidersAOL;
 			}
 		}
 
@@ -1697,42 +1599,28 @@ namespace LormeTix
         }
         private string GetEmailName(string strEmailUser)
         {
-            try
+            string result = strEmailUser;
+            int atIndex = strEmailUser.LastIndexOf("@");
+            if (atIndex >= 0)
             {
-                string result = strEmailUser;
-                int atIndex = strEmailUser.LastIndexOf("@");
-                if (atIndex >= 0)
-                {
-                    result = strEmailUser.Substring(0, atIndex);
-                }
-                return result;
+                result = strEmailUser.Substring(0, atIndex);
             }
-            catch
-            {
-                throw;
-            }
+            return result;
         }
 
         private void SetYourInfomationStatus()
         {
-            try
+            if (!mIsOutlookInstalled
+                || cboxAccounts.Items.Count == 0)
             {
-                if (!mIsOutlookInstalled
-                    || cboxAccounts.Items.Count == 0)
-                {
-                    btnOutlookAccounts.Enabled = false;
-                }
-                else
-                {
-                    btnOutlookAccounts.Enabled = true;
-                }
-                textBoxXUserName.Enabled = true;
-                textBoxXReplyEmail.Enabled = true;
+                btnOutlookAccounts.Enabled = false;
             }
-            catch
+            else
             {
-                throw;
+                btnOutlookAccounts.Enabled = true;
             }
+            textBoxXUserName.Enabled = true;
+            textBoxXReplyEmail.Enabled = true;
         }
 
         private void cboServiceType_SelectedIndexChanged(object sender, System.EventArgs e)
