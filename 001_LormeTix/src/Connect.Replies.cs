@@ -68,16 +68,16 @@ namespace LormeTix
             // The config cells C19, C22, C24 and C25 hold values like "5:Name", and the number
             // before the colon is the column index. If the prefix is not numeric, Convert throws
             // and the whole import stops.
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C22", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C22", System.Reflection.Missing.Value);
             string configValue = GetExcelRangeValue(rng);
             replyIdxIndex = Convert.ToInt16(configValue.Split(':')[0]);
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C19", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C19", System.Reflection.Missing.Value);
             configValue = GetExcelRangeValue(rng);
             responderIndex = Convert.ToInt16(configValue.Split(':')[0]);
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C24", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C24", System.Reflection.Missing.Value);
             configValue = GetExcelRangeValue(rng);
             replyDateTimeIndex = Convert.ToInt16(configValue.Split(':')[0]);
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C25", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C25", System.Reflection.Missing.Value);
             configValue = GetExcelRangeValue(rng);
             updateTimeIndex = Convert.ToInt16(configValue.Split(':')[0]);
 
@@ -255,7 +255,7 @@ namespace LormeTix
         private void UpdateOutlookAnswerToDataSheet(string text, int row)
         {            
             Microsoft.Office.Interop.Excel.Range rng;
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C20", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C20", System.Reflection.Missing.Value);
             string configValue = GetExcelRangeValue(rng);
             int replyFileIndex = Convert.ToInt16(configValue.Split(':')[0]);
 
@@ -294,7 +294,7 @@ namespace LormeTix
                             }
 
                             //update value
-                            string answer = change[1].ToString().Replace(@"\0", "=");
+                            string answer = change[1].Replace(@"\0", "=");
                             answer = answer.Replace("\r\n", "\n");
 
                             if (fieldType == "Date")
@@ -327,7 +327,7 @@ namespace LormeTix
                             if (md5 == change[0])
                             {
 
-                                string answer = change[1].ToString().Replace(@"\0", "=");
+                                string answer = change[1].Replace(@"\0", "=");
 
                                 // The merged header cell spans one column per option, so its cell
                                 // count is the number of option columns to search.
@@ -360,7 +360,7 @@ namespace LormeTix
         {
             
             Microsoft.Office.Interop.Excel.Range rng;
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C20", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C20", System.Reflection.Missing.Value);
             string configValue = GetExcelRangeValue(rng);
             int replyFileIndex = Convert.ToInt16(configValue.Split(':')[0]);
 
@@ -514,7 +514,7 @@ namespace LormeTix
             XmlDocument m_objXMLDoc = new XmlDocument();
             m_objXMLDoc.XmlResolver = null;
            //mobjConfig Sheet: Range C36
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C36", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C36", System.Reflection.Missing.Value);
             m_objXMLDoc.LoadXml(GetExcelRangeValue(rng));
 
 
@@ -524,7 +524,7 @@ namespace LormeTix
                 XmlElement xe = (XmlElement)r;
                 if (xe.GetAttribute("name") == name)
                 {
-                    fieldType = xe.GetAttribute("type").ToString();                         
+                    fieldType = xe.GetAttribute("type");                         
                     break;
                 }
             }
@@ -649,7 +649,7 @@ namespace LormeTix
             ArrayList alEmailCache = new ArrayList();
             int rowCount = dataSheet.UsedRange.Rows.Count;
      
-            rng = (Microsoft.Office.Interop.Excel.Range)configSheet.get_Range("C19", System.Reflection.Missing.Value);
+            rng = configSheet.get_Range("C19", System.Reflection.Missing.Value);
             string configValue = GetExcelRangeValue(rng);
             //Responder
             int authEmailIndex = Convert.ToInt16(configValue.Split(':')[0]);
@@ -703,7 +703,7 @@ namespace LormeTix
         {
             OutlookParser.BLL.OutlookParser myAB = new OutlookParser.BLL.OutlookParser();
             //mobjConfig Sheet: Range C36            
-            Excel.Range rng = (Microsoft.Office.Interop.Excel.Range)configSheet.get_Range("C36", System.Reflection.Missing.Value);
+            Excel.Range rng = configSheet.get_Range("C36", System.Reflection.Missing.Value);
             // An empty result means no replies were parsed, and the sheet is left untouched.
             string strReply = myAB.ParserText(mWorkbookMetaInfor.SurveyID, GetExcelRangeValue(rng));
 

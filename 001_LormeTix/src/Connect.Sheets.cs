@@ -50,7 +50,7 @@ namespace LormeTix
             if (objNewSurvey.DialogResult == System.Windows.Forms.DialogResult.No)
             {
                 //Set the wheather annnouncement is necessary
-                if (mobjServey.SurveyType == (int)LormeTix.SurveyType.Promotion)
+                if (mobjServey.SurveyType == LormeTix.SurveyType.Promotion)
                 {
                     // Screen updating is turned off while the sheet is edited and turned back on
                     // at the end, so the changes are not redrawn step by step.
@@ -396,7 +396,7 @@ namespace LormeTix
                     objRange.PasteSpecial(XlPasteType.xlPasteAll, XlPasteSpecialOperation.xlPasteSpecialOperationNone, false, false);
 
                     // Set Attachment filename
-                    objRange.Value2 = strAttachmentList[iFlag].ToString();
+                    objRange.Value2 = strAttachmentList[iFlag];
 
                     //Browse sign's clickevent
                     objRange = mobjTemplateSheet.get_Range("D" + (iRowCount + 1).ToString(), Missing.Value);
@@ -505,7 +505,7 @@ namespace LormeTix
                         // The cell is set to text format before the value is written, so a choice
                         // like "001" or "1/2" is not turned into a number or date.
                         objRange.NumberFormatLocal = "@";
-                        objRange.Value2 = strFormula1[iFlag].ToString();
+                        objRange.Value2 = strFormula1[iFlag];
                     }
                 }
                 else if (objField.NumberFormatName == "Multiple Selection")
@@ -528,7 +528,7 @@ namespace LormeTix
 
                         objRange = mobjField.get_Range("F" + strWorkSheetName.Split(':')[1], Missing.Value);
                         objRange.NumberFormatLocal = "@";
-                        objRange.Value2 = strFormula1[iFlag].ToString();
+                        objRange.Value2 = strFormula1[iFlag];
                     }
                 }
                 else if (objField.NumberFormatName == "List Box Selection")
@@ -551,7 +551,7 @@ namespace LormeTix
 
                         objRange = mobjField.get_Range("F" + strWorkSheetName.Split(':')[1], Missing.Value);
                         objRange.NumberFormatLocal = "@";
-                        objRange.Value2 = strFormula1[iFlag].ToString();
+                        objRange.Value2 = strFormula1[iFlag];
                     }
                 }
             }

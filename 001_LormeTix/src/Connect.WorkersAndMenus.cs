@@ -84,7 +84,7 @@ namespace LormeTix
                 // Outlook and the Redemption session are opened only when the configured mail mode
                 // is Redemption or the survey is an announcement. In every other case both stay
                 // null when they are passed to the send methods.
-                if (mailMode == (int)MailModeConfig.Redemption || oSurvey.SurveyType == (int)SurveyType.Annoucenment)
+                if (mailMode == (int)MailModeConfig.Redemption || oSurvey.SurveyType == SurveyType.Annoucenment)
                 {
                     session = new Redemption.RDOSession();
                     // The Redemption session logs on before Outlook is started. Any failure while
@@ -106,7 +106,7 @@ namespace LormeTix
                     catch
                     { }
 
-                    if (oSurvey.SurveyType == (int)SurveyType.Annoucenment)
+                    if (oSurvey.SurveyType == SurveyType.Annoucenment)
                     {
                         announceBody = oSurvey.GetAnnouncementEmailBody();
                     }
@@ -122,7 +122,7 @@ namespace LormeTix
                         break;
                     }
 
-                    range = (Microsoft.Office.Interop.Excel.Range)consolrSheet.get_Range("C19", Missing.Value);
+                    range = consolrSheet.get_Range("C19", Missing.Value);
                     string col1 = GetExcelRangeValue(range);
                     // The config cell holds text whose part before the first colon is a column
                     // number. For example, "3:..." reads the e-mail from column 3 of the row being
@@ -131,7 +131,7 @@ namespace LormeTix
                     range = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[(int)rowIndex[i], startColIndex];
                     string oldEmail = GetExcelRangeValue(range);
 
-                    range = (Microsoft.Office.Interop.Excel.Range)consolrSheet.get_Range("C22", Missing.Value);
+                    range = consolrSheet.get_Range("C22", Missing.Value);
                     string col22 = GetExcelRangeValue(range);
                     int NameColIndex = System.Convert.ToInt16(col22.Split(':')[0]);
                     range = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[(int)rowIndex[i], NameColIndex];
@@ -145,7 +145,7 @@ namespace LormeTix
 
                     try
                     {
-                        if (oSurvey.SurveyType == (int)SurveyType.Anoymous)
+                        if (oSurvey.SurveyType == SurveyType.Anoymous)
                         {
                             // Anonymous surveys get their own clone of the template document for
                             // each row, so edits made for one recipient never carry into the next.
@@ -162,7 +162,7 @@ namespace LormeTix
                                 oSurvey.Attachments, config, outlookApplication, session);
                         }
 
-                        range = (Microsoft.Office.Interop.Excel.Range)consolrSheet.get_Range("C23", Missing.Value);
+                        range = consolrSheet.get_Range("C23", Missing.Value);
                         string Col23 = GetExcelRangeValue(range);
                         int StatusColIndex = System.Convert.ToInt16(Col23.Split(':')[0]);
                         range = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[(int)rowIndex[i], StatusColIndex];
@@ -198,7 +198,7 @@ namespace LormeTix
                 // This condition must stay the same as the one that opened the sessions above.
                 // Otherwise the namespace used here may be null, and the first catch swallows that
                 // case silently.
-                if (mailMode == (int)MailModeConfig.Redemption || oSurvey.SurveyType == (int)SurveyType.Annoucenment)
+                if (mailMode == (int)MailModeConfig.Redemption || oSurvey.SurveyType == SurveyType.Annoucenment)
                 {
                     try
                     {
@@ -263,7 +263,7 @@ namespace LormeTix
         private void backgroundWorker_DoWorkReceive(Object sender, DoWorkEventArgs e)
         {
             SendReplySurveyInfo info = (SendReplySurveyInfo)e.Argument;
-            frmProgressBar bar = (frmProgressBar)info.Bar;
+            frmProgressBar bar = info.Bar;
             string workerID = info.WorkerID;
             // The active workbook is read on the worker thread when the work starts, not when it
             // is queued, so it must still be the workbook the user chose.
@@ -881,7 +881,7 @@ namespace LormeTix
 
             mobjServey = CreateServeyFromTemplete(oWorkbook);
 
-            if (mobjServey.SurveyType == (int)SurveyType.Annoucenment)
+            if (mobjServey.SurveyType == SurveyType.Annoucenment)
             {
                 Utils.ShowMessageInformation(Utils.GetMessage("MT_Announcement_Report"));
                 return;
