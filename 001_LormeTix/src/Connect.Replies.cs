@@ -557,12 +557,12 @@ namespace LormeTix
 			string excelID = objConfig.GetConfigValue(EasyRosterLinkConfig.ConfigItem.ReplyEmail);
 			string excelName = objConfig.GetConfigValue(EasyRosterLinkConfig.ConfigItem.ReplyName);
 
-            if (mailMode == 0)
+            if (mailMode == (int)MailModeConfig.Redemption)
             {
                 //outlook
                 Utils.SendMailUseOutlook(objConfig, subject, emailAddress, htmlBody, attachments, true, excelID, excelName, aolApplication, session);
             }
-            else if (mailMode == 2)
+            else if (mailMode == (int)MailModeConfig.Default)
             {
                 //default
                 Utils.SendMailUseDefault(objConfig, subject, emailAddress, htmlBody, attachments, true, excelID, excelName);
