@@ -270,10 +270,9 @@ namespace LormeTix
 
             for (int j = 0; j < matchs.Length; j++)
             {
-                string temp = matchs[j];
                 // A pair that has no '=' makes change[1] throw. The caller then records the whole
                 // row as failed.
-                string[] change = temp.Split('=');
+                string[] change = matchs[j].Split('=');
                 for (int i = replyFileIndex + 1; i <= this.mobjDataSheet.UsedRange.Columns.Count; i++)
                 {
                     rng = (Microsoft.Office.Interop.Excel.Range)this.mobjDataSheet.Cells[1, i];
@@ -544,9 +543,6 @@ namespace LormeTix
 		{
 			//get mail information
 			string subject = survey.Subject;
-			string desc = survey.Description;
-			string instruction = survey.Instruction;
-			string emailAddress = to;
 			
 			//get attachments
 			string attachmentString = survey.Attachments;				
@@ -560,17 +556,17 @@ namespace LormeTix
             if (mailMode == (int)MailModeConfig.Redemption)
             {
                 //outlook
-                Utils.SendMailUseOutlook(objConfig, subject, emailAddress, htmlBody, attachments, true, excelID, excelName, aolApplication, session);
+                Utils.SendMailUseOutlook(objConfig, subject, to, htmlBody, attachments, true, excelID, excelName, aolApplication, session);
             }
             else if (mailMode == (int)MailModeConfig.Default)
             {
                 //default
-                Utils.SendMailUseDefault(objConfig, subject, emailAddress, htmlBody, attachments, true, excelID, excelName);
+                Utils.SendMailUseDefault(objConfig, subject, to, htmlBody, attachments, true, excelID, excelName);
             }
             else
             {
                 //SMTP
-                Utils.SendMailUseSMTP(objConfig, subject, emailAddress, htmlBody, attachments, true, excelID, excelName);
+                Utils.SendMailUseSMTP(objConfig, subject, to, htmlBody, attachments, true, excelID, excelName);
             }
 			return true;
 		}
@@ -592,7 +588,6 @@ namespace LormeTix
             ShowProgress = new delegateShowProgress(DisplayProgress);
             sendSurveyInfo.Bar = bar;
             sendSurveyInfo.WorkerID = threadID;
-            object pass = sendSurveyInfo;
             bw.WorkerReportsProgress = true;
             bw.WorkerSupportsCancellation = true;
 
@@ -617,7 +612,7 @@ namespace LormeTix
                 invokeMethod = new Control();
                 IntPtr intPtr = invokeMethod.Handle;
             }
-            bw.RunWorkerAsync(pass);
+            bw.RunWorkerAsync(sendSurveyInfo);
         }
         #endregion
 
