@@ -204,32 +204,25 @@ namespace LormeTix
         /// <returns>the config sheet, or null if there is none</returns>
         private Worksheet GetConfigSheet(Workbook workBook)
         {
-            try
+            Worksheet sheet = null;
+
+            // A null or empty workbook returns null instead of throwing.
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
             {
-                Worksheet sheet = null;
-
-                // A null or empty workbook returns null instead of throwing.
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
-                    {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
 
-                        if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_CONFIG)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                    if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_CONFIG)
+                    {
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
@@ -239,31 +232,24 @@ namespace LormeTix
         /// <returns>the data sheet, or null if there is none</returns>
         private Worksheet GetDataSheet(Workbook workBook)
         {
-            try
-            {
-                Worksheet sheet = null;
+            Worksheet sheet = null;
 
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
+            {
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    
+                    if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_DATA)
                     {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
-                        
-                        if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_DATA)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
@@ -273,31 +259,24 @@ namespace LormeTix
         /// <returns>the style sheet, or null if there is none</returns>
         private Worksheet GetStyleSheet(Workbook workBook)
         {
-            try
+            Worksheet sheet = null;
+
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
             {
-                Worksheet sheet = null;
-
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
-                    {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
 
-                        if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_STYLE)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                    if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_STYLE)
+                    {
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
@@ -307,31 +286,24 @@ namespace LormeTix
         /// <returns>the template sheet, or null if there is none</returns>
         private Worksheet GetTemplateSheet(Workbook workBook)
         {
-            try
-            {
-                Worksheet sheet = null;
+            Worksheet sheet = null;
 
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
+            {
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    
+                    if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_TEMPLATE)
                     {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
-                        
-                        if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_TEMPLATE)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
@@ -341,31 +313,24 @@ namespace LormeTix
         /// <returns>the field sheet, or null if there is none</returns>
         private Worksheet GetFieldSheet(Workbook workBook)
         {
-            try
-            {
-                Worksheet sheet = null;
+            Worksheet sheet = null;
 
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
+            {
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    
+                    if (tmpSheet.CodeName  == VELRADOR_SHEET_CODENAME_FIELD)
                     {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
-                        
-                        if (tmpSheet.CodeName  == VELRADOR_SHEET_CODENAME_FIELD)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
