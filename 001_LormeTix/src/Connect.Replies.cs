@@ -92,16 +92,16 @@ namespace LormeTix
             // count. Only the first row of a duplicated email is kept in the table.
             for (int rowNum = 3; rowNum <= myvalues.Length; rowNum++)
             {
-                string mEmail = myvalues.GetValue(rowNum, 1) as string;
-                if (mEmail != null)
+                string memberEmail = myvalues.GetValue(rowNum, 1) as string;
+                if (memberEmail != null)
                 {
                     // New replies are appended after the last row that holds a string email, even
                     // when blank rows come before it.
                     emailRowIndex = rowNum;
-                    mEmail = mEmail.ToLower();
-                    if (!hMemberEmail.ContainsKey(mEmail))
+                    memberEmail = memberEmail.ToLower();
+                    if (!hMemberEmail.ContainsKey(memberEmail))
                     {
-                        hMemberEmail.Add(mEmail, rowNum);
+                        hMemberEmail.Add(memberEmail, rowNum);
                     }
 
                 }
@@ -421,16 +421,16 @@ namespace LormeTix
                             {
                                 try
                                 {
-                                    Int64 second = Convert.ToInt64(answer);
+                                    Int64 milliseconds = Convert.ToInt64(answer);
                                     // Integer division runs before the value is stored in the
                                     // double, so the result is a whole number of days. For
                                     // example, 86400000 ms gives 86400000 / 24 / 3600 / 1000 = 1,
                                     // not a fraction.
-                                    double hour = second / 24 / 3600 / 1000;
+                                    double days = milliseconds / 24 / 3600 / 1000;
 
                                     // The day count is counted from 1 Jan 1970. For example, 0
                                     // days is 1 Jan 1970.
-                                    DateTime date = new DateTime(1970, 1, 1).AddDays(hour);
+                                    DateTime date = new DateTime(1970, 1, 1).AddDays(days);
                                     answer = date.ToShortDateString();
                                 }
                                 catch
@@ -462,8 +462,8 @@ namespace LormeTix
 
                         foreach (Match m in matches)
                         {
-                            string grup1 = m.Groups[1].Value;
-                            if (md5 == grup1)
+                            string answerMd5 = m.Groups[1].Value;
+                            if (md5 == answerMd5)
                             {
                                 string answer = m.Groups[2].Value;
 
@@ -696,11 +696,11 @@ namespace LormeTix
         #region ReceiveReply
         private void UpdateTextFormatFromOutlook(Excel.Worksheet configSheet,Dictionary<int,string> dicFail,Dictionary<int,string> dicSuccess)
         {
-            OutlookParser.BLL.OutlookParser myAB = new OutlookParser.BLL.OutlookParser();
+            OutlookParser.BLL.OutlookParser outlookParser = new OutlookParser.BLL.OutlookParser();
             //mobjConfig Sheet: Range C36            
             Excel.Range rng = configSheet.get_Range("C36", System.Reflection.Missing.Value);
             // An empty result means no replies were parsed, and the sheet is left untouched.
-            string strReply = myAB.ParserText(mWorkbookMetaInfor.SurveyID, GetExcelRangeValue(rng));
+            string strReply = outlookParser.ParserText(mWorkbookMetaInfor.SurveyID, GetExcelRangeValue(rng));
 
             if (strReply == string.Empty)
             {
@@ -737,8 +737,8 @@ namespace LormeTix
                     byte[] responseArray = objWebClient.DownloadData(Utils.GetGoogleAppURL() + "ReceiveReplyAfterTime");
 
 
-                    Stream SR = new MemoryStream(responseArray, 0, responseArray.Length);
-                    StreamReader sr = new StreamReader(SR, System.Text.Encoding.UTF8);
+                    Stream responseStream = new MemoryStream(responseArray, 0, responseArray.Length);
+                    StreamReader sr = new StreamReader(responseStream, System.Text.Encoding.UTF8);
                     XmlDocument m_objXMLDoc = new XmlDocument();
                     m_objXMLDoc.XmlResolver = null;
                     m_objXMLDoc.LoadXml(sr.ReadToEnd());
