@@ -55,12 +55,12 @@ namespace LormeTix
                 Microsoft.Office.Interop.Excel.Range range = null;
                 ArrayList rowIndex = new ArrayList();
 
-                Microsoft.Office.Interop.Excel.Worksheet consolrSheet = GetConfigSheet(oActiveWorkbook);
+                Microsoft.Office.Interop.Excel.Worksheet configSheet = GetConfigSheet(oActiveWorkbook);
                 Microsoft.Office.Interop.Excel.Worksheet dataSheet = GetDataSheet(oActiveWorkbook);
                 // CheckSendValid fills rowIndex with the data-sheet rows to send. If it returns
                 // false, or finds no rows, the method returns before the progress bar is shown,
                 // but the finally block still records an empty result.
-                if (!CheckSendValid(rowIndex, consolrSheet, dataSheet))
+                if (!CheckSendValid(rowIndex, configSheet, dataSheet))
                 {
                     return;
                 }
@@ -122,16 +122,16 @@ namespace LormeTix
                         break;
                     }
 
-                    range = consolrSheet.get_Range("C19", Missing.Value);
-                    string col1 = GetExcelRangeValue(range);
+                    range = configSheet.get_Range("C19", Missing.Value);
+                    string col19 = GetExcelRangeValue(range);
                     // The config cell holds text whose part before the first colon is a column
                     // number. For example, "3:..." reads the e-mail from column 3 of the row being
                     // sent. This cell is reread for every row rather than once before the loop.
-                    int startColIndex = System.Convert.ToInt16(col1.Split(':')[0]);
+                    int startColIndex = System.Convert.ToInt16(col19.Split(':')[0]);
                     range = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[(int)rowIndex[i], startColIndex];
                     string oldEmail = GetExcelRangeValue(range);
 
-                    range = consolrSheet.get_Range("C22", Missing.Value);
+                    range = configSheet.get_Range("C22", Missing.Value);
                     string col22 = GetExcelRangeValue(range);
                     int NameColIndex = System.Convert.ToInt16(col22.Split(':')[0]);
                     range = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[(int)rowIndex[i], NameColIndex];
@@ -151,7 +151,7 @@ namespace LormeTix
                             // each row, so edits made for one recipient never carry into the next.
                             SendExcelOneRow((int)rowIndex[i], (XmlDocument)templeteDef.Clone()
                             , oldEmail, config, outlookApplication, session, oSurvey.Anonymous
-                            , consolrSheet, dataSheet, info);
+                            , configSheet, dataSheet, info);
                         }
                         else
                         {
@@ -162,7 +162,7 @@ namespace LormeTix
                                 oSurvey.Attachments, config, outlookApplication, session);
                         }
 
-                        range = consolrSheet.get_Range("C23", Missing.Value);
+                        range = configSheet.get_Range("C23", Missing.Value);
                         string Col23 = GetExcelRangeValue(range);
                         int StatusColIndex = System.Convert.ToInt16(Col23.Split(':')[0]);
                         range = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[(int)rowIndex[i], StatusColIndex];
@@ -281,7 +281,7 @@ namespace LormeTix
                 mAnalyingCount++;
 
                 Microsoft.Office.Interop.Excel.Worksheet dataSheet = GetDataSheet(oWorkbook);
-                Microsoft.Office.Interop.Excel.Worksheet consolrSheet = GetConfigSheet(oWorkbook);
+                Microsoft.Office.Interop.Excel.Worksheet configSheet = GetConfigSheet(oWorkbook);
 
                 dicFail = new Dictionary<int, string>();
                 dicSuccess = new Dictionary<int, string>();
@@ -294,7 +294,7 @@ namespace LormeTix
                 // Outlook replies are read first and then the online ones, and both add into the
                 // same dictionaries. A row number that appears in both sources would make the
                 // second Add throw.
-                UpdateTextFormatFromOutlook(consolrSheet, dicFail, dicSuccess);
+                UpdateTextFormatFromOutlook(configSheet, dicFail, dicSuccess);
                 UpdateFromGoogleApp(dicFail, dicSuccess);
 
                 ProtectERLDataSheet(dataSheet);
@@ -384,8 +384,8 @@ namespace LormeTix
                 // block having stored it under that same id.
                 CloseProgressbar(result.Bar);
 
-                string btnDone = Utils.GetMessage("Roster_Status_Sent");
-                string btnFail = Utils.GetMessage("Roster_Status_SendFailed");
+                string doneStatus = Utils.GetMessage("Roster_Status_Sent");
+                string failStatus = Utils.GetMessage("Roster_Status_SendFailed");
 
                 Microsoft.Office.Interop.Excel.Range range = null;
                 foreach (KeyValuePair<int, string> item in dicSuccess)
@@ -393,7 +393,7 @@ namespace LormeTix
                     try
                     {
                         range = (Microsoft.Office.Interop.Excel.Range)worksheet.Cells[item.Key, 1];
-                        Utils.SetRangeVaule2(range, btnDone);
+                        Utils.SetRangeVaule2(range, doneStatus);
                     }
                     catch { }
                 }
@@ -403,7 +403,7 @@ namespace LormeTix
                     try
                     {
                         range = (Microsoft.Office.Interop.Excel.Range)worksheet.Cells[item.Key, 1];
-                        Utils.SetRangeVaule2(range, btnFail);
+                        Utils.SetRangeVaule2(range, failStatus);
                     }
                     catch { }
                 }
@@ -474,8 +474,8 @@ namespace LormeTix
                 Microsoft.Office.Interop.Excel.Worksheet worksheet = GetDataSheet(result.Workbook);
                 CloseProgressbar(result.Bar);
 
-                string btnDone = Utils.GetMessage("Roster_Status_Received");
-                string btnFail = Utils.GetMessage("Roster_Status_ReceiveFailed");
+                string doneStatus = Utils.GetMessage("Roster_Status_Received");
+                string failStatus = Utils.GetMessage("Roster_Status_ReceiveFailed");
 
                 // When no rows were received and none failed, only an information message is
                 // shown. Status cells and the log dialog are skipped, but the workbook is still
@@ -492,7 +492,7 @@ namespace LormeTix
                         try
                         {
                             range = (Microsoft.Office.Interop.Excel.Range)worksheet.Cells[item.Key, 1];
-                            Utils.SetRangeVaule2(range, btnDone);
+                            Utils.SetRangeVaule2(range, doneStatus);
                         }
                         catch { }
                     }
@@ -502,7 +502,7 @@ namespace LormeTix
                         try
                         {
                             range = (Microsoft.Office.Interop.Excel.Range)worksheet.Cells[item.Key, 1];
-                            Utils.SetRangeVaule2(range, btnFail);
+                            Utils.SetRangeVaule2(range, failStatus);
                         }
                         catch { }
                     }
