@@ -603,8 +603,8 @@ namespace LormeTix
                     oleDbConn.Open();
                     // In Jet's Excel syntax, the "$" suffix turns a sheet name into a table
                     // covering that sheet's used area. The brackets allow spaces in the name.
-                    OleDbDataAdapter command = new OleDbDataAdapter("select * from [" + worksheetName + "$]", oleDbConn);
-                    command.Fill(dataSet, "table0");
+                    OleDbDataAdapter adapter = new OleDbDataAdapter("select * from [" + worksheetName + "$]", oleDbConn);
+                    adapter.Fill(dataSet, "table0");
                 }
                 finally
                 {
