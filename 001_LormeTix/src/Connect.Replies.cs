@@ -68,16 +68,16 @@ namespace LormeTix
             // The config cells C19, C22, C24 and C25 hold values like "5:Name", and the number
             // before the colon is the column index. If the prefix is not numeric, Convert throws
             // and the whole import stops.
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C22", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C22", System.Reflection.Missing.Value);
             string configValue = GetExcelRangeValue(rng);
             replyIdxIndex = Convert.ToInt16(configValue.Split(':')[0]);
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C19", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C19", System.Reflection.Missing.Value);
             configValue = GetExcelRangeValue(rng);
             responderIndex = Convert.ToInt16(configValue.Split(':')[0]);
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C24", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C24", System.Reflection.Missing.Value);
             configValue = GetExcelRangeValue(rng);
             replyDateTimeIndex = Convert.ToInt16(configValue.Split(':')[0]);
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C25", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C25", System.Reflection.Missing.Value);
             configValue = GetExcelRangeValue(rng);
             updateTimeIndex = Convert.ToInt16(configValue.Split(':')[0]);
 
@@ -92,16 +92,16 @@ namespace LormeTix
             // count. Only the first row of a duplicated email is kept in the table.
             for (int rowNum = 3; rowNum <= myvalues.Length; rowNum++)
             {
-                string mEmail = myvalues.GetValue(rowNum, 1) as string;
-                if (mEmail != null)
+                string memberEmail = myvalues.GetValue(rowNum, 1) as string;
+                if (memberEmail != null)
                 {
                     // New replies are appended after the last row that holds a string email, even
                     // when blank rows come before it.
                     emailRowIndex = rowNum;
-                    mEmail = mEmail.ToLower();
-                    if (!hMemberEmail.ContainsKey(mEmail))
+                    memberEmail = memberEmail.ToLower();
+                    if (!hMemberEmail.ContainsKey(memberEmail))
                     {
-                        hMemberEmail.Add(mEmail, rowNum);
+                        hMemberEmail.Add(memberEmail, rowNum);
                     }
 
                 }
@@ -255,7 +255,7 @@ namespace LormeTix
         private void UpdateOutlookAnswerToDataSheet(string text, int row)
         {            
             Microsoft.Office.Interop.Excel.Range rng;
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C20", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C20", System.Reflection.Missing.Value);
             string configValue = GetExcelRangeValue(rng);
             int replyFileIndex = Convert.ToInt16(configValue.Split(':')[0]);
 
@@ -270,10 +270,9 @@ namespace LormeTix
 
             for (int j = 0; j < matchs.Length; j++)
             {
-                string temp = matchs[j];
                 // A pair that has no '=' makes change[1] throw. The caller then records the whole
                 // row as failed.
-                string[] change = temp.Split('=');
+                string[] change = matchs[j].Split('=');
                 for (int i = replyFileIndex + 1; i <= this.mobjDataSheet.UsedRange.Columns.Count; i++)
                 {
                     rng = (Microsoft.Office.Interop.Excel.Range)this.mobjDataSheet.Cells[1, i];
@@ -294,7 +293,7 @@ namespace LormeTix
                             }
 
                             //update value
-                            string answer = change[1].ToString().Replace(@"\0", "=");
+                            string answer = change[1].Replace(@"\0", "=");
                             answer = answer.Replace("\r\n", "\n");
 
                             if (fieldType == "Date")
@@ -327,7 +326,7 @@ namespace LormeTix
                             if (md5 == change[0])
                             {
 
-                                string answer = change[1].ToString().Replace(@"\0", "=");
+                                string answer = change[1].Replace(@"\0", "=");
 
                                 // The merged header cell spans one column per option, so its cell
                                 // count is the number of option columns to search.
@@ -360,7 +359,7 @@ namespace LormeTix
         {
             
             Microsoft.Office.Interop.Excel.Range rng;
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C20", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C20", System.Reflection.Missing.Value);
             string configValue = GetExcelRangeValue(rng);
             int replyFileIndex = Convert.ToInt16(configValue.Split(':')[0]);
 
@@ -422,16 +421,16 @@ namespace LormeTix
                             {
                                 try
                                 {
-                                    Int64 second = Convert.ToInt64(answer);
+                                    Int64 milliseconds = Convert.ToInt64(answer);
                                     // Integer division runs before the value is stored in the
                                     // double, so the result is a whole number of days. For
                                     // example, 86400000 ms gives 86400000 / 24 / 3600 / 1000 = 1,
                                     // not a fraction.
-                                    double hour = second / 24 / 3600 / 1000;
+                                    double days = milliseconds / 24 / 3600 / 1000;
 
                                     // The day count is counted from 1 Jan 1970. For example, 0
                                     // days is 1 Jan 1970.
-                                    DateTime date = new DateTime(1970, 1, 1).AddDays(hour);
+                                    DateTime date = new DateTime(1970, 1, 1).AddDays(days);
                                     answer = date.ToShortDateString();
                                 }
                                 catch
@@ -463,8 +462,8 @@ namespace LormeTix
 
                         foreach (Match m in matches)
                         {
-                            string grup1 = m.Groups[1].Value;
-                            if (md5 == grup1)
+                            string answerMd5 = m.Groups[1].Value;
+                            if (md5 == answerMd5)
                             {
                                 string answer = m.Groups[2].Value;
 
@@ -514,7 +513,7 @@ namespace LormeTix
             XmlDocument m_objXMLDoc = new XmlDocument();
             m_objXMLDoc.XmlResolver = null;
            //mobjConfig Sheet: Range C36
-            rng = (Microsoft.Office.Interop.Excel.Range)this.mobjConfig.get_Range("C36", System.Reflection.Missing.Value);
+            rng = this.mobjConfig.get_Range("C36", System.Reflection.Missing.Value);
             m_objXMLDoc.LoadXml(GetExcelRangeValue(rng));
 
 
@@ -524,7 +523,7 @@ namespace LormeTix
                 XmlElement xe = (XmlElement)r;
                 if (xe.GetAttribute("name") == name)
                 {
-                    fieldType = xe.GetAttribute("type").ToString();                         
+                    fieldType = xe.GetAttribute("type");                         
                     break;
                 }
             }
@@ -544,9 +543,6 @@ namespace LormeTix
 		{
 			//get mail information
 			string subject = survey.Subject;
-			string desc = survey.Description;
-			string instruction = survey.Instruction;
-			string emailAddress = to;
 			
 			//get attachments
 			string attachmentString = survey.Attachments;				
@@ -557,20 +553,20 @@ namespace LormeTix
 			string excelID = objConfig.GetConfigValue(EasyRosterLinkConfig.ConfigItem.ReplyEmail);
 			string excelName = objConfig.GetConfigValue(EasyRosterLinkConfig.ConfigItem.ReplyName);
 
-            if (mailMode == 0)
+            if (mailMode == (int)MailModeConfig.Redemption)
             {
                 //outlook
-                Utils.SendMailUseOutlook(objConfig, subject, emailAddress, htmlBody, attachments, true, excelID, excelName, aolApplication, session);
+                Utils.SendMailUseOutlook(objConfig, subject, to, htmlBody, attachments, true, excelID, excelName, aolApplication, session);
             }
-            else if (mailMode == 2)
+            else if (mailMode == (int)MailModeConfig.Default)
             {
                 //default
-                Utils.SendMailUseDefault(objConfig, subject, emailAddress, htmlBody, attachments, true, excelID, excelName);
+                Utils.SendMailUseDefault(objConfig, subject, to, htmlBody, attachments, true, excelID, excelName);
             }
             else
             {
                 //SMTP
-                Utils.SendMailUseSMTP(objConfig, subject, emailAddress, htmlBody, attachments, true, excelID, excelName);
+                Utils.SendMailUseSMTP(objConfig, subject, to, htmlBody, attachments, true, excelID, excelName);
             }
 			return true;
 		}
@@ -592,7 +588,6 @@ namespace LormeTix
             ShowProgress = new delegateShowProgress(DisplayProgress);
             sendSurveyInfo.Bar = bar;
             sendSurveyInfo.WorkerID = threadID;
-            object pass = sendSurveyInfo;
             bw.WorkerReportsProgress = true;
             bw.WorkerSupportsCancellation = true;
 
@@ -617,7 +612,7 @@ namespace LormeTix
                 invokeMethod = new Control();
                 IntPtr intPtr = invokeMethod.Handle;
             }
-            bw.RunWorkerAsync(pass);
+            bw.RunWorkerAsync(sendSurveyInfo);
         }
         #endregion
 
@@ -649,7 +644,7 @@ namespace LormeTix
             ArrayList alEmailCache = new ArrayList();
             int rowCount = dataSheet.UsedRange.Rows.Count;
      
-            rng = (Microsoft.Office.Interop.Excel.Range)configSheet.get_Range("C19", System.Reflection.Missing.Value);
+            rng = configSheet.get_Range("C19", System.Reflection.Missing.Value);
             string configValue = GetExcelRangeValue(rng);
             //Responder
             int authEmailIndex = Convert.ToInt16(configValue.Split(':')[0]);
@@ -701,11 +696,11 @@ namespace LormeTix
         #region ReceiveReply
         private void UpdateTextFormatFromOutlook(Excel.Worksheet configSheet,Dictionary<int,string> dicFail,Dictionary<int,string> dicSuccess)
         {
-            OutlookParser.BLL.OutlookParser myAB = new OutlookParser.BLL.OutlookParser();
+            OutlookParser.BLL.OutlookParser outlookParser = new OutlookParser.BLL.OutlookParser();
             //mobjConfig Sheet: Range C36            
-            Excel.Range rng = (Microsoft.Office.Interop.Excel.Range)configSheet.get_Range("C36", System.Reflection.Missing.Value);
+            Excel.Range rng = configSheet.get_Range("C36", System.Reflection.Missing.Value);
             // An empty result means no replies were parsed, and the sheet is left untouched.
-            string strReply = myAB.ParserText(mWorkbookMetaInfor.SurveyID, GetExcelRangeValue(rng));
+            string strReply = outlookParser.ParserText(mWorkbookMetaInfor.SurveyID, GetExcelRangeValue(rng));
 
             if (strReply == string.Empty)
             {
@@ -742,8 +737,8 @@ namespace LormeTix
                     byte[] responseArray = objWebClient.DownloadData(Utils.GetGoogleAppURL() + "ReceiveReplyAfterTime");
 
 
-                    Stream SR = new MemoryStream(responseArray, 0, responseArray.Length);
-                    StreamReader sr = new StreamReader(SR, System.Text.Encoding.UTF8);
+                    Stream responseStream = new MemoryStream(responseArray, 0, responseArray.Length);
+                    StreamReader sr = new StreamReader(responseStream, System.Text.Encoding.UTF8);
                     XmlDocument m_objXMLDoc = new XmlDocument();
                     m_objXMLDoc.XmlResolver = null;
                     m_objXMLDoc.LoadXml(sr.ReadToEnd());

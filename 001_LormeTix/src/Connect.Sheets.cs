@@ -50,7 +50,7 @@ namespace LormeTix
             if (objNewSurvey.DialogResult == System.Windows.Forms.DialogResult.No)
             {
                 //Set the wheather annnouncement is necessary
-                if (mobjServey.SurveyType == (int)LormeTix.SurveyType.Promotion)
+                if (mobjServey.SurveyType == LormeTix.SurveyType.Promotion)
                 {
                     // Screen updating is turned off while the sheet is edited and turned back on
                     // at the end, so the changes are not redrawn step by step.
@@ -204,32 +204,25 @@ namespace LormeTix
         /// <returns>the config sheet, or null if there is none</returns>
         private Worksheet GetConfigSheet(Workbook workBook)
         {
-            try
+            Worksheet sheet = null;
+
+            // A null or empty workbook returns null instead of throwing.
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
             {
-                Worksheet sheet = null;
-
-                // A null or empty workbook returns null instead of throwing.
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
-                    {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
 
-                        if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_CONFIG)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                    if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_CONFIG)
+                    {
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
@@ -239,31 +232,24 @@ namespace LormeTix
         /// <returns>the data sheet, or null if there is none</returns>
         private Worksheet GetDataSheet(Workbook workBook)
         {
-            try
-            {
-                Worksheet sheet = null;
+            Worksheet sheet = null;
 
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
+            {
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    
+                    if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_DATA)
                     {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
-                        
-                        if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_DATA)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
@@ -273,31 +259,24 @@ namespace LormeTix
         /// <returns>the style sheet, or null if there is none</returns>
         private Worksheet GetStyleSheet(Workbook workBook)
         {
-            try
+            Worksheet sheet = null;
+
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
             {
-                Worksheet sheet = null;
-
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
-                    {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
 
-                        if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_STYLE)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                    if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_STYLE)
+                    {
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
@@ -307,31 +286,24 @@ namespace LormeTix
         /// <returns>the template sheet, or null if there is none</returns>
         private Worksheet GetTemplateSheet(Workbook workBook)
         {
-            try
-            {
-                Worksheet sheet = null;
+            Worksheet sheet = null;
 
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
+            {
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    
+                    if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_TEMPLATE)
                     {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
-                        
-                        if (tmpSheet.CodeName == VELRADOR_SHEET_CODENAME_TEMPLATE)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
@@ -341,31 +313,24 @@ namespace LormeTix
         /// <returns>the field sheet, or null if there is none</returns>
         private Worksheet GetFieldSheet(Workbook workBook)
         {
-            try
-            {
-                Worksheet sheet = null;
+            Worksheet sheet = null;
 
-                if (workBook != null &&
-                    workBook.Worksheets.Count > 0)
+            if (workBook != null &&
+                workBook.Worksheets.Count > 0)
+            {
+                for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
                 {
-                    for (int i1 = 0; i1 < workBook.Worksheets.Count; i1++)
+                    Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
+                    
+                    if (tmpSheet.CodeName  == VELRADOR_SHEET_CODENAME_FIELD)
                     {
-                        Worksheet tmpSheet = (Worksheet)workBook.Worksheets[1 + i1];
-                        
-                        if (tmpSheet.CodeName  == VELRADOR_SHEET_CODENAME_FIELD)
-                        {
-                            sheet = (Worksheet)workBook.Worksheets[1 + i1];
-                            break;
-                        }
+                        sheet = (Worksheet)workBook.Worksheets[1 + i1];
+                        break;
                     }
                 }
+            }
 
-                return sheet;
-            }
-            catch
-            {
-                throw;
-            }
+            return sheet;
         }
 
         /// <summary>
@@ -396,7 +361,7 @@ namespace LormeTix
                     objRange.PasteSpecial(XlPasteType.xlPasteAll, XlPasteSpecialOperation.xlPasteSpecialOperationNone, false, false);
 
                     // Set Attachment filename
-                    objRange.Value2 = strAttachmentList[iFlag].ToString();
+                    objRange.Value2 = strAttachmentList[iFlag];
 
                     //Browse sign's clickevent
                     objRange = mobjTemplateSheet.get_Range("D" + (iRowCount + 1).ToString(), Missing.Value);
@@ -505,7 +470,7 @@ namespace LormeTix
                         // The cell is set to text format before the value is written, so a choice
                         // like "001" or "1/2" is not turned into a number or date.
                         objRange.NumberFormatLocal = "@";
-                        objRange.Value2 = strFormula1[iFlag].ToString();
+                        objRange.Value2 = strFormula1[iFlag];
                     }
                 }
                 else if (objField.NumberFormatName == "Multiple Selection")
@@ -528,7 +493,7 @@ namespace LormeTix
 
                         objRange = mobjField.get_Range("F" + strWorkSheetName.Split(':')[1], Missing.Value);
                         objRange.NumberFormatLocal = "@";
-                        objRange.Value2 = strFormula1[iFlag].ToString();
+                        objRange.Value2 = strFormula1[iFlag];
                     }
                 }
                 else if (objField.NumberFormatName == "List Box Selection")
@@ -551,7 +516,7 @@ namespace LormeTix
 
                         objRange = mobjField.get_Range("F" + strWorkSheetName.Split(':')[1], Missing.Value);
                         objRange.NumberFormatLocal = "@";
-                        objRange.Value2 = strFormula1[iFlag].ToString();
+                        objRange.Value2 = strFormula1[iFlag];
                     }
                 }
             }
@@ -638,8 +603,8 @@ namespace LormeTix
                     oleDbConn.Open();
                     // In Jet's Excel syntax, the "$" suffix turns a sheet name into a table
                     // covering that sheet's used area. The brackets allow spaces in the name.
-                    OleDbDataAdapter command = new OleDbDataAdapter("select * from [" + worksheetName + "$]", oleDbConn);
-                    command.Fill(dataSet, "table0");
+                    OleDbDataAdapter adapter = new OleDbDataAdapter("select * from [" + worksheetName + "$]", oleDbConn);
+                    adapter.Fill(dataSet, "table0");
                 }
                 finally
                 {
