@@ -50,7 +50,7 @@ namespace LormeTix
             if (objNewSurvey.DialogResult == System.Windows.Forms.DialogResult.No)
             {
                 //Set the wheather annnouncement is necessary
-                if (mobjServey.SurveyType == LormeTix.SurveyType.Promotion)
+                if (mobjServey.SurveyType == SurveyType.Announcement)
                 {
                     // Screen updating is turned off while the sheet is edited and turned back on
                     // at the end, so the changes are not redrawn step by step.

@@ -84,7 +84,7 @@ namespace LormeTix
                 // Outlook and the Redemption session are opened only when the configured mail mode
                 // is Redemption or the survey is an announcement. In every other case both stay
                 // null when they are passed to the send methods.
-                if (mailMode == (int)MailModeConfig.Redemption || oSurvey.SurveyType == SurveyType.Annoucenment)
+                if (mailMode == (int)MailModeConfig.Redemption || oSurvey.SurveyType == SurveyType.Announcement)
                 {
                     session = new Redemption.RDOSession();
                     // The Redemption session logs on before Outlook is started. Any failure while
@@ -106,7 +106,7 @@ namespace LormeTix
                     catch
                     { }
 
-                    if (oSurvey.SurveyType == SurveyType.Annoucenment)
+                    if (oSurvey.SurveyType == SurveyType.Announcement)
                     {
                         announceBody = oSurvey.GetAnnouncementEmailBody();
                     }
@@ -145,7 +145,7 @@ namespace LormeTix
 
                     try
                     {
-                        if (oSurvey.SurveyType == SurveyType.Anoymous)
+                        if (oSurvey.SurveyType == SurveyType.New)
                         {
                             // Anonymous surveys get their own clone of the template document for
                             // each row, so edits made for one recipient never carry into the next.
@@ -198,7 +198,7 @@ namespace LormeTix
                 // This condition must stay the same as the one that opened the sessions above.
                 // Otherwise the namespace used here may be null, and the first catch swallows that
                 // case silently.
-                if (mailMode == (int)MailModeConfig.Redemption || oSurvey.SurveyType == SurveyType.Annoucenment)
+                if (mailMode == (int)MailModeConfig.Redemption || oSurvey.SurveyType == SurveyType.Announcement)
                 {
                     try
                     {
@@ -881,7 +881,7 @@ namespace LormeTix
 
             mobjServey = CreateServeyFromTemplete(oWorkbook);
 
-            if (mobjServey.SurveyType == SurveyType.Annoucenment)
+            if (mobjServey.SurveyType == SurveyType.Announcement)
             {
                 Utils.ShowMessageInformation(Utils.GetMessage("MT_Announcement_Report"));
                 return;
