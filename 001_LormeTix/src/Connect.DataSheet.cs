@@ -75,7 +75,7 @@ namespace LormeTix
                     templateSheet.Visible = EXCEL.XlSheetVisibility.xlSheetVeryHidden;
                 }
 
-                EXCEL.Range r = (EXCEL.Range)dataSheet.get_Range("A1:G2", Missing.Value);
+                EXCEL.Range r = dataSheet.get_Range("A1:G2", Missing.Value);
                 r.Interior.ColorIndex = 36;
             }
         }
@@ -581,8 +581,8 @@ namespace LormeTix
                 arrRange[j, 2] = dtMember.Rows[j]["Name"].ToString();
                 arrRange[j, 3] = dtMember.Rows[j]["Mode"].ToString();
             }
-            workingRange = (EXCEL.Range)mobjDataSheet.get_Range("A3", System.Reflection.Missing.Value);
-            workingRange = (EXCEL.Range)workingRange.get_Resize(dtMember.Rows.Count, 4);
+            workingRange = mobjDataSheet.get_Range("A3", System.Reflection.Missing.Value);
+            workingRange = workingRange.get_Resize(dtMember.Rows.Count, 4);
             workingRange.Value2 = arrRange;
 		}
 
@@ -591,7 +591,7 @@ namespace LormeTix
             EXCEL.Range workingRange;
 
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C28", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C28", System.Reflection.Missing.Value);
             string range = GetExcelRangeValue(workingRange);
             char[] splitStr = { ':' };
 
@@ -602,20 +602,20 @@ namespace LormeTix
             workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upColumn, leftColumn];
             workingRange.Value2 = "";
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C29", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C29", System.Reflection.Missing.Value);
             leftColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[0]);
             upColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
             workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upColumn, leftColumn];
             workingRange.Value2 = "";
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C30", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C30", System.Reflection.Missing.Value);
             leftColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[0]);
             upColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
             workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upColumn, leftColumn];
             workingRange.Value2 = "";
 
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C8", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C8", System.Reflection.Missing.Value);
             int bottomIndex = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
             // Field sheet rows from bottomIndex - 1 down to row 4 are deleted from the bottom up,
             // so indices stay valid. Rows 1 to 3 are kept.
@@ -625,7 +625,7 @@ namespace LormeTix
                 workingRange.EntireRow.Delete(System.Reflection.Missing.Value);
             }
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C4", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C4", System.Reflection.Missing.Value);
             int lowerRow = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
             // Template rows below lowerRow are deleted from the bottom so the loop index stays
             // valid.
@@ -736,7 +736,7 @@ namespace LormeTix
         private void RemoveRosterFromDataSheet(Hashtable ht, Hashtable ht2)
         {
             EXCEL.Range workingRange;
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C19", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C19", System.Reflection.Missing.Value);
             string range = GetExcelRangeValue(workingRange);
             char[] splitStr = { ':' };
 

@@ -142,7 +142,7 @@ namespace LormeTix
 				// Value2 of a multi-cell range is a 1-based object[,], hence the loops start at 1.
 				// A single-cell range returns a scalar and this cast would throw; the "> 2 rows"
 				// check keeps the range at least two cells tall.
-				object[,] statusColumnArray = (object[,])(object)statusColumnRange.Value2;
+				object[,] statusColumnArray = (object[,])statusColumnRange.Value2;
 				for (int statusRowIndex = 1; statusRowIndex <= statusColumnArray.GetLength(0); statusRowIndex++)
 				{
 					if (statusColumnArray[statusRowIndex, 1] != null)
@@ -166,7 +166,7 @@ namespace LormeTix
 				string modeIndex = GetExcelRangeValue(modeHeaderRange);
 				int intColumnModeIndex = Conv.ToInt16(modeIndex.Split(new Char[] { ':' })[0]);
 				Excel.Range modeColumnRange = workDataSheet.get_Range(workDataSheet.Cells[3, intColumnModeIndex], workDataSheet.Cells[workDataSheet.UsedRange.Rows.Count + 1, intColumnModeIndex]);
-				object[,] modeColumnArray = (object[,])(object)modeColumnRange.Value2;
+				object[,] modeColumnArray = (object[,])modeColumnRange.Value2;
 				for (int modeRowIndex = 1; modeRowIndex <= modeColumnArray.GetLength(0); modeRowIndex++)
 				{
 					if (modeColumnArray[modeRowIndex, 1] != null)
@@ -232,7 +232,7 @@ namespace LormeTix
 				// sheet.
 				int columnTypeIndex = 8;
 				Excel.Range typeColumnRange = workFieldSheet.get_Range(workFieldSheet.Cells[3, columnTypeIndex], workFieldSheet.Cells[workFieldSheet.UsedRange.Rows.Count + 1, columnTypeIndex]);
-				object[,] typeColumnArray = (object[,])(object)typeColumnRange.Value2;
+				object[,] typeColumnArray = (object[,])typeColumnRange.Value2;
 				for (int typeRowIndex = 1; typeRowIndex <= typeColumnArray.GetLength(0); typeRowIndex++)
 				{
 					if (typeColumnArray[typeRowIndex, 1] != null)
@@ -252,7 +252,7 @@ namespace LormeTix
 
 				int columnDefaultIndex = 5;
 				Excel.Range defaultColumnRange = workFieldSheet.get_Range(workFieldSheet.Cells[3, columnDefaultIndex], workFieldSheet.Cells[workFieldSheet.UsedRange.Rows.Count + 1, columnDefaultIndex]);
-				object[,] defaultColumnArray = (object[,])(object)defaultColumnRange.Value2;
+				object[,] defaultColumnArray = (object[,])defaultColumnRange.Value2;
 				for (int defaultRowIndex = 1; defaultRowIndex <= defaultColumnArray.GetLength(0); defaultRowIndex++)
 				{
 					if (defaultColumnArray[defaultRowIndex, 1] != null)

@@ -44,7 +44,7 @@ namespace LormeTix
         {
             Microsoft.Office.Interop.Excel.Range templatePos = null;
             // 得到固有问题其在XL中的位置
-            templatePos = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C28", Missing.Value);
+            templatePos = mobjConfig.get_Range("C28", Missing.Value);
             String strTemp = GetExcelRangeValue(templatePos);
             int cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             strTemp = GetExcelRangeValue(templatePos);
@@ -55,7 +55,7 @@ namespace LormeTix
             templatePos.NumberFormat = "@";
             templatePos.Value2 = aobjServey.Subject;
 
-            templatePos = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C29", Missing.Value);
+            templatePos = mobjConfig.get_Range("C29", Missing.Value);
             strTemp = GetExcelRangeValue(templatePos);
             cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             strTemp = GetExcelRangeValue(templatePos);
@@ -82,7 +82,7 @@ namespace LormeTix
                 SetExcelAnnouncementBody(cellROW, cellColumn, aobjServey.Description);
             }
 
-            templatePos = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C30", Missing.Value);
+            templatePos = mobjConfig.get_Range("C30", Missing.Value);
             strTemp = GetExcelRangeValue(templatePos);
             cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             strTemp = GetExcelRangeValue(templatePos);
@@ -161,7 +161,7 @@ namespace LormeTix
             int intAddressCount = aobjservey.RosterList.Count;
             if (intAddressCount > 0)
             {
-                objRange = (Microsoft.Office.Interop.Excel.Range)mobjDataSheet.get_Range("A3", Missing.Value);
+                objRange = mobjDataSheet.get_Range("A3", Missing.Value);
                 // Writes the roster as a single block starting at A3, with the columns status,
                 // email, name and mode. Writing one 2D array avoids a separate interop call for
                 // each cell. An empty roster leaves the sheet as it is.
@@ -181,7 +181,7 @@ namespace LormeTix
 
         private void GetFieldFromRange(Servey aobjServey)
         {
-            Microsoft.Office.Interop.Excel.Range topPart = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C36", Missing.Value);
+            Microsoft.Office.Interop.Excel.Range topPart = mobjConfig.get_Range("C36", Missing.Value);
             string strFieldText = GetExcelRangeValue(topPart);
             // An empty C36 leaves the survey's field definitions unchanged, but the rest of the
             // config is still loaded.
@@ -195,7 +195,7 @@ namespace LormeTix
 
         private void SaveFieldToRange(Servey aobjServey)
         {
-            Microsoft.Office.Interop.Excel.Range strValue = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C36", Missing.Value);
+            Microsoft.Office.Interop.Excel.Range strValue = mobjConfig.get_Range("C36", Missing.Value);
             strValue.Value2 = aobjServey.GetFieldDefineXML();
 
             aobjServey.SaveConfigToExcel(mobjConfig);
@@ -462,7 +462,7 @@ namespace LormeTix
             xmlNode.InnerText = Email;
 
             xmlNode = xmlDoc.SelectSingleNode("//SurveyMode");
-            templatePos = (Microsoft.Office.Interop.Excel.Range)configSheet.get_Range("C25", Missing.Value);
+            templatePos = configSheet.get_Range("C25", Missing.Value);
             string strTemp = GetExcelRangeValue(templatePos);
             int cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             templatePos = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[row, cellColumn];
@@ -479,7 +479,7 @@ namespace LormeTix
             }
 
             xmlNode = xmlDoc.SelectSingleNode("//MemberName");
-            templatePos = (Microsoft.Office.Interop.Excel.Range)configSheet.get_Range("C22", Missing.Value);
+            templatePos = configSheet.get_Range("C22", Missing.Value);
             strTemp = GetExcelRangeValue(templatePos);
             cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             templatePos = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[row, cellColumn];
@@ -582,7 +582,7 @@ namespace LormeTix
             {
                 return;
             }
-            Microsoft.Office.Interop.Excel.Range updateStatus = (Microsoft.Office.Interop.Excel.Range)aobjSheetConfig.get_Range("C37", Missing.Value);
+            Microsoft.Office.Interop.Excel.Range updateStatus = aobjSheetConfig.get_Range("C37", Missing.Value);
             if (updateStatus != null)
             {
                 string status = "1";
@@ -601,7 +601,7 @@ namespace LormeTix
             bool blnUpdated = false;
             if (aobjSheetConfig != null)
             {
-                Microsoft.Office.Interop.Excel.Range updateStatus = (Microsoft.Office.Interop.Excel.Range)aobjSheetConfig.get_Range("C37", Missing.Value);
+                Microsoft.Office.Interop.Excel.Range updateStatus = aobjSheetConfig.get_Range("C37", Missing.Value);
                 string strValue = GetExcelRangeValue(updateStatus);
                 if (strValue == "1")
                 {
@@ -621,7 +621,7 @@ namespace LormeTix
             {
                 return;
             }
-            Microsoft.Office.Interop.Excel.Range surveyURL = (Microsoft.Office.Interop.Excel.Range)aobjSheetConfig.get_Range("E37", Missing.Value);
+            Microsoft.Office.Interop.Excel.Range surveyURL = aobjSheetConfig.get_Range("E37", Missing.Value);
             if (surveyURL != null)
             {
                 string strSurveyURL = GetExcelRangeValue(surveyURL);
@@ -637,7 +637,7 @@ namespace LormeTix
             string strURL = "";
             if (aobjSheetConfig != null)
             {
-                Microsoft.Office.Interop.Excel.Range surveyURL = (Microsoft.Office.Interop.Excel.Range)aobjSheetConfig.get_Range("E37", Missing.Value);
+                Microsoft.Office.Interop.Excel.Range surveyURL = aobjSheetConfig.get_Range("E37", Missing.Value);
                 if (surveyURL != null)
                 {
                     strURL = GetExcelRangeValue(surveyURL);
@@ -675,7 +675,7 @@ namespace LormeTix
         private bool CheckEmailValid()
         {
 
-            Microsoft.Office.Interop.Excel.Range emailPos = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C19", Missing.Value);
+            Microsoft.Office.Interop.Excel.Range emailPos = mobjConfig.get_Range("C19", Missing.Value);
             string strTemp = GetExcelRangeValue(emailPos);
             int cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
 
@@ -684,7 +684,7 @@ namespace LormeTix
             // 1-based, and the first two rows are headers, so the check starts at row 3. The loop
             // bound uses vAddr.Length, which equals the row count because the range is one column
             // wide.
-            Microsoft.Office.Interop.Excel.Range objRange = (Microsoft.Office.Interop.Excel.Range)mobjDataSheet.get_Range(
+            Microsoft.Office.Interop.Excel.Range objRange = mobjDataSheet.get_Range(
                 mobjDataSheet.Cells[1, cellColumn], mobjDataSheet.Cells[mobjDataSheet.UsedRange.Rows.Count, cellColumn]);
             Array vAddr = (Array)objRange.Value2;
             for (int i = 3; i <= vAddr.Length; i++)

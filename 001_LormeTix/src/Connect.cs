@@ -822,7 +822,7 @@ namespace LormeTix
             // dereferenced here even though the null checks above allowed it to be null.
             for (int i = intRowTemplate + 1; i <= wsTemplate.UsedRange.Rows.Count; i++)//先為template處理
             {
-                rgData = (Excel.Range)wsTemplate.get_Range("C" + i.ToString(), Type.Missing);
+                rgData = wsTemplate.get_Range("C" + i.ToString(), Type.Missing);
 
                 strAddressData = GetExcelRangeValue(rgData);
                 if (strAddressData != string.Empty)
