@@ -24,30 +24,23 @@ namespace LormeTix
         #region －－－ method ---
         private bool GetAnonymousofSurvey(EXCEL.Worksheet configSheet)
         {
-            try
+            bool anonymous = false;
+            if (configSheet != null)
             {
-                bool anonymous = false;
-                if (configSheet != null)
+                // C44 holds the anonymous flag. Text that is not a boolean is ignored and the
+                // result is false.
+                EXCEL.Range workingRange = configSheet.get_Range("C44", System.Reflection.Missing.Value);
+                if ((workingRange != null) && (workingRange.Value2 != null) && (workingRange.Value2.ToString().Length > 0))
                 {
-                    // C44 holds the anonymous flag. Text that is not a boolean is ignored and the
-                    // result is false.
-                    EXCEL.Range workingRange = configSheet.get_Range("C44", System.Reflection.Missing.Value);
-                    if ((workingRange != null) && (workingRange.Value2 != null) && (workingRange.Value2.ToString().Length > 0))
+                    try
                     {
-                        try
-                        {
-                            anonymous = Convert.ToBoolean(workingRange.Value2.ToString());
-                        }
-                        catch { }
+                        anonymous = Convert.ToBoolean(workingRange.Value2.ToString());
                     }
+                    catch { }
                 }
+            }
 
-                return anonymous;
-            }
-            catch
-            {
-                throw;
-            }
+            return anonymous;
         }
 
         private void HideExcelContentofAnnouncement(Servey survey,EXCEL.Workbook workbook)

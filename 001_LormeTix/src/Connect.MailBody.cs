@@ -142,13 +142,11 @@ namespace LormeTix
                 bodyPos.NumberFormat = "@";
                 if (i + EXCEL_CELL_LIMIT < len)
                 {
-                    string body = astrValue.Substring(i, EXCEL_CELL_LIMIT);
-                    bodyPos.Value2 = body;
+                    bodyPos.Value2 = astrValue.Substring(i, EXCEL_CELL_LIMIT);
                 }
                 else
                 {
-                    string body = astrValue.Substring(i);
-                    bodyPos.Value2 = body;
+                    bodyPos.Value2 = astrValue.Substring(i);
                 }
                 j++;
             }
@@ -492,9 +490,7 @@ namespace LormeTix
             xmlNode.InnerText = strName;
             xmlNode = xmlDoc.SelectSingleNode("//IsBody");
             xmlNode.InnerText = "1";
-            string strHtmlBody = Utils.OrignalBody(xmlDoc);
-
-            return strHtmlBody;
+            return Utils.OrignalBody(xmlDoc);
 
         }
 
@@ -547,8 +543,7 @@ namespace LormeTix
                     if (ablnAllowRetry)
                     {
 
-                        DialogResult r = Utils.ShowMessageQuestionYesNo(Utils.GetMessage("MT_0110"));
-                        if (r == DialogResult.Yes)
+                        if (Utils.ShowMessageQuestionYesNo(Utils.GetMessage("MT_0110")) == DialogResult.Yes)
                         {
                             blnRetry = true;
                         }
@@ -651,9 +646,7 @@ namespace LormeTix
 
             String strResult = "";
 
-            XmlDocument tempxmlDoc = new XmlDocument();
-
-            tempxmlDoc = Utils.GetTemplateXMLDoc(mobjServey, mWorkbookMetaInfor.SurveyID, mobjExcelApplication.ActiveWorkbook.Name, false, mIsActived);
+            XmlDocument tempxmlDoc = Utils.GetTemplateXMLDoc(mobjServey, mWorkbookMetaInfor.SurveyID, mobjExcelApplication.ActiveWorkbook.Name, false, mIsActived);
             XmlNode xmlNode = tempxmlDoc.SelectSingleNode("//ReplyURL");
             xmlNode.InnerText = Utils.GetGoogleAppURL() + "SendReply";
             xmlNode = tempxmlDoc.SelectSingleNode("//IsBody");

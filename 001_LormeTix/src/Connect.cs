@@ -923,8 +923,7 @@ namespace LormeTix
                 mobjServey.GoogleAppURL = GetSurveyGoogleAppURL(wsConfig);
                 mobjServey.SurveyID = objMeta.SurveyID;
 
-                DataSet ds = new DataSet();
-                ds = GetRosterDataSet();
+                DataSet ds = GetRosterDataSet();
                 ds.BeginInit();
                 // Rows are walked backwards, so deleting a row with no email does not shift rows
                 // that have not been visited yet. AcceptChanges then actually removes them.
@@ -1107,8 +1106,7 @@ namespace LormeTix
                 mobjServey.GoogleAppURL = GetSurveyGoogleAppURL(wsConfig);
                 mobjServey.SurveyID = objMeta.SurveyID;
 
-                DataSet ds = new DataSet();
-                ds = GetRosterDataSet();
+                DataSet ds = GetRosterDataSet();
                 ds.BeginInit();
                 // Same filtering as EditSurvey: recipients with an empty Email are removed before
                 // the roster reaches the dialog.
@@ -1216,20 +1214,16 @@ namespace LormeTix
         {
             // Writes the anonymous flag to C44 and the marker text "//Anonymous" next to it in
             // D44. This happens only for email surveys; announcements leave both cells untouched.
-            try
+            if (survey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
             {
-                if (survey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
-                {
-                    Excel.Range range = configSheet.get_Range("C44", Type.Missing);
-                    if(range != null)
-                        range.Value2 = survey.Anonymous.ToString();
+                Excel.Range range = configSheet.get_Range("C44", Type.Missing);
+                if(range != null)
+                    range.Value2 = survey.Anonymous.ToString();
 
-                    range = configSheet.get_Range("D44", Type.Missing);
-                    if (range != null)
-                        range.Value2 = "//Anonymous";
-                }
+                range = configSheet.get_Range("D44", Type.Missing);
+                if (range != null)
+                    range.Value2 = "//Anonymous";
             }
-            catch { throw; }
         }
         #endregion
 

@@ -128,8 +128,7 @@ namespace LormeTix
 
 				if (strAttachment.Length > 0)
 				{
-					Attachment data = new Attachment(strAttachment);
-					mail.Attachments.Add(data);
+					mail.Attachments.Add(new Attachment(strAttachment));
 				}
 			}
 
