@@ -49,7 +49,7 @@ namespace LormeTix
             EXCEL.Worksheet dataSheet = GetDataSheet(workbook);
             EXCEL.Worksheet fieldSheet = GetFieldSheet(workbook);
             EXCEL.Worksheet templateSheet = GetTemplateSheet(workbook);
-            if (survey.SurveyType == 1)
+            if (survey.SurveyType == SurveyType.Announcement)
             {
                 EXCEL.Range workingRange = configSheet.get_Range("C24", System.Reflection.Missing.Value);
                 string range = GetExcelRangeValue(workingRange);

@@ -64,7 +64,7 @@ namespace LormeTix
             // A SurveyType of 0 keeps the description in a single cell with CRLF turned into LF,
             // the line break Excel uses. Any other type splits the body across several cells
             // through SetExcelAnnouncementBody.
-            if (aobjServey.SurveyType == 0)
+            if (aobjServey.SurveyType == SurveyType.New)
             {
                 templatePos = (Microsoft.Office.Interop.Excel.Range)mobjTemplateSheet.Cells[cellROW, cellColumn];
                 templatePos.NumberFormat = "@";
