@@ -591,20 +591,20 @@ namespace LormeTix
             // C28 to C30 hold "column:row" pairs. For example "3:5" clears the cell at row 5,
             // column 3 of the template sheet.
             int leftColumn = Convert.ToInt16(range.Split(splitStr)[0]);
-            int upColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
-            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upColumn, leftColumn];
+            int upRow = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
+            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upRow, leftColumn];
             workingRange.Value2 = "";
 
             workingRange = mobjConfig.get_Range("C29", System.Reflection.Missing.Value);
             leftColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[0]);
-            upColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
-            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upColumn, leftColumn];
+            upRow = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
+            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upRow, leftColumn];
             workingRange.Value2 = "";
 
             workingRange = mobjConfig.get_Range("C30", System.Reflection.Missing.Value);
             leftColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[0]);
-            upColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
-            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upColumn, leftColumn];
+            upRow = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
+            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upRow, leftColumn];
             workingRange.Value2 = "";
 
 
@@ -726,7 +726,7 @@ namespace LormeTix
             return list;
         }
 
-        private void RemoveRosterFromDataSheet(Hashtable ht, Hashtable ht2)
+        private void RemoveRosterFromDataSheet(Hashtable htRoster, Hashtable htServeyRoster)
         {
             EXCEL.Range workingRange;
             workingRange = mobjConfig.get_Range("C19", System.Reflection.Missing.Value);
@@ -736,9 +736,9 @@ namespace LormeTix
             int topColumn = Convert.ToInt16(range.Split(splitStr)[0]);
             int rightRow = mobjDataSheet.UsedRange.Rows.Count;
             ArrayList rowsToDelete = new ArrayList();
-            foreach (DictionaryEntry de in ht2)
+            foreach (DictionaryEntry de in htServeyRoster)
             {
-                if (!ht.ContainsKey(de.Value.ToString()) || de.Value.ToString() == string.Empty)
+                if (!htRoster.ContainsKey(de.Value.ToString()) || de.Value.ToString() == string.Empty)
                 {
                     rowsToDelete.Add(Convert.ToInt32(de.Key));
                 }

@@ -103,15 +103,15 @@ namespace LormeTix
 				string dataSheetColumnNewValue = dataSheetColumnArray[intColumnIndex + 1];
 
 				Excel.Range valueRange = workConfigSheet.get_Range(rangeAddress, Type.Missing);
-				string intsDataSheetValue = GetExcelRangeValue(valueRange);
+				string dataSheetIndexValue = GetExcelRangeValue(valueRange);
 
 				// The config cell holds "a:b"; the first part is used as the column and the second
 				// as the row, so "4:2" writes row 2, column 4. A value without ':' throws on
 				// indexArray[1].
-				string[] indexArray = intsDataSheetValue.Split(new Char[] {':'});
-				int intRowIndex = Conv.ToInt16(indexArray[0]);
-				int intColIndex = Conv.ToInt16(indexArray[1]);
-				Excel.Range cell = (Excel.Range)workDataSheet.Cells[intColIndex, intRowIndex];
+				string[] indexArray = dataSheetIndexValue.Split(new Char[] {':'});
+				int intColIndex = Conv.ToInt16(indexArray[0]);
+				int intRowIndex = Conv.ToInt16(indexArray[1]);
+				Excel.Range cell = (Excel.Range)workDataSheet.Cells[intRowIndex, intColIndex];
 				cell.Value2 = dataSheetColumnNewValue;
 			}
 
@@ -206,9 +206,9 @@ namespace LormeTix
 			for (int intFieldSheetColumnIndex = 0; intFieldSheetColumnIndex < fieldSheetColumnArray.Length; intFieldSheetColumnIndex += 2)
 			{
 				string rangeAddress = fieldSheetColumnArray[intFieldSheetColumnIndex];
-				string intsDataSheetValue = fieldSheetColumnArray[intFieldSheetColumnIndex + 1];
+				string fieldSheetColumnNewValue = fieldSheetColumnArray[intFieldSheetColumnIndex + 1];
 				Excel.Range valueRange = workFieldSheet.get_Range(rangeAddress, Type.Missing);
-				valueRange.Value2 = intsDataSheetValue;
+				valueRange.Value2 = fieldSheetColumnNewValue;
 			}
 
 			if (workFieldSheet.UsedRange.Rows.Count > 2)

@@ -179,8 +179,8 @@ namespace LormeTix
 
         private void GetFieldFromRange(Servey aobjServey)
         {
-            Microsoft.Office.Interop.Excel.Range topPart = mobjConfig.get_Range("C36", Missing.Value);
-            string strFieldText = GetExcelRangeValue(topPart);
+            Microsoft.Office.Interop.Excel.Range fieldRange = mobjConfig.get_Range("C36", Missing.Value);
+            string strFieldText = GetExcelRangeValue(fieldRange);
             // An empty C36 leaves the survey's field definitions unchanged, but the rest of the
             // config is still loaded.
             if (strFieldText.Length != 0)
@@ -193,8 +193,8 @@ namespace LormeTix
 
         private void SaveFieldToRange(Servey aobjServey)
         {
-            Microsoft.Office.Interop.Excel.Range strValue = mobjConfig.get_Range("C36", Missing.Value);
-            strValue.Value2 = aobjServey.GetFieldDefineXML();
+            Microsoft.Office.Interop.Excel.Range fieldRange = mobjConfig.get_Range("C36", Missing.Value);
+            fieldRange.Value2 = aobjServey.GetFieldDefineXML();
 
             aobjServey.SaveConfigToExcel(mobjConfig);
 

@@ -597,11 +597,11 @@ namespace LormeTix
                 //如果自己是寄出者才需要這麼做
                 if (mWorkbookMetaInfor.IsSend)
                 {
-                    Servey mobjServe = new Servey();
-                    mobjServe.LoadConfigFromExcel(mobjConfig);
+                    Servey objServey = new Servey();
+                    objServey.LoadConfigFromExcel(mobjConfig);
 
                     //如果是Email型的，才需要Check
-                    if (mobjServe.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
+                    if (objServey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
                     {
                         //因爲GAE的狀態不一定會同步更新，必須在確認設定没有跑到dialog後進入
                         if (IsExcelInEdit())
@@ -611,12 +611,12 @@ namespace LormeTix
                         }
                         else
                         {
-                            string strAfterTime = mobjServe.GetGAELastUpdateReplyTime(mobjConfig);
+                            string strAfterTime = objServey.GetGAELastUpdateReplyTime(mobjConfig);
                             if (blnExistReply(strAfterTime) && Utils.ShowMessageQuestionYesNo(Utils.GetMessage("MT_0096")) == DialogResult.Yes)
                             {
                                 SendReplySurveyInfo sendReplySurveyInfo = new SendReplySurveyInfo();
                                 sendReplySurveyInfo.SurveyMeta = mWorkbookMetaInfor;
-                                sendReplySurveyInfo.Survey = mobjServe;
+                                sendReplySurveyInfo.Survey = objServey;
                                 sendReplySurveyInfo.Workbook = mobjExcelApplication.ActiveWorkbook;
                                 CreateBackgroundWorker(SendMode.ReceiveReply, sendReplySurveyInfo);
                             }
@@ -687,17 +687,17 @@ namespace LormeTix
                     rng = (Excel.Range)wsTemp.Cells[row, col - 1];
                     string strFilePath = GetExcelRangeValue(rng).Trim();
                     // An empty cell opens the dialog too, so a path can be chosen for it.
-                    OpenFileDialog obj = new OpenFileDialog();
-                    obj.FileName = strFilePath;
-                    obj.Filter = "All Files(*.*)|*.*";
-                    obj.Multiselect = false;
+                    OpenFileDialog objFileDialog = new OpenFileDialog();
+                    objFileDialog.FileName = strFilePath;
+                    objFileDialog.Filter = "All Files(*.*)|*.*";
+                    objFileDialog.Multiselect = false;
 
-                    if (obj.ShowDialog() == DialogResult.OK)
+                    if (objFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         // The sheet is protected, so it is unprotected just long enough to
                         // write the chosen path.
                         UnprotectERLTemplateSheet(wsTemp);
-                        rng.Value2 = obj.FileName;
+                        rng.Value2 = objFileDialog.FileName;
                         if (wsTemp.CodeName == VELRADOR_SHEET_CODENAME_TEMPLATE)
                         {
                             ProtectERLTemplateSheet(wsTemp);
@@ -707,8 +707,8 @@ namespace LormeTix
                             ProtectERLFieldSheet(wsTemp);
                         }
                     }
-                    obj.Dispose();
-                    obj = null;
+                    objFileDialog.Dispose();
+                    objFileDialog = null;
                 }
             }
             catch (Exception e)
