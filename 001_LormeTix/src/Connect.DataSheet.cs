@@ -24,30 +24,23 @@ namespace LormeTix
         #region －－－ method ---
         private bool GetAnonymousofSurvey(EXCEL.Worksheet configSheet)
         {
-            try
+            bool anonymous = false;
+            if (configSheet != null)
             {
-                bool anonymous = false;
-                if (configSheet != null)
+                // C44 holds the anonymous flag. Text that is not a boolean is ignored and the
+                // result is false.
+                EXCEL.Range workingRange = configSheet.get_Range("C44", System.Reflection.Missing.Value);
+                if ((workingRange != null) && (workingRange.Value2 != null) && (workingRange.Value2.ToString().Length > 0))
                 {
-                    // C44 holds the anonymous flag. Text that is not a boolean is ignored and the
-                    // result is false.
-                    EXCEL.Range workingRange = configSheet.get_Range("C44", System.Reflection.Missing.Value);
-                    if ((workingRange != null) && (workingRange.Value2 != null) && (workingRange.Value2.ToString().Length > 0))
+                    try
                     {
-                        try
-                        {
-                            anonymous = Convert.ToBoolean(workingRange.Value2.ToString());
-                        }
-                        catch { }
+                        anonymous = Convert.ToBoolean(workingRange.Value2.ToString());
                     }
+                    catch { }
                 }
+            }
 
-                return anonymous;
-            }
-            catch
-            {
-                throw;
-            }
+            return anonymous;
         }
 
         private void HideExcelContentofAnnouncement(Servey survey,EXCEL.Workbook workbook)
@@ -56,7 +49,7 @@ namespace LormeTix
             EXCEL.Worksheet dataSheet = GetDataSheet(workbook);
             EXCEL.Worksheet fieldSheet = GetFieldSheet(workbook);
             EXCEL.Worksheet templateSheet = GetTemplateSheet(workbook);
-            if (survey.SurveyType == 1)
+            if (survey.SurveyType == SurveyType.Announcement)
             {
                 EXCEL.Range workingRange = configSheet.get_Range("C24", System.Reflection.Missing.Value);
                 string range = GetExcelRangeValue(workingRange);
@@ -75,7 +68,7 @@ namespace LormeTix
                     templateSheet.Visible = EXCEL.XlSheetVisibility.xlSheetVeryHidden;
                 }
 
-                EXCEL.Range r = (EXCEL.Range)dataSheet.get_Range("A1:G2", Missing.Value);
+                EXCEL.Range r = dataSheet.get_Range("A1:G2", Missing.Value);
                 r.Interior.ColorIndex = 36;
             }
         }
@@ -581,8 +574,8 @@ namespace LormeTix
                 arrRange[j, 2] = dtMember.Rows[j]["Name"].ToString();
                 arrRange[j, 3] = dtMember.Rows[j]["Mode"].ToString();
             }
-            workingRange = (EXCEL.Range)mobjDataSheet.get_Range("A3", System.Reflection.Missing.Value);
-            workingRange = (EXCEL.Range)workingRange.get_Resize(dtMember.Rows.Count, 4);
+            workingRange = mobjDataSheet.get_Range("A3", System.Reflection.Missing.Value);
+            workingRange = workingRange.get_Resize(dtMember.Rows.Count, 4);
             workingRange.Value2 = arrRange;
 		}
 
@@ -591,31 +584,31 @@ namespace LormeTix
             EXCEL.Range workingRange;
 
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C28", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C28", System.Reflection.Missing.Value);
             string range = GetExcelRangeValue(workingRange);
             char[] splitStr = { ':' };
 
             // C28 to C30 hold "column:row" pairs. For example "3:5" clears the cell at row 5,
             // column 3 of the template sheet.
             int leftColumn = Convert.ToInt16(range.Split(splitStr)[0]);
-            int upColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
-            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upColumn, leftColumn];
+            int upRow = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
+            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upRow, leftColumn];
             workingRange.Value2 = "";
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C29", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C29", System.Reflection.Missing.Value);
             leftColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[0]);
-            upColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
-            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upColumn, leftColumn];
+            upRow = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
+            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upRow, leftColumn];
             workingRange.Value2 = "";
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C30", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C30", System.Reflection.Missing.Value);
             leftColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[0]);
-            upColumn = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
-            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upColumn, leftColumn];
+            upRow = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
+            workingRange = (EXCEL.Range)mobjTemplateSheet.Cells[upRow, leftColumn];
             workingRange.Value2 = "";
 
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C8", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C8", System.Reflection.Missing.Value);
             int bottomIndex = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
             // Field sheet rows from bottomIndex - 1 down to row 4 are deleted from the bottom up,
             // so indices stay valid. Rows 1 to 3 are kept.
@@ -625,7 +618,7 @@ namespace LormeTix
                 workingRange.EntireRow.Delete(System.Reflection.Missing.Value);
             }
 
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C4", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C4", System.Reflection.Missing.Value);
             int lowerRow = Convert.ToInt16(GetExcelRangeValue(workingRange).Split(splitStr)[1]);
             // Template rows below lowerRow are deleted from the bottom so the loop index stays
             // valid.
@@ -733,19 +726,19 @@ namespace LormeTix
             return list;
         }
 
-        private void RemoveRosterFromDataSheet(Hashtable ht, Hashtable ht2)
+        private void RemoveRosterFromDataSheet(Hashtable htRoster, Hashtable htServeyRoster)
         {
             EXCEL.Range workingRange;
-            workingRange = (EXCEL.Range)mobjConfig.get_Range("C19", System.Reflection.Missing.Value);
+            workingRange = mobjConfig.get_Range("C19", System.Reflection.Missing.Value);
             string range = GetExcelRangeValue(workingRange);
             char[] splitStr = { ':' };
 
             int topColumn = Convert.ToInt16(range.Split(splitStr)[0]);
             int rightRow = mobjDataSheet.UsedRange.Rows.Count;
             ArrayList rowsToDelete = new ArrayList();
-            foreach (DictionaryEntry de in ht2)
+            foreach (DictionaryEntry de in htServeyRoster)
             {
-                if (!ht.ContainsKey(de.Value.ToString()) || de.Value.ToString() == string.Empty)
+                if (!htRoster.ContainsKey(de.Value.ToString()) || de.Value.ToString() == string.Empty)
                 {
                     rowsToDelete.Add(Convert.ToInt32(de.Key));
                 }

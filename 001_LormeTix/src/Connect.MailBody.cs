@@ -44,7 +44,7 @@ namespace LormeTix
         {
             Microsoft.Office.Interop.Excel.Range templatePos = null;
             // 得到固有问题其在XL中的位置
-            templatePos = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C28", Missing.Value);
+            templatePos = mobjConfig.get_Range("C28", Missing.Value);
             String strTemp = GetExcelRangeValue(templatePos);
             int cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             strTemp = GetExcelRangeValue(templatePos);
@@ -55,7 +55,7 @@ namespace LormeTix
             templatePos.NumberFormat = "@";
             templatePos.Value2 = aobjServey.Subject;
 
-            templatePos = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C29", Missing.Value);
+            templatePos = mobjConfig.get_Range("C29", Missing.Value);
             strTemp = GetExcelRangeValue(templatePos);
             cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             strTemp = GetExcelRangeValue(templatePos);
@@ -64,7 +64,7 @@ namespace LormeTix
             // A SurveyType of 0 keeps the description in a single cell with CRLF turned into LF,
             // the line break Excel uses. Any other type splits the body across several cells
             // through SetExcelAnnouncementBody.
-            if (aobjServey.SurveyType == 0)
+            if (aobjServey.SurveyType == SurveyType.New)
             {
                 templatePos = (Microsoft.Office.Interop.Excel.Range)mobjTemplateSheet.Cells[cellROW, cellColumn];
                 templatePos.NumberFormat = "@";
@@ -82,7 +82,7 @@ namespace LormeTix
                 SetExcelAnnouncementBody(cellROW, cellColumn, aobjServey.Description);
             }
 
-            templatePos = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C30", Missing.Value);
+            templatePos = mobjConfig.get_Range("C30", Missing.Value);
             strTemp = GetExcelRangeValue(templatePos);
             cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             strTemp = GetExcelRangeValue(templatePos);
@@ -142,13 +142,11 @@ namespace LormeTix
                 bodyPos.NumberFormat = "@";
                 if (i + EXCEL_CELL_LIMIT < len)
                 {
-                    string body = astrValue.Substring(i, EXCEL_CELL_LIMIT);
-                    bodyPos.Value2 = body;
+                    bodyPos.Value2 = astrValue.Substring(i, EXCEL_CELL_LIMIT);
                 }
                 else
                 {
-                    string body = astrValue.Substring(i);
-                    bodyPos.Value2 = body;
+                    bodyPos.Value2 = astrValue.Substring(i);
                 }
                 j++;
             }
@@ -161,7 +159,7 @@ namespace LormeTix
             int intAddressCount = aobjservey.RosterList.Count;
             if (intAddressCount > 0)
             {
-                objRange = (Microsoft.Office.Interop.Excel.Range)mobjDataSheet.get_Range("A3", Missing.Value);
+                objRange = mobjDataSheet.get_Range("A3", Missing.Value);
                 // Writes the roster as a single block starting at A3, with the columns status,
                 // email, name and mode. Writing one 2D array avoids a separate interop call for
                 // each cell. An empty roster leaves the sheet as it is.
@@ -181,8 +179,8 @@ namespace LormeTix
 
         private void GetFieldFromRange(Servey aobjServey)
         {
-            Microsoft.Office.Interop.Excel.Range topPart = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C36", Missing.Value);
-            string strFieldText = GetExcelRangeValue(topPart);
+            Microsoft.Office.Interop.Excel.Range fieldRange = mobjConfig.get_Range("C36", Missing.Value);
+            string strFieldText = GetExcelRangeValue(fieldRange);
             // An empty C36 leaves the survey's field definitions unchanged, but the rest of the
             // config is still loaded.
             if (strFieldText.Length != 0)
@@ -195,8 +193,8 @@ namespace LormeTix
 
         private void SaveFieldToRange(Servey aobjServey)
         {
-            Microsoft.Office.Interop.Excel.Range strValue = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C36", Missing.Value);
-            strValue.Value2 = aobjServey.GetFieldDefineXML();
+            Microsoft.Office.Interop.Excel.Range fieldRange = mobjConfig.get_Range("C36", Missing.Value);
+            fieldRange.Value2 = aobjServey.GetFieldDefineXML();
 
             aobjServey.SaveConfigToExcel(mobjConfig);
 
@@ -462,7 +460,7 @@ namespace LormeTix
             xmlNode.InnerText = Email;
 
             xmlNode = xmlDoc.SelectSingleNode("//SurveyMode");
-            templatePos = (Microsoft.Office.Interop.Excel.Range)configSheet.get_Range("C25", Missing.Value);
+            templatePos = configSheet.get_Range("C25", Missing.Value);
             string strTemp = GetExcelRangeValue(templatePos);
             int cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             templatePos = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[row, cellColumn];
@@ -479,7 +477,7 @@ namespace LormeTix
             }
 
             xmlNode = xmlDoc.SelectSingleNode("//MemberName");
-            templatePos = (Microsoft.Office.Interop.Excel.Range)configSheet.get_Range("C22", Missing.Value);
+            templatePos = configSheet.get_Range("C22", Missing.Value);
             strTemp = GetExcelRangeValue(templatePos);
             cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
             templatePos = (Microsoft.Office.Interop.Excel.Range)dataSheet.Cells[row, cellColumn];
@@ -492,9 +490,7 @@ namespace LormeTix
             xmlNode.InnerText = strName;
             xmlNode = xmlDoc.SelectSingleNode("//IsBody");
             xmlNode.InnerText = "1";
-            string strHtmlBody = Utils.OrignalBody(xmlDoc);
-
-            return strHtmlBody;
+            return Utils.OrignalBody(xmlDoc);
 
         }
 
@@ -547,8 +543,7 @@ namespace LormeTix
                     if (ablnAllowRetry)
                     {
 
-                        DialogResult r = Utils.ShowMessageQuestionYesNo(Utils.GetMessage("MT_0110"));
-                        if (r == DialogResult.Yes)
+                        if (Utils.ShowMessageQuestionYesNo(Utils.GetMessage("MT_0110")) == DialogResult.Yes)
                         {
                             blnRetry = true;
                         }
@@ -582,7 +577,7 @@ namespace LormeTix
             {
                 return;
             }
-            Microsoft.Office.Interop.Excel.Range updateStatus = (Microsoft.Office.Interop.Excel.Range)aobjSheetConfig.get_Range("C37", Missing.Value);
+            Microsoft.Office.Interop.Excel.Range updateStatus = aobjSheetConfig.get_Range("C37", Missing.Value);
             if (updateStatus != null)
             {
                 string status = "1";
@@ -601,7 +596,7 @@ namespace LormeTix
             bool blnUpdated = false;
             if (aobjSheetConfig != null)
             {
-                Microsoft.Office.Interop.Excel.Range updateStatus = (Microsoft.Office.Interop.Excel.Range)aobjSheetConfig.get_Range("C37", Missing.Value);
+                Microsoft.Office.Interop.Excel.Range updateStatus = aobjSheetConfig.get_Range("C37", Missing.Value);
                 string strValue = GetExcelRangeValue(updateStatus);
                 if (strValue == "1")
                 {
@@ -621,7 +616,7 @@ namespace LormeTix
             {
                 return;
             }
-            Microsoft.Office.Interop.Excel.Range surveyURL = (Microsoft.Office.Interop.Excel.Range)aobjSheetConfig.get_Range("E37", Missing.Value);
+            Microsoft.Office.Interop.Excel.Range surveyURL = aobjSheetConfig.get_Range("E37", Missing.Value);
             if (surveyURL != null)
             {
                 string strSurveyURL = GetExcelRangeValue(surveyURL);
@@ -637,7 +632,7 @@ namespace LormeTix
             string strURL = "";
             if (aobjSheetConfig != null)
             {
-                Microsoft.Office.Interop.Excel.Range surveyURL = (Microsoft.Office.Interop.Excel.Range)aobjSheetConfig.get_Range("E37", Missing.Value);
+                Microsoft.Office.Interop.Excel.Range surveyURL = aobjSheetConfig.get_Range("E37", Missing.Value);
                 if (surveyURL != null)
                 {
                     strURL = GetExcelRangeValue(surveyURL);
@@ -651,9 +646,7 @@ namespace LormeTix
 
             String strResult = "";
 
-            XmlDocument tempxmlDoc = new XmlDocument();
-
-            tempxmlDoc = Utils.GetTemplateXMLDoc(mobjServey, mWorkbookMetaInfor.SurveyID, mobjExcelApplication.ActiveWorkbook.Name, false, mIsActived);
+            XmlDocument tempxmlDoc = Utils.GetTemplateXMLDoc(mobjServey, mWorkbookMetaInfor.SurveyID, mobjExcelApplication.ActiveWorkbook.Name, false, mIsActived);
             XmlNode xmlNode = tempxmlDoc.SelectSingleNode("//ReplyURL");
             xmlNode.InnerText = Utils.GetGoogleAppURL() + "SendReply";
             xmlNode = tempxmlDoc.SelectSingleNode("//IsBody");
@@ -675,7 +668,7 @@ namespace LormeTix
         private bool CheckEmailValid()
         {
 
-            Microsoft.Office.Interop.Excel.Range emailPos = (Microsoft.Office.Interop.Excel.Range)mobjConfig.get_Range("C19", Missing.Value);
+            Microsoft.Office.Interop.Excel.Range emailPos = mobjConfig.get_Range("C19", Missing.Value);
             string strTemp = GetExcelRangeValue(emailPos);
             int cellColumn = Convert.ToInt16(strTemp.Split(':')[0]);
 
@@ -684,7 +677,7 @@ namespace LormeTix
             // 1-based, and the first two rows are headers, so the check starts at row 3. The loop
             // bound uses vAddr.Length, which equals the row count because the range is one column
             // wide.
-            Microsoft.Office.Interop.Excel.Range objRange = (Microsoft.Office.Interop.Excel.Range)mobjDataSheet.get_Range(
+            Microsoft.Office.Interop.Excel.Range objRange = mobjDataSheet.get_Range(
                 mobjDataSheet.Cells[1, cellColumn], mobjDataSheet.Cells[mobjDataSheet.UsedRange.Rows.Count, cellColumn]);
             Array vAddr = (Array)objRange.Value2;
             for (int i = 3; i <= vAddr.Length; i++)

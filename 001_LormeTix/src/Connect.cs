@@ -597,11 +597,11 @@ namespace LormeTix
                 //如果自己是寄出者才需要這麼做
                 if (mWorkbookMetaInfor.IsSend)
                 {
-                    Servey mobjServe = new Servey();
-                    mobjServe.LoadConfigFromExcel(mobjConfig);
+                    Servey objServey = new Servey();
+                    objServey.LoadConfigFromExcel(mobjConfig);
 
                     //如果是Email型的，才需要Check
-                    if (mobjServe.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
+                    if (objServey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
                     {
                         //因爲GAE的狀態不一定會同步更新，必須在確認設定没有跑到dialog後進入
                         if (IsExcelInEdit())
@@ -611,12 +611,12 @@ namespace LormeTix
                         }
                         else
                         {
-                            string strAfterTime = mobjServe.GetGAELastUpdateReplyTime(mobjConfig);
+                            string strAfterTime = objServey.GetGAELastUpdateReplyTime(mobjConfig);
                             if (blnExistReply(strAfterTime) && Utils.ShowMessageQuestionYesNo(Utils.GetMessage("MT_0096")) == DialogResult.Yes)
                             {
                                 SendReplySurveyInfo sendReplySurveyInfo = new SendReplySurveyInfo();
                                 sendReplySurveyInfo.SurveyMeta = mWorkbookMetaInfor;
-                                sendReplySurveyInfo.Survey = mobjServe;
+                                sendReplySurveyInfo.Survey = objServey;
                                 sendReplySurveyInfo.Workbook = mobjExcelApplication.ActiveWorkbook;
                                 CreateBackgroundWorker(SendMode.ReceiveReply, sendReplySurveyInfo);
                             }
@@ -687,17 +687,17 @@ namespace LormeTix
                     rng = (Excel.Range)wsTemp.Cells[row, col - 1];
                     string strFilePath = GetExcelRangeValue(rng).Trim();
                     // An empty cell opens the dialog too, so a path can be chosen for it.
-                    OpenFileDialog obj = new OpenFileDialog();
-                    obj.FileName = strFilePath;
-                    obj.Filter = "All Files(*.*)|*.*";
-                    obj.Multiselect = false;
+                    OpenFileDialog objFileDialog = new OpenFileDialog();
+                    objFileDialog.FileName = strFilePath;
+                    objFileDialog.Filter = "All Files(*.*)|*.*";
+                    objFileDialog.Multiselect = false;
 
-                    if (obj.ShowDialog() == DialogResult.OK)
+                    if (objFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         // The sheet is protected, so it is unprotected just long enough to
                         // write the chosen path.
                         UnprotectERLTemplateSheet(wsTemp);
-                        rng.Value2 = obj.FileName;
+                        rng.Value2 = objFileDialog.FileName;
                         if (wsTemp.CodeName == VELRADOR_SHEET_CODENAME_TEMPLATE)
                         {
                             ProtectERLTemplateSheet(wsTemp);
@@ -707,8 +707,8 @@ namespace LormeTix
                             ProtectERLFieldSheet(wsTemp);
                         }
                     }
-                    obj.Dispose();
-                    obj = null;
+                    objFileDialog.Dispose();
+                    objFileDialog = null;
                 }
             }
             catch (Exception e)
@@ -822,7 +822,7 @@ namespace LormeTix
             // dereferenced here even though the null checks above allowed it to be null.
             for (int i = intRowTemplate + 1; i <= wsTemplate.UsedRange.Rows.Count; i++)//先為template處理
             {
-                rgData = (Excel.Range)wsTemplate.get_Range("C" + i.ToString(), Type.Missing);
+                rgData = wsTemplate.get_Range("C" + i.ToString(), Type.Missing);
 
                 strAddressData = GetExcelRangeValue(rgData);
                 if (strAddressData != string.Empty)
@@ -923,8 +923,7 @@ namespace LormeTix
                 mobjServey.GoogleAppURL = GetSurveyGoogleAppURL(wsConfig);
                 mobjServey.SurveyID = objMeta.SurveyID;
 
-                DataSet ds = new DataSet();
-                ds = GetRosterDataSet();
+                DataSet ds = GetRosterDataSet();
                 ds.BeginInit();
                 // Rows are walked backwards, so deleting a row with no email does not shift rows
                 // that have not been visited yet. AcceptChanges then actually removes them.
@@ -1107,8 +1106,7 @@ namespace LormeTix
                 mobjServey.GoogleAppURL = GetSurveyGoogleAppURL(wsConfig);
                 mobjServey.SurveyID = objMeta.SurveyID;
 
-                DataSet ds = new DataSet();
-                ds = GetRosterDataSet();
+                DataSet ds = GetRosterDataSet();
                 ds.BeginInit();
                 // Same filtering as EditSurvey: recipients with an empty Email are removed before
                 // the roster reaches the dialog.
@@ -1216,20 +1214,16 @@ namespace LormeTix
         {
             // Writes the anonymous flag to C44 and the marker text "//Anonymous" next to it in
             // D44. This happens only for email surveys; announcements leave both cells untouched.
-            try
+            if (survey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
             {
-                if (survey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
-                {
-                    Excel.Range range = configSheet.get_Range("C44", Type.Missing);
-                    if(range != null)
-                        range.Value2 = survey.Anonymous.ToString();
+                Excel.Range range = configSheet.get_Range("C44", Type.Missing);
+                if(range != null)
+                    range.Value2 = survey.Anonymous.ToString();
 
-                    range = configSheet.get_Range("D44", Type.Missing);
-                    if (range != null)
-                        range.Value2 = "//Anonymous";
-                }
+                range = configSheet.get_Range("D44", Type.Missing);
+                if (range != null)
+                    range.Value2 = "//Anonymous";
             }
-            catch { throw; }
         }
         #endregion
 
