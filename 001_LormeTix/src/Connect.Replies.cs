@@ -605,12 +605,12 @@ namespace LormeTix
             bw.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker_ProgressChanged);
 
             // Reading Handle forces the window handle to be created on the calling UI thread.
-            // invokeMethod can then marshal calls back to that thread. It is made once and kept
+            // invokeControl can then marshal calls back to that thread. It is made once and kept
             // for the later workers.
-            if (invokeMethod == null)
+            if (invokeControl == null)
             {
-                invokeMethod = new Control();
-                IntPtr intPtr = invokeMethod.Handle;
+                invokeControl = new Control();
+                IntPtr intPtr = invokeControl.Handle;
             }
             bw.RunWorkerAsync(sendSurveyInfo);
         }

@@ -71,7 +71,7 @@ namespace LormeTix
                     return;
                 }
 
-                invokeMethod.Invoke(new delegateShowProgress(ShowProgress), bar);
+                invokeControl.Invoke(new delegateShowProgress(ShowProgress), bar);
 
                 XmlDocument templeteDef = Utils.GetTemplateXMLDoc(oSurvey, surveyMeta.SurveyID, oActiveWorkbook.Name, false, mIsActived);
 
@@ -275,7 +275,7 @@ namespace LormeTix
             {
                 DisableButtonStatus();
 
-                invokeMethod.Invoke(new delegateShowProgress(ShowProgress), bar);
+                invokeControl.Invoke(new delegateShowProgress(ShowProgress), bar);
 
                 Utils.SetCurrnetThreadCulture();
                 mAnalyingCount++;

@@ -85,7 +85,7 @@ namespace LormeTix
 
         DisableButtonsCallbak DisableButtons;
 
-        private System.Windows.Forms.Control invokeMethod;
+        private System.Windows.Forms.Control invokeControl;
 
         private Servey mobjServey;
 
@@ -601,7 +601,7 @@ namespace LormeTix
                     objServey.LoadConfigFromExcel(mobjConfig);
 
                     //如果是Email型的，才需要Check
-                    if (objServey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
+                    if (objServey.SurveyType == SurveyType.New)
                     {
                         //因爲GAE的狀態不一定會同步更新，必須在確認設定没有跑到dialog後進入
                         if (IsExcelInEdit())
@@ -765,7 +765,7 @@ namespace LormeTix
 
             // Email surveys take the description text from one cell. Other types build an
             // announcement body from the same row and column.
-            if (objServey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
+            if (objServey.SurveyType == SurveyType.New)
             {
                 if (wsTemplate != null)
                 {
@@ -782,7 +782,7 @@ namespace LormeTix
             #endregion
 
             #region 把Anonymous的設定轉
-            if (objServey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
+            if (objServey.SurveyType == SurveyType.New)
             {
                 objServey.Anonymous = GetAnonymousofSurvey(wsConfig);
             }
@@ -979,7 +979,7 @@ namespace LormeTix
             sendSurveyInfo.SurveyMeta = new SurveyMetaInfor(workbook);
             UpdateSheet(GetRosterDataSet(), DataMemberTable.mdtMember, sendSurveyInfo);
 
-            if (sendSurveyInfo.Survey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
+            if (sendSurveyInfo.Survey.SurveyType == SurveyType.New)
             {
                 // The online template is re-uploaded only when fields changed or the config sheet
                 // says the online copy is out of date. If this fails, sending stops with a
@@ -1024,7 +1024,7 @@ namespace LormeTix
 
                 bool blnUploadDoneResult = true;
 
-                if (sendSurveyInfo.Survey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
+                if (sendSurveyInfo.Survey.SurveyType == SurveyType.New)
                 {
                     Excel.Worksheet wsConfig = GetConfigSheet(workbook);
                     // Unlike sending, saving still goes ahead when the upload fails or there is no
@@ -1172,7 +1172,7 @@ namespace LormeTix
                 UpdateAddress(ds, dtMember);
             }
 
-            if (sendSurveyInfo.Survey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
+            if (sendSurveyInfo.Survey.SurveyType == SurveyType.New)
             {
                 // AdjustOrder runs after UpdateDataField, so the column order is set against the
                 // field list that has just been written.
@@ -1214,7 +1214,7 @@ namespace LormeTix
         {
             // Writes the anonymous flag to C44 and the marker text "//Anonymous" next to it in
             // D44. This happens only for email surveys; announcements leave both cells untouched.
-            if (survey.SurveyType == (int)SURVEY_TYPE.EMAIL_SURVEY)
+            if (survey.SurveyType == SurveyType.New)
             {
                 Excel.Range range = configSheet.get_Range("C44", Type.Missing);
                 if(range != null)

@@ -11,13 +11,4 @@ namespace LormeTix
         /// <summary>An announcement.</summary>
         public const int Announcement = 1;
     }
-
-    /// <summary>
-    /// The same kinds as SurveyType, as an enum.
-    /// </summary>
-    public enum SURVEY_TYPE
-    {
-        EMAIL_SURVEY = 0,
-        ANNOUNCEMENT = 1
-    }
 }
