@@ -210,8 +210,7 @@ namespace LormeTix
                             string sColName = myDataSet.Tables[0].Columns[j].ToString().Replace('#', '.').Trim();
                             if (sColName.Length > 0)
                             {
-                                string emailArr = sColName;
-                                string[] arrContacts = emailArr.Split(new char[] { ' ', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] arrContacts = sColName.Split(new char[] { ' ', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
                                 foreach (string sContact in arrContacts)
                                 {
                                     if (Utils.IsValidEmail(sContact))
@@ -235,8 +234,7 @@ namespace LormeTix
                                 string strCol = myDataSet.Tables[0].Rows[k][j].ToString().Trim();
                                 if (strCol.Length > 0)
                                 {
-                                    string emailArr = strCol;
-                                    string[] arrContacts = emailArr.Split(new char[] { ' ', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
+                                    string[] arrContacts = strCol.Split(new char[] { ' ', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
                                     foreach (string sContact in arrContacts)
                                     {
                                         if (Utils.IsValidEmail(sContact))
@@ -278,26 +276,22 @@ namespace LormeTix
 
         public static string GetMemberXMLFilePath()
         {
-            string filePath = GetUserDataFolder() + MEMBER_XML_FILE;
-            return filePath;
+            return GetUserDataFolder() + MEMBER_XML_FILE;
         }
 
         public static string GetDistributionXMLFilePath()
         {
-            string filePath = GetUserDataFolder() + DISTRIBUTION_XML_FILE;
-            return filePath;
+            return GetUserDataFolder() + DISTRIBUTION_XML_FILE;
         }
 
         public static string GetDistributionLinkXMLFilePath()
         {
-            string filePath = GetUserDataFolder() + DISTRIBUTIONLINK_XML_FILE;
-            return filePath;
+            return GetUserDataFolder() + DISTRIBUTIONLINK_XML_FILE;
         }
 
         public static string GetSurveyXMLFilePath()
         {
-            string filePath = GetUserDataFolder() + SURVEY_XML_FILE;
-            return filePath;
+            return GetUserDataFolder() + SURVEY_XML_FILE;
         }
 
         /// <summary>
@@ -486,7 +480,7 @@ namespace LormeTix
         /// </summary>
         public static bool CheckDistributionName(ref string astrName)
         {
-            int value1 = astrName.Length;
+            int lengthBefore = astrName.Length;
             string[] arrName = astrName.Split(
                 new string[]
                 {
@@ -523,8 +517,8 @@ namespace LormeTix
                 },
                 StringSplitOptions.None);
             astrName = string.Join("", arrName);
-            int value2 = astrName.Length;
-            return (value1 == value2);
+            int lengthAfter = astrName.Length;
+            return (lengthBefore == lengthAfter);
         }
 
         #region ReplyMode Functions
@@ -614,7 +608,6 @@ namespace LormeTix
             string realValue;
             string strValue;
             string[] arrReplyMode;
-            string rValue;
             try
             {
                 realValue = "";
@@ -631,8 +624,7 @@ namespace LormeTix
                     realValue = "Email";
                 }
 
-                rValue = realValue;
-                return rValue;
+                return realValue;
             }
             catch
             {
