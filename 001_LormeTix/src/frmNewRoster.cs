@@ -124,9 +124,7 @@ namespace LormeTix
 
         private void InitModeList()
         {
-            string aConfigMessageModes = Utils.GetMessage("MT_0115");
-
-            string strMode = aConfigMessageModes;
+            string strMode = Utils.GetMessage("MT_0115");
             string[] strModes;
             strModes = strMode.Split(';');
 
