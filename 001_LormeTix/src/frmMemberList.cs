@@ -202,16 +202,16 @@ namespace LormeTix
         /// <returns></returns>
         private DataRow[] GetSelectedGroupMember()
         {
-            DataRow[] mreturn = new DataRow[0];
+            DataRow[] aryGroupMember = new DataRow[0];
             // If no group is checked, an empty array is returned and the link file is never read.
-            DataRow[] mtempary = dtDistribution.Select("IsChecked=1");
-            if (mtempary.Length == 0)
+            DataRow[] aryCheckedDistribution = dtDistribution.Select("IsChecked=1");
+            if (aryCheckedDistribution.Length == 0)
             {
-                return mreturn;
+                return aryGroupMember;
             }
 
             List<string> list = new List<string>();
-            foreach (DataRow dr in mtempary)
+            foreach (DataRow dr in aryCheckedDistribution)
             {
                 // Single quotes are doubled because each ID is spliced into a quoted DataTable
                 // filter literal. For example, O'Neil becomes 'O''Neil' inside the IN list.
@@ -269,12 +269,12 @@ namespace LormeTix
                 }
 
                 // Only link rows whose ParentID is one of the checked groups are returned. Each
-                // carries the Name, Email and Mode of its user through the relation below.
-                mreturn = dtUserGroupUserLink.Select("ParentID IN ('" + strIDs + "')");
+                // carries the Name, Email and Mode of its user through the relation above.
+                aryGroupMember = dtUserGroupUserLink.Select("ParentID IN ('" + strIDs + "')");
             }
             #endregion
 
-            return mreturn;
+            return aryGroupMember;
         }
 
         #endregion
