@@ -118,43 +118,43 @@ namespace LormeTix
             // table. User is the batch again, linked to Member by Email.
             try
             {
-                DataTable dtMember = mdsDistributionAndRoster.Tables["User"];
-                DataTable dtMemberWhenLoadData = mdsDistributionAndRoster.Tables["UserData"];
-                if (dtMember == null)
+                DataTable dtUser = mdsDistributionAndRoster.Tables["User"];
+                DataTable dtUserData = mdsDistributionAndRoster.Tables["UserData"];
+                if (dtUser == null)
                 {
-                    dtMember = new DataTable();
-                    dtMember.Columns.Add("Email");
-                    dtMember.Columns.Add("Name");
-                    dtMember.Columns.Add("Mode");
+                    dtUser = new DataTable();
+                    dtUser.Columns.Add("Email");
+                    dtUser.Columns.Add("Name");
+                    dtUser.Columns.Add("Mode");
 
-                    dtMember.TableName = "User";
+                    dtUser.TableName = "User";
 
-                    mdsDistributionAndRoster.Tables.Add(dtMember);
+                    mdsDistributionAndRoster.Tables.Add(dtUser);
                 }
-                if (dtMemberWhenLoadData == null)
+                if (dtUserData == null)
                 {
                     // Cloned from User so both tables share the Email, Name and Mode columns.
-                    dtMemberWhenLoadData = dtMember.Clone();
-                    dtMemberWhenLoadData.TableName = "UserData";
-                    mdsDistributionAndRoster.Tables.Add(dtMemberWhenLoadData);
+                    dtUserData = dtUser.Clone();
+                    dtUserData.TableName = "UserData";
+                    mdsDistributionAndRoster.Tables.Add(dtUserData);
                 }
 
-                dtMemberWhenLoadData.BeginLoadData();
+                dtUserData.BeginLoadData();
                 // Cleared on each call, so earlier batches never reach Member a second time
                 // through this table.
-                dtMemberWhenLoadData.Clear();
+                dtUserData.Clear();
                 foreach (Roster roster in list)
                 {
-                    DataRow dr = dtMemberWhenLoadData.NewRow();
+                    DataRow dr = dtUserData.NewRow();
                     dr["Email"] = roster.Email;
                     dr["Name"] = roster.Name;
                     dr["Mode"] = roster.Mode;
-                    dtMemberWhenLoadData.Rows.Add(dr);
+                    dtUserData.Rows.Add(dr);
                 }
-                dtMemberWhenLoadData.EndLoadData();
-                dtMemberWhenLoadData.AcceptChanges();
+                dtUserData.EndLoadData();
+                dtUserData.AcceptChanges();
 
-                DataTable dtMemberTemp = mdsDistributionAndRoster.Tables["Member"];
+                DataTable dtMember = mdsDistributionAndRoster.Tables["Member"];
                 // Member.ID is unique, and new rows have no ID until the loop below, so the
                 // constraints are checked once the IDs are given.
                 mdsDistributionAndRoster.EnforceConstraints = false;
@@ -163,7 +163,7 @@ namespace LormeTix
                     // preserveChanges is true and extra columns are ignored. If Member has a
                     // primary key, matching rows are updated in place; otherwise the batch rows
                     // are appended. A failed merge goes to the caller, which saves nothing.
-                    dtMemberTemp.Merge(dtMemberWhenLoadData, true, MissingSchemaAction.Ignore);
+                    dtMember.Merge(dtUserData, true, MissingSchemaAction.Ignore);
                 }
                 catch
                 {
@@ -172,25 +172,25 @@ namespace LormeTix
                 // UserData has no ID column, so rows that came in by the merge have no ID. This
                 // gives each one a new GUID. It must run before User reads IDs through the
                 // relation below.
-                foreach (DataRow dr in dtMemberTemp.Select(@"ID=''or ID is null"))
+                foreach (DataRow dr in dtMember.Select(@"ID=''or ID is null"))
                 {
                     dr["ID"] = System.Guid.NewGuid().ToString();
                 }
                 mdsDistributionAndRoster.EnforceConstraints = true;
-                dtMember.Clear();
-                dtMember.Merge(dtMemberWhenLoadData, true, MissingSchemaAction.Ignore);
+                dtUser.Clear();
+                dtUser.Merge(dtUserData, true, MissingSchemaAction.Ignore);
                 if (!mdsDistributionAndRoster.Relations.Contains(@"User_Roster_Link"))
                 {
                     // Member.Email is the parent column. Creating the relation puts a unique
                     // constraint on it by default, so duplicate emails in Member make this line
                     // throw. The relation is created once and reused by later calls.
-                    mdsDistributionAndRoster.Relations.Add(@"User_Roster_Link", dtMemberTemp.Columns["Email"], dtMember.Columns["Email"]);
+                    mdsDistributionAndRoster.Relations.Add(@"User_Roster_Link", dtMember.Columns["Email"], dtUser.Columns["Email"]);
                 }
-                if (!dtMember.Columns.Contains("ID"))
+                if (!dtUser.Columns.Contains("ID"))
                 {
                     // A computed column, so each User row shows the ID of the Member row with the
                     // same Email. A User row with no matching Member row gets a null ID.
-                    dtMember.Columns.Add("ID", typeof(string), @"Parent(User_Roster_Link).ID");
+                    dtUser.Columns.Add("ID", typeof(string), @"Parent(User_Roster_Link).ID");
                 }
             }
             catch
@@ -248,8 +248,7 @@ namespace LormeTix
             dt.EndLoadData();
             // Marks the rows unchanged before they are written to the member file.
             dt.AcceptChanges();
-            string xmlPath = RosterSystem.GetMemberXMLFilePath();
-            dt.WriteXml(xmlPath, XmlWriteMode.WriteSchema);
+            dt.WriteXml(RosterSystem.GetMemberXMLFilePath(), XmlWriteMode.WriteSchema);
         }
 
         private void txtxKeyword_KeyDown(object sender, KeyEventArgs e)
@@ -358,12 +357,12 @@ namespace LormeTix
         {
             try
             {
-                bool b = false;
+                bool isInitContext = false;
                 if (string.Equals(txtxKeyword.Text.Trim(), Utils.GetMessage("MT_0182")))
                 {
-                    b = true;
+                    isInitContext = true;
                 }
-                return b;
+                return isInitContext;
             }
             catch
             {
@@ -514,7 +513,7 @@ namespace LormeTix
                     Cursor.Current = Cursors.WaitCursor;
                     DataTable dtDistribution = mdsDistributionAndRoster.Tables["Distribution"];
                     DataTable dtDistributionLink = mdsDistributionAndRoster.Tables["DistributionLink"];
-                    DataTable dtRosterAndDistributionLink = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+                    DataTable dtRosterAndDistributionView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
                     // Only the links to this list are deleted; its members keep their other lists.
                     DataRow[] drs = dtDistributionLink.Select("ParentID='" + advDistribution.SelectedNode.TagString + "'");
                     foreach (DataRow dr in drs)
@@ -836,10 +835,10 @@ namespace LormeTix
                 {
                     Cursor.Current = Cursors.WaitCursor;
                     List<Node> nodes = new List<Node>();
-                    DataTable dtRosterAndDistributionLink = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+                    DataTable dtRosterAndDistributionView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
                     // The view table is rebuilt from DistributionLink after the deletes, not
                     // patched row by row.
-                    dtRosterAndDistributionLink.Clear();
+                    dtRosterAndDistributionView.Clear();
                     for (int i = 0; i < advRoster.SelectedNodes.Count; i++)
                     {
                         Node node = advRoster.SelectedNodes[i];
@@ -853,7 +852,7 @@ namespace LormeTix
                     {
                         // A failed merge is swallowed and leaves the view table partly filled.
                         // Errors from the deletes above still reach the caller.
-                        dtRosterAndDistributionLink.Merge(mdsDistributionAndRoster.Tables["DistributionLink"], true, MissingSchemaAction.Ignore);
+                        dtRosterAndDistributionView.Merge(mdsDistributionAndRoster.Tables["DistributionLink"], true, MissingSchemaAction.Ignore);
                     }
                     catch
                     {
@@ -885,15 +884,15 @@ namespace LormeTix
         {
             try
             {
-                int columnCount = advRoster.SelectedNodes.Count;
-                if (columnCount == 0)
+                int selectedCount = advRoster.SelectedNodes.Count;
+                if (selectedCount == 0)
                 {
                     return;
                 }
                 string mode = "";
                 // One selected participant pre-fills the dialog with its mode. Several start with
                 // no mode.
-                if (columnCount == 1)
+                if (selectedCount == 1)
                 {
                     mode = RosterSystem.ChangeReplyModeFromDisplayValueToRealValue(advRoster.SelectedNodes[0].Cells[2].Text);
                 }
@@ -1027,12 +1026,12 @@ namespace LormeTix
         {
             try
             {
-                DataTable dtDistributionLink = mdsDistributionAndRoster.Tables["Distribution"];
-                if (dtDistributionLink != null)
+                DataTable dtDistribution = mdsDistributionAndRoster.Tables["Distribution"];
+                if (dtDistribution != null)
                 {
                     // All rows are dropped first, so a list missing from the tree also leaves the
                     // table.
-                    dtDistributionLink.Rows.Clear();
+                    dtDistribution.Rows.Clear();
                     for (int i = 1; i < advDistribution.Nodes.Count; i++)
                     {
                         Node childNode = advDistribution.Nodes[i];
