@@ -671,13 +671,13 @@ namespace LormeTix
         {
             try
             {
-                DataTable distributionLinkView = mdsDistributionAndRoster.Tables["DistributionLink"];
-                DataRow newRow = distributionLinkView.NewRow();
+                DataTable dtDistributionLink = mdsDistributionAndRoster.Tables["DistributionLink"];
+                DataRow newRow = dtDistributionLink.NewRow();
                 newRow.BeginEdit();
                 newRow["ParentID"] = distributionId;
                 newRow["ChildID"] = rosterId;
                 newRow.EndEdit();
-                distributionLinkView.Rows.Add(newRow);
+                dtDistributionLink.Rows.Add(newRow);
             }
             catch
             {
@@ -712,11 +712,9 @@ namespace LormeTix
             {
                 List<Node> deletedRosters = new List<Node>();
                 string filter;
-                DataTable dtDistribution;
+                DataTable dtRelationView;
                 DataRow[] rows;
-                DataRow relationToBeDel;
                 DataTable dtRelationShip;
-                DataRow relationtoBeDel;
                 foreach (Node node in advRoster.SelectedNodes)
                 {
                     // Every selected node is returned, even one that had no link to this list. The
@@ -725,15 +723,14 @@ namespace LormeTix
                     filter = "ParentID='" + EscapeFilterValue(distributionListId) + "' and ChildID='" + EscapeFilterValue(node.TagString) + "'";
 
                     //delete from view table
-                    dtDistribution = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                    rows = dtDistribution.Select(filter);
+                    dtRelationView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+                    rows = dtRelationView.Select(filter);
                     if (rows != null && rows.Length > 0)
                     {
-                        relationToBeDel = rows[0];
                         // Rows.Remove takes the row out of the table rather than marking it
                         // Deleted. Only the first match is removed, which the composite key makes
                         // the only one.
-                        dtDistribution.Rows.Remove(relationToBeDel);
+                        dtRelationView.Rows.Remove(rows[0]);
                     }
 
                     //delete from real relation table
@@ -741,8 +738,7 @@ namespace LormeTix
                     rows = dtRelationShip.Select(filter);
                     if (rows != null && rows.Length > 0)
                     {
-                        relationtoBeDel = rows[0];
-                        dtRelationShip.Rows.Remove(relationtoBeDel);
+                        dtRelationShip.Rows.Remove(rows[0]);
                     }
                 }
                 return deletedRosters;
