@@ -188,8 +188,7 @@ namespace LormeTix
                 // coordinates.
                 Point lScreenPoint = new Point(x, y);
                 lScreenPoint = this.advDistribution.PointToClient(lScreenPoint);
-                DevComponents.AdvTree.Node lDistributionList = advDistribution.GetNodeAt(lScreenPoint.X, lScreenPoint.Y);
-                return lDistributionList;
+                return advDistribution.GetNodeAt(lScreenPoint.X, lScreenPoint.Y);
             }
             catch
             {
@@ -253,20 +252,20 @@ namespace LormeTix
         {
             try
             {
-                List<DevComponents.AdvTree.Node> lReferenceDistribution = new List<Node>();
+                List<DevComponents.AdvTree.Node> lRemovedParticipants = new List<Node>();
                 
                 // An empty source id skips the removal, so only the add runs and the returned list
                 // is empty. The removal runs before the add.
                 if (oldDistribuitionListId.Length > 0)
                 {
-                    lReferenceDistribution = RemoveRostersFromDistributionList(oldDistribuitionListId);
+                    lRemovedParticipants = RemoveRostersFromDistributionList(oldDistribuitionListId);
                 }
 
                 AddRosterstoDistributionList(newDistribuitionListId);
 
                 // Holds the participant nodes taken out of the old list; DragDrop removes them
                 // from the roster view.
-                return lReferenceDistribution;
+                return lRemovedParticipants;
             }
             catch 
             {
@@ -281,13 +280,13 @@ namespace LormeTix
                 mIsDrag = true;
                 // The source is the list shown when the drag began; the target is the node
                 // DragOver selected.
-                List<DevComponents.AdvTree.Node> lReferenceDistribution = MoveParticipantstoDistributionList(mSelectedDistributionList.TagString, advDistribution.SelectedNode.TagString);
-                if (lReferenceDistribution != null && lReferenceDistribution.Count > 0)
+                List<DevComponents.AdvTree.Node> lRemovedParticipants = MoveParticipantstoDistributionList(mSelectedDistributionList.TagString, advDistribution.SelectedNode.TagString);
+                if (lRemovedParticipants != null && lRemovedParticipants.Count > 0)
                 {
                     // Picks the next selection before the nodes are removed, because it reads
                     // their indexes.
                     DevComponents.AdvTree.Node lNode = GetNodeAfterDeleteCurrentNode(advRoster);
-                    RemoveRosterNodes(lReferenceDistribution);
+                    RemoveRosterNodes(lRemovedParticipants);
                     advRoster.SelectedNode = lNode;
                     SetRosterButtonsEnableState();
                     SetGroupOperationButtonsEnableState();
