@@ -156,10 +156,6 @@ namespace LormeTix
                     }
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 // A session that was logged on is logged off on every path; a failure reaches the
@@ -256,10 +252,6 @@ namespace LormeTix
                     }
                     catch { }
                 }
-            }
-            catch
-            {
-                throw;
             }
             finally
             {
@@ -558,22 +550,15 @@ namespace LormeTix
             Hashtable HashTable;
             string[] arrReplyMode;
             string strValue;
-            try
-            {
-                HashTable = new Hashtable();
-                strValue = Utils.GetMessage("MT_0115");
-                // The message is expected as two ';'-separated parts, the Form text first and the
-                // Email text second. Fewer than two parts throws IndexOutOfRangeException, which
-                // propagates to the caller.
-                arrReplyMode = strValue.Split(new char[] { ';' });
-                HashTable.Add("Form", arrReplyMode[0]);
-                HashTable.Add("Email", arrReplyMode[1]);
-                return HashTable;
-            }
-            catch
-            {
-                throw;
-            }
+            HashTable = new Hashtable();
+            strValue = Utils.GetMessage("MT_0115");
+            // The message is expected as two ';'-separated parts, the Form text first and the
+            // Email text second. Fewer than two parts throws IndexOutOfRangeException, which
+            // propagates to the caller.
+            arrReplyMode = strValue.Split(new char[] { ';' });
+            HashTable.Add("Form", arrReplyMode[0]);
+            HashTable.Add("Email", arrReplyMode[1]);
+            return HashTable;
         }
 
         /// <summary>
@@ -583,21 +568,14 @@ namespace LormeTix
         {
             string displayValue;
 
-            try
+            // A missing key gives null, and an empty entry counts the same, so both fall back
+            // to the real value itself.
+            displayValue = (string)replyModeTable[realValue];
+            if (displayValue == null || displayValue.Length == 0)
             {
-                // A missing key gives null, and an empty entry counts the same, so both fall back
-                // to the real value itself.
-                displayValue = (string)replyModeTable[realValue];
-                if (displayValue == null || displayValue.Length == 0)
-                {
-                    displayValue = realValue;
-                }
-                return displayValue;
+                displayValue = realValue;
             }
-            catch
-            {
-                throw;
-            }
+            return displayValue;
         }
 
         /// <summary>
@@ -608,28 +586,21 @@ namespace LormeTix
             string realValue;
             string strValue;
             string[] arrReplyMode;
-            try
+            realValue = "";
+            strValue = Utils.GetMessage("MT_0115");
+            arrReplyMode = strValue.Split(new char[] { ';' });
+            // Only the Form text is compared, ignoring case. Any other input, including
+            // unknown text, maps to "Email".
+            if (String.Equals(arrReplyMode[0], displayValue, StringComparison.CurrentCultureIgnoreCase))
             {
-                realValue = "";
-                strValue = Utils.GetMessage("MT_0115");
-                arrReplyMode = strValue.Split(new char[] { ';' });
-                // Only the Form text is compared, ignoring case. Any other input, including
-                // unknown text, maps to "Email".
-                if (String.Equals(arrReplyMode[0], displayValue, StringComparison.CurrentCultureIgnoreCase))
-                {
-                    realValue = "Form";
-                }
-                else
-                {
-                    realValue = "Email";
-                }
+                realValue = "Form";
+            }
+            else
+            {
+                realValue = "Email";
+            }
 
-                return realValue;
-            }
-            catch
-            {
-                throw;
-            }
+            return realValue;
         }
         #endregion
     }
