@@ -158,245 +158,189 @@ namespace LormeTix
         #region Load,Initial(xml,gui)
         private void LoadDatas()
         {
-            try
+            string distributionDatapath = RosterSystem.GetDistributionXMLFilePath();
+            string rosterDatapath = RosterSystem.GetMemberXMLFilePath();
+            string relationDatapath = RosterSystem.GetDistributionLinkXMLFilePath();
+            mdsDistributionAndRoster = new DataSet("DistributionAndRoster");
+            DataTable dtDistribution = InitDistributionTable(distributionDatapath);
+            DataTable dtRoster = InitRosterTable(rosterDatapath);
+            DataTable dtRelation = InitRelationTable(relationDatapath);
+            //there is no roster or no distribution list data, not store distribution and roster relation ship,make sure clientside xml is valid
+            if (dtDistribution.Rows.Count == 0 || dtRoster.Rows.Count == 0)
             {
-                string distributionDatapath = RosterSystem.GetDistributionXMLFilePath();
-                string rosterDatapath = RosterSystem.GetMemberXMLFilePath();
-                string relationDatapath = RosterSystem.GetDistributionLinkXMLFilePath();
-                mdsDistributionAndRoster = new DataSet("DistributionAndRoster");
-                DataTable dtDistribution = InitDistributionTable(distributionDatapath);
-                DataTable dtRoster = InitRosterTable(rosterDatapath);
-                DataTable dtRelation = InitRelationTable(relationDatapath);
-                //there is no roster or no distribution list data, not store distribution and roster relation ship,make sure clientside xml is valid
-                if (dtDistribution.Rows.Count == 0 || dtRoster.Rows.Count == 0)
-                {
-                    dtRelation.Clear();
-                }
-                // The view is a separate copy. GetDistributionsbyRosterID reads RosterID,
-                // DistributionID and DistributionName from it, and the link table is not created
-                // with those columns. Every add or remove has to be applied to both tables so they
-                // hold the same ParentID/ChildID pairs.
-                DataTable dtRelationView = dtRelation.Copy();
-                dtRelationView.TableName = "RosterAndDistributionView";
+                dtRelation.Clear();
+            }
+            // The view is a separate copy. GetDistributionsbyRosterID reads RosterID,
+            // DistributionID and DistributionName from it, and the link table is not created
+            // with those columns. Every add or remove has to be applied to both tables so they
+            // hold the same ParentID/ChildID pairs.
+            DataTable dtRelationView = dtRelation.Copy();
+            dtRelationView.TableName = "RosterAndDistributionView";
 
-                mdsDistributionAndRoster.Tables.Add(dtRoster);
-                mdsDistributionAndRoster.Tables.Add(dtDistribution);
-                mdsDistributionAndRoster.Tables.Add(dtRelation);
-                mdsDistributionAndRoster.Tables.Add(dtRelationView);
-            }
-            catch (System.Exception)
-            {
-                throw;
-            }
+            mdsDistributionAndRoster.Tables.Add(dtRoster);
+            mdsDistributionAndRoster.Tables.Add(dtDistribution);
+            mdsDistributionAndRoster.Tables.Add(dtRelation);
+            mdsDistributionAndRoster.Tables.Add(dtRelationView);
         }
 
         private DataTable InitDistributionTable(string dataPath)
         {
-            try
+            DataTable dtDistribution = new DataTable("Distribution");
+            if (System.IO.File.Exists(dataPath))
             {
-                DataTable dtDistribution = new DataTable("Distribution");
-                if (System.IO.File.Exists(dataPath))
+                try
                 {
-                    try
-                    {
-                        dtDistribution.ReadXmlSchema(dataPath);
-                        dtDistribution.ReadXml(dataPath);
-                    }
-                    catch
-                    {
-                        dtDistribution.Columns.Add("ID");
-                        dtDistribution.Columns.Add("Name");
-                        // A file that cannot be read is reported by the caller, and is not saved over.
-                        throw;
-                    }
+                    dtDistribution.ReadXmlSchema(dataPath);
+                    dtDistribution.ReadXml(dataPath);
                 }
-                else
+                catch
                 {
                     dtDistribution.Columns.Add("ID");
                     dtDistribution.Columns.Add("Name");
+                    // A file that cannot be read is reported by the caller, and is not saved over.
+                    throw;
                 }
-                // Name is the key, so list names must be unique. A file with duplicate or missing
-                // names makes this assignment throw. Lookups by ID therefore use Select instead of
-                // Find.
-                dtDistribution.PrimaryKey = new DataColumn[1] { dtDistribution.Columns["Name"] };
-                return dtDistribution;
             }
-            catch
+            else
             {
-                throw;
+                dtDistribution.Columns.Add("ID");
+                dtDistribution.Columns.Add("Name");
             }
+            // Name is the key, so list names must be unique. A file with duplicate or missing
+            // names makes this assignment throw. Lookups by ID therefore use Select instead of
+            // Find.
+            dtDistribution.PrimaryKey = new DataColumn[1] { dtDistribution.Columns["Name"] };
+            return dtDistribution;
         }
 
         private DataTable InitRosterTable(string dataPath)
         {
-            try
+            DataTable dtRosterTable = new DataTable("Member");
+            if (System.IO.File.Exists(dataPath))
             {
-                DataTable dtRosterTable = new DataTable("Member");
-                if (System.IO.File.Exists(dataPath))
-                {
-                    dtRosterTable.ReadXmlSchema(dataPath);
-                    dtRosterTable.ReadXml(dataPath);
-                    if (!dtRosterTable.Columns.Contains("ID"))
-                    {
-                        dtRosterTable.Columns.Add("ID");
-                        // New GUIDs are made each time a file without an ID column is read. Links
-                        // stored against earlier ID values therefore cannot refer to these rows.
-                        InitRosterID(dtRosterTable);
-                    }
-                }
-                else
+                dtRosterTable.ReadXmlSchema(dataPath);
+                dtRosterTable.ReadXml(dataPath);
+                if (!dtRosterTable.Columns.Contains("ID"))
                 {
                     dtRosterTable.Columns.Add("ID");
-                    dtRosterTable.Columns.Add("Email");
-                    dtRosterTable.Columns.Add("Name");
-                    dtRosterTable.Columns.Add("Mode");
+                    // New GUIDs are made each time a file without an ID column is read. Links
+                    // stored against earlier ID values therefore cannot refer to these rows.
+                    InitRosterID(dtRosterTable);
                 }
-                // Email is the key, so there is one participant per address. A loaded file with
-                // repeated or empty emails makes this assignment throw.
-                dtRosterTable.PrimaryKey = new DataColumn[1] { dtRosterTable.Columns["Email"] };
-                return dtRosterTable;
             }
-            catch
+            else
             {
-                throw;
+                dtRosterTable.Columns.Add("ID");
+                dtRosterTable.Columns.Add("Email");
+                dtRosterTable.Columns.Add("Name");
+                dtRosterTable.Columns.Add("Mode");
             }
+            // Email is the key, so there is one participant per address. A loaded file with
+            // repeated or empty emails makes this assignment throw.
+            dtRosterTable.PrimaryKey = new DataColumn[1] { dtRosterTable.Columns["Email"] };
+            return dtRosterTable;
         }
 
         private void InitRosterID(DataTable dtRoster)
         {
-            try
+            foreach (DataRow row in dtRoster.Rows)
             {
-                foreach (DataRow row in dtRoster.Rows)
-                {
-                    row["ID"] = Guid.NewGuid().ToString();
-                }
-            }
-            catch
-            {
-                throw;
+                row["ID"] = Guid.NewGuid().ToString();
             }
         }
 
         private DataTable InitRelationTable(string dataPath)
         {
-            try
+            DataTable dtRelationTable = new DataTable("DistributionLink");
+            if (System.IO.File.Exists(dataPath))
             {
-                DataTable dtRelationTable = new DataTable("DistributionLink");
-                if (System.IO.File.Exists(dataPath))
-                {
-                    dtRelationTable.ReadXmlSchema(dataPath);
-                    dtRelationTable.ReadXml(dataPath);
-                }
-                else
-                {
-                    dtRelationTable.Columns.Add("ParentID");
-                    dtRelationTable.Columns.Add("ChildID");
-                }
-                // The composite key allows a participant to appear at most once per list. Adding
-                // the same ParentID/ChildID pair twice throws ConstraintException.
-                dtRelationTable.PrimaryKey = new DataColumn[2] { dtRelationTable.Columns["ParentID"], dtRelationTable.Columns["ChildID"] };
-                return dtRelationTable;
+                dtRelationTable.ReadXmlSchema(dataPath);
+                dtRelationTable.ReadXml(dataPath);
             }
-            catch
+            else
             {
-                throw;
+                dtRelationTable.Columns.Add("ParentID");
+                dtRelationTable.Columns.Add("ChildID");
             }
+            // The composite key allows a participant to appear at most once per list. Adding
+            // the same ParentID/ChildID pair twice throws ConstraintException.
+            dtRelationTable.PrimaryKey = new DataColumn[2] { dtRelationTable.Columns["ParentID"], dtRelationTable.Columns["ChildID"] };
+            return dtRelationTable;
         }
         #endregion
 
         #region operate form contextmenu
         private bool InitGroupOperationAddtoDistributionSubButtons(string rosterId)
         {
-            try
+            bool initSucceed = false;
+            Node[] IDAndNames = GetDistributionsNotIncludeThisRosterByRosterID(rosterId);
+            // When the participant is already in every list, the old sub-buttons are not
+            // cleared, and false is returned.
+            if (IDAndNames != null && IDAndNames.Length > 0)
             {
-                bool initSucceed = false;
-                Node[] IDAndNames = GetDistributionsNotIncludeThisRosterByRosterID(rosterId);
-                // When the participant is already in every list, the old sub-buttons are not
-                // cleared, and false is returned.
-                if (IDAndNames != null && IDAndNames.Length > 0)
+                //clear contextmenu buttons first
+                biGroupOperationAddtoDistributionList.SubItems.Clear();
+                foreach (Node IDAndName in IDAndNames)
                 {
-                    //clear contextmenu buttons first
-                    biGroupOperationAddtoDistributionList.SubItems.Clear();
-                    foreach (Node IDAndName in IDAndNames)
-                    {
-                        ButtonItem button = new ButtonItem();
-                        button.Tag = IDAndName.TagString;
-                        button.Text = IDAndName.Text;
-                        button.Image = Properties.Resources.DistributionList;
-                        button.Click += new EventHandler(addtoDistributionList_Click);
-                        biGroupOperationAddtoDistributionList.SubItems.Add(button);
-                    }
-                    initSucceed = true;
+                    ButtonItem button = new ButtonItem();
+                    button.Tag = IDAndName.TagString;
+                    button.Text = IDAndName.Text;
+                    button.Image = Properties.Resources.DistributionList;
+                    button.Click += new EventHandler(addtoDistributionList_Click);
+                    biGroupOperationAddtoDistributionList.SubItems.Add(button);
                 }
-                return initSucceed;
+                initSucceed = true;
             }
-            catch
-            {
-                throw;
-            }
+            return initSucceed;
         }
 
         private bool InitGroupOperationMovetoDistributionSubButtons(string rosterId)
         {
-            try
+            bool initSucceed = false;
+            Node[] IDAndNames = GetDistributionsNotIncludeThisRosterByRosterID(rosterId);
+            if (IDAndNames != null && IDAndNames.Length > 0)
             {
-                bool initSucceed = false;
-                Node[] IDAndNames = GetDistributionsNotIncludeThisRosterByRosterID(rosterId);
-                if (IDAndNames != null && IDAndNames.Length > 0)
+                biGroupOperationMovetoDistributionList.SubItems.Clear();
+                foreach (Node IDAndName in IDAndNames)
                 {
-                    biGroupOperationMovetoDistributionList.SubItems.Clear();
-                    foreach (Node IDAndName in IDAndNames)
-                    {
-                        ButtonItem button = new ButtonItem();
-                        button.Tag = IDAndName.TagString;
-                        button.Text = IDAndName.Text;
-                        button.Image = Properties.Resources.DistributionList;
-                        button.Click += new EventHandler(movetoDistributionList_Click);
-                        biGroupOperationMovetoDistributionList.SubItems.Add(button);
-                    }
-                    initSucceed = true;
+                    ButtonItem button = new ButtonItem();
+                    button.Tag = IDAndName.TagString;
+                    button.Text = IDAndName.Text;
+                    button.Image = Properties.Resources.DistributionList;
+                    button.Click += new EventHandler(movetoDistributionList_Click);
+                    biGroupOperationMovetoDistributionList.SubItems.Add(button);
                 }
-                return initSucceed;
+                initSucceed = true;
             }
-            catch
-            {
-                throw;
-            }
+            return initSucceed;
         }
 
         private bool InitRightParticipantMovetoDistributionSubButtons(string rosterId)
         {
-            try
-            {
-                bool initSucceed = false;
-                Node[] IDAndNames = GetDistributionsNotIncludeThisRosterByRosterID(rosterId);
+            bool initSucceed = false;
+            Node[] IDAndNames = GetDistributionsNotIncludeThisRosterByRosterID(rosterId);
 
-                // The item is hidden first, so that a participant with no candidate lists does not
-                // show sub-buttons left from a previous participant.
-                biParticipantRightMovetoDistributionList.Visible = false;
-                // There is no move from the roster-list node, because it has no source list for
-                // the participant to leave. The item stays hidden there.
-                if (!IsRosterListNode(advDistribution.SelectedNode) && IDAndNames != null && IDAndNames.Length > 0)
-                {
-                    biParticipantRightMovetoDistributionList.Visible = true;
-                    biParticipantRightMovetoDistributionList.SubItems.Clear();
-                    foreach (Node IDAndName in IDAndNames)
-                    {
-                        ButtonItem button = new ButtonItem();
-                        button.Tag = IDAndName.TagString;
-                        button.Text = IDAndName.Text;
-                        button.Image = Properties.Resources.DistributionList;
-                        button.Click += new EventHandler(movetoDistributionList_Click);
-                        biParticipantRightMovetoDistributionList.SubItems.Add(button);
-                    }
-                    initSucceed = true;
-                }
-                return initSucceed;
-            }
-            catch
+            // The item is hidden first, so that a participant with no candidate lists does not
+            // show sub-buttons left from a previous participant.
+            biParticipantRightMovetoDistributionList.Visible = false;
+            // There is no move from the roster-list node, because it has no source list for
+            // the participant to leave. The item stays hidden there.
+            if (!IsRosterListNode(advDistribution.SelectedNode) && IDAndNames != null && IDAndNames.Length > 0)
             {
-                throw;
+                biParticipantRightMovetoDistributionList.Visible = true;
+                biParticipantRightMovetoDistributionList.SubItems.Clear();
+                foreach (Node IDAndName in IDAndNames)
+                {
+                    ButtonItem button = new ButtonItem();
+                    button.Tag = IDAndName.TagString;
+                    button.Text = IDAndName.Text;
+                    button.Image = Properties.Resources.DistributionList;
+                    button.Click += new EventHandler(movetoDistributionList_Click);
+                    biParticipantRightMovetoDistributionList.SubItems.Add(button);
+                }
+                initSucceed = true;
             }
+            return initSucceed;
         }
 
         private void movetoDistributionList_Click(object sender, EventArgs e)
@@ -438,82 +382,61 @@ namespace LormeTix
 
         private void InitRightParticipantAddtoDistributionSubButtons(string rosterId)
         {
-            try
-            {
-                Node[] IDAndNames = GetDistributionsNotIncludeThisRosterByRosterID(rosterId);
+            Node[] IDAndNames = GetDistributionsNotIncludeThisRosterByRosterID(rosterId);
 
-                biParticipantRightAddtoDistributionList.Visible = false;
-                if (IDAndNames != null && IDAndNames.Length > 0)
-                {
-                    biParticipantRightAddtoDistributionList.Visible = true;
-                    biParticipantRightAddtoDistributionList.SubItems.Clear();
-                    foreach (Node IDAndName in IDAndNames)
-                    {
-                        ButtonItem button = new ButtonItem();
-                        button.Tag = IDAndName.TagString;
-                        button.Text = IDAndName.Text;
-                        button.Image = Properties.Resources.DistributionList;
-                        button.Click += new EventHandler(addtoDistributionList_Click);
-                        biParticipantRightAddtoDistributionList.SubItems.Add(button);
-                    }
-                }
-            }
-            catch
+            biParticipantRightAddtoDistributionList.Visible = false;
+            if (IDAndNames != null && IDAndNames.Length > 0)
             {
-                throw;
+                biParticipantRightAddtoDistributionList.Visible = true;
+                biParticipantRightAddtoDistributionList.SubItems.Clear();
+                foreach (Node IDAndName in IDAndNames)
+                {
+                    ButtonItem button = new ButtonItem();
+                    button.Tag = IDAndName.TagString;
+                    button.Text = IDAndName.Text;
+                    button.Image = Properties.Resources.DistributionList;
+                    button.Click += new EventHandler(addtoDistributionList_Click);
+                    biParticipantRightAddtoDistributionList.SubItems.Add(button);
+                }
             }
         }
 
         private DataRow[] AdjustDistributionListOrder(DataRow[] needSortDistribtuionList)
         {
-            try
+            DataRow[] distributionListOrdered = null;
+            if (needSortDistribtuionList != null)
             {
-                DataRow[] distributionListOrdered = null;
-                if (needSortDistribtuionList != null)
+                int index = 0;
+                distributionListOrdered = new DataRow[needSortDistribtuionList.Length];
+                ArrayList IDList = new ArrayList();
+                foreach (DataRow row in needSortDistribtuionList)
                 {
-                    int index = 0;
-                    distributionListOrdered = new DataRow[needSortDistribtuionList.Length];
-                    ArrayList IDList = new ArrayList();
-                    foreach (DataRow row in needSortDistribtuionList)
+                    IDList.Add(row["DistributionID"].ToString());
+                }
+                // Rows are placed in the order of the nodes in advDistribution, not the order
+                // they came in. The result has the input's length and is filled from the
+                // front. For example, with tree order A, B, C and input rows C, A, the result
+                // is A, C.
+                foreach (Node node in advDistribution.Nodes)
+                {
+                    int indexInArry = IDList.IndexOf(node.TagString);
+                    if (indexInArry >= 0)
                     {
-                        IDList.Add(row["DistributionID"].ToString());
-                    }
-                    // Rows are placed in the order of the nodes in advDistribution, not the order
-                    // they came in. The result has the input's length and is filled from the
-                    // front. For example, with tree order A, B, C and input rows C, A, the result
-                    // is A, C.
-                    foreach (Node node in advDistribution.Nodes)
-                    {
-                        int indexInArry = IDList.IndexOf(node.TagString);
-                        if (indexInArry >= 0)
-                        {
-                            distributionListOrdered[index++] = needSortDistribtuionList[indexInArry];
-                        }
+                        distributionListOrdered[index++] = needSortDistribtuionList[indexInArry];
                     }
                 }
-                return distributionListOrdered;
             }
-            catch
-            {
-                throw;
-            }
+            return distributionListOrdered;
         }
 
         private void AddRemoveFromDistributionListButtonItem(string distributionListId, string distributionListName, System.Drawing.Image image)
         {
-            try
-            {
-                ButtonItem remover = new ButtonItem();
-                remover.Tag = distributionListId; //distributionTable id
-                remover.Text = distributionListName; //distributionTable name                    
-                remover.Image = image;
-                remover.Click += new EventHandler(removefromDistributionList_Click);
-                biGroupOperationRemovefromDistributionList.SubItems.Add(remover);
-            }
-            catch
-            {
-                throw;
-            }
+            ButtonItem remover = new ButtonItem();
+            remover.Tag = distributionListId; //distributionTable id
+            remover.Text = distributionListName; //distributionTable name                    
+            remover.Image = image;
+            remover.Click += new EventHandler(removefromDistributionList_Click);
+            biGroupOperationRemovefromDistributionList.SubItems.Add(remover);
         }
 
         private void removefromDistributionList_Click(object sender, EventArgs e)
@@ -548,33 +471,26 @@ namespace LormeTix
 
         private bool InitGroupOperationRemoveFormDistributionSubButtons(string rosterId)
         {
-            try
+            bool addSucceed = false;
+            biGroupOperationRemovefromDistributionList.SubItems.Clear();
+            // The roster-list entry is always added first, so this method returns true even
+            // when the participant belongs to no list.
+            AddRemoveFromDistributionListButtonItem(DistrubutionName_AllRosters, Utils.GetMessage("MT_0170"), Properties.Resources.RosterList);
+            addSucceed = true;
+            // The remove sub-buttons follow the order of lists in the tree, not the order of
+            // rows in the view.
+            DataRow[] distributionlistOfRoster = GetDistributionsbyRosterID(rosterId);
+            distributionlistOfRoster = AdjustDistributionListOrder(distributionlistOfRoster);
+            if (distributionlistOfRoster != null && distributionlistOfRoster.Length > 0)
             {
-                bool addSucceed = false;
-                biGroupOperationRemovefromDistributionList.SubItems.Clear();
-                // The roster-list entry is always added first, so this method returns true even
-                // when the participant belongs to no list.
-                AddRemoveFromDistributionListButtonItem(DistrubutionName_AllRosters, Utils.GetMessage("MT_0170"), Properties.Resources.RosterList);
-                addSucceed = true;
-                // The remove sub-buttons follow the order of lists in the tree, not the order of
-                // rows in the view.
-                DataRow[] distributionlistOfRoster = GetDistributionsbyRosterID(rosterId);
-                distributionlistOfRoster = AdjustDistributionListOrder(distributionlistOfRoster);
-                if (distributionlistOfRoster != null && distributionlistOfRoster.Length > 0)
+                foreach (DataRow distributionList in distributionlistOfRoster)
                 {
-                    foreach (DataRow distributionList in distributionlistOfRoster)
-                    {
-                        AddRemoveFromDistributionListButtonItem(distributionList["DistributionID"].ToString(), distributionList["DistributionName"].ToString(),
-                            Properties.Resources.DistributionList);
-                    }
-                    addSucceed = true;
+                    AddRemoveFromDistributionListButtonItem(distributionList["DistributionID"].ToString(), distributionList["DistributionName"].ToString(),
+                        Properties.Resources.DistributionList);
                 }
-                return addSucceed;
+                addSucceed = true;
             }
-            catch
-            {
-                throw;
-            }
+            return addSucceed;
         }
 
         private void addtoDistributionList_Click(object sender, EventArgs e)
@@ -604,149 +520,107 @@ namespace LormeTix
 
         private void AddRosterstoDistributionList(string distributionListId)
         {
-            try
+            DataTable dtRelationView;
+            string filter;
+            DataRow[] rows;
+            foreach (Node node in advRoster.SelectedNodes)
             {
-                DataTable dtRelationView;
-                string filter;
-                DataRow[] rows;
-                foreach (Node node in advRoster.SelectedNodes)
+                dtRelationView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+                filter = "ParentID='" + EscapeFilterValue(distributionListId) + "' and ChildID='" + EscapeFilterValue(node.TagString) + "'";
+                rows = dtRelationView.Select(filter);
+                //ignore existed relationship
+                if (rows.Length == 0)
                 {
-                    dtRelationView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                    filter = "ParentID='" + EscapeFilterValue(distributionListId) + "' and ChildID='" + EscapeFilterValue(node.TagString) + "'";
-                    rows = dtRelationView.Select(filter);
-                    //ignore existed relationship
-                    if (rows.Length == 0)
-                    {
-                        InsertRowInRosterAndDistributionView(distributionListId, node.TagString);
-                        InsertRowInDistributionLink(distributionListId, node.TagString);
-                    }
+                    InsertRowInRosterAndDistributionView(distributionListId, node.TagString);
+                    InsertRowInDistributionLink(distributionListId, node.TagString);
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
 
         private void InsertRowInRosterAndDistributionView(string distributionId, string rosterId)
         {
-            try
-            {
-                DataTable rosterAndDistributionView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                DataRow newRow = rosterAndDistributionView.NewRow();
-                newRow.BeginEdit();
-                newRow["ParentID"] = distributionId;
-                newRow["ChildID"] = rosterId;
-                newRow.EndEdit();
-                rosterAndDistributionView.Rows.Add(newRow);
-            }
-            catch
-            {
-                throw;
-            }
+            DataTable rosterAndDistributionView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+            DataRow newRow = rosterAndDistributionView.NewRow();
+            newRow.BeginEdit();
+            newRow["ParentID"] = distributionId;
+            newRow["ChildID"] = rosterId;
+            newRow.EndEdit();
+            rosterAndDistributionView.Rows.Add(newRow);
         }
 
         private DataRow InsertDistribution(string name, string id)
         {
-            try
-            {
-                DataTable dtDistribution = mdsDistributionAndRoster.Tables["Distribution"];
-                DataRow newRow = dtDistribution.NewRow();
-                newRow.BeginEdit();
-                newRow["ID"] = id;
-                newRow["Name"] = name;
-                newRow.EndEdit();
-                // A Name that already exists makes Rows.Add throw ConstraintException. The row is
-                // left in the Added state.
-                dtDistribution.Rows.Add(newRow);
-                return newRow;
-            }
-            catch
-            {
-                throw;
-            }
+            DataTable dtDistribution = mdsDistributionAndRoster.Tables["Distribution"];
+            DataRow newRow = dtDistribution.NewRow();
+            newRow.BeginEdit();
+            newRow["ID"] = id;
+            newRow["Name"] = name;
+            newRow.EndEdit();
+            // A Name that already exists makes Rows.Add throw ConstraintException. The row is
+            // left in the Added state.
+            dtDistribution.Rows.Add(newRow);
+            return newRow;
         }
 
         private void InsertRowInDistributionLink(string distributionId, string rosterId)
         {
-            try
-            {
-                DataTable dtDistributionLink = mdsDistributionAndRoster.Tables["DistributionLink"];
-                DataRow newRow = dtDistributionLink.NewRow();
-                newRow.BeginEdit();
-                newRow["ParentID"] = distributionId;
-                newRow["ChildID"] = rosterId;
-                newRow.EndEdit();
-                dtDistributionLink.Rows.Add(newRow);
-            }
-            catch
-            {
-                throw;
-            }
+            DataTable dtDistributionLink = mdsDistributionAndRoster.Tables["DistributionLink"];
+            DataRow newRow = dtDistributionLink.NewRow();
+            newRow.BeginEdit();
+            newRow["ParentID"] = distributionId;
+            newRow["ChildID"] = rosterId;
+            newRow.EndEdit();
+            dtDistributionLink.Rows.Add(newRow);
         }
 
         private void UpdateRowInDistribution(DataRow row, string name)
         {
-            try
+            if (row != null)
             {
-                if (row != null)
-                {
-                    row.BeginEdit();
-                    row["Name"] = name;
-                    row.EndEdit();
-                    // AcceptChanges leaves the row Unchanged after a rename. A name already used
-                    // by another list makes EndEdit throw ConstraintException, because Name is the
-                    // key.
-                    row.AcceptChanges();
-                }
-            }
-            catch
-            {
-                throw;
+                row.BeginEdit();
+                row["Name"] = name;
+                row.EndEdit();
+                // AcceptChanges leaves the row Unchanged after a rename. A name already used
+                // by another list makes EndEdit throw ConstraintException, because Name is the
+                // key.
+                row.AcceptChanges();
             }
         }
 
         private List<Node> RemoveRostersFromDistributionList(string distributionListId)
         {
-            try
+            List<Node> deletedRosters = new List<Node>();
+            string filter;
+            DataTable dtRelationView;
+            DataRow[] rows;
+            DataTable dtRelationShip;
+            foreach (Node node in advRoster.SelectedNodes)
             {
-                List<Node> deletedRosters = new List<Node>();
-                string filter;
-                DataTable dtRelationView;
-                DataRow[] rows;
-                DataTable dtRelationShip;
-                foreach (Node node in advRoster.SelectedNodes)
+                // Every selected node is returned, even one that had no link to this list. The
+                // caller removes all of them from the tree.
+                deletedRosters.Add(node);
+                filter = "ParentID='" + EscapeFilterValue(distributionListId) + "' and ChildID='" + EscapeFilterValue(node.TagString) + "'";
+
+                //delete from view table
+                dtRelationView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+                rows = dtRelationView.Select(filter);
+                if (rows != null && rows.Length > 0)
                 {
-                    // Every selected node is returned, even one that had no link to this list. The
-                    // caller removes all of them from the tree.
-                    deletedRosters.Add(node);
-                    filter = "ParentID='" + EscapeFilterValue(distributionListId) + "' and ChildID='" + EscapeFilterValue(node.TagString) + "'";
-
-                    //delete from view table
-                    dtRelationView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                    rows = dtRelationView.Select(filter);
-                    if (rows != null && rows.Length > 0)
-                    {
-                        // Rows.Remove takes the row out of the table rather than marking it
-                        // Deleted. Only the first match is removed, which the composite key makes
-                        // the only one.
-                        dtRelationView.Rows.Remove(rows[0]);
-                    }
-
-                    //delete from real relation table
-                    dtRelationShip = mdsDistributionAndRoster.Tables["DistributionLink"];
-                    rows = dtRelationShip.Select(filter);
-                    if (rows != null && rows.Length > 0)
-                    {
-                        dtRelationShip.Rows.Remove(rows[0]);
-                    }
+                    // Rows.Remove takes the row out of the table rather than marking it
+                    // Deleted. Only the first match is removed, which the composite key makes
+                    // the only one.
+                    dtRelationView.Rows.Remove(rows[0]);
                 }
-                return deletedRosters;
+
+                //delete from real relation table
+                dtRelationShip = mdsDistributionAndRoster.Tables["DistributionLink"];
+                rows = dtRelationShip.Select(filter);
+                if (rows != null && rows.Length > 0)
+                {
+                    dtRelationShip.Rows.Remove(rows[0]);
+                }
             }
-            catch
-            {
-                throw;
-            }
+            return deletedRosters;
         }
 
         private void RemovefromDistributionList(string distributionListId)
@@ -786,134 +660,99 @@ namespace LormeTix
 
         private Node[] GetDistributionsNotIncludeThisRosterByRosterID(string rosterId)
         {
-            try
+            int index = 0;
+            DataRow[] distributionListContainCurrent = GetDistributionsbyRosterID(rosterId);
+            //confirm current roster belongs to how many distributions;
+            ArrayList IDList = GetDistributionIDs(distributionListContainCurrent);
+            // The size assumes exactly one roster-list node and that every ID in IDList
+            // matches one distribution node. For example, a tree of the roster-list node plus
+            // 4 lists, with the participant in 2 of them, gives 5 - 1 - 2 = 2 slots.
+            Node[] IDNameCollection = new Node[advDistribution.Nodes.Count - 1 - IDList.Count];//not contain roster list node,so - 1
+            foreach (Node node in advDistribution.Nodes)
             {
-                int index = 0;
-                DataRow[] distributionListContainCurrent = GetDistributionsbyRosterID(rosterId);
-                //confirm current roster belongs to how many distributions;
-                ArrayList IDList = GetDistributionIDs(distributionListContainCurrent);
-                // The size assumes exactly one roster-list node and that every ID in IDList
-                // matches one distribution node. For example, a tree of the roster-list node plus
-                // 4 lists, with the participant in 2 of them, gives 5 - 1 - 2 = 2 slots.
-                Node[] IDNameCollection = new Node[advDistribution.Nodes.Count - 1 - IDList.Count];//not contain roster list node,so - 1
-                foreach (Node node in advDistribution.Nodes)
+                if (node.TagString != null && node.TagString.Length > 0 && !IDList.Contains(node.TagString))//node.TagString!=null check whether node is roster node
                 {
-                    if (node.TagString != null && node.TagString.Length > 0 && !IDList.Contains(node.TagString))//node.TagString!=null check whether node is roster node
-                    {
-                        IDNameCollection[index++] = node;
-                    }
+                    IDNameCollection[index++] = node;
                 }
-                return IDNameCollection;
             }
-            catch
-            {
-                throw;
-            }
+            return IDNameCollection;
         }
 
         private ArrayList GetDistributionIDs(DataRow[] rows)
         {
-            try
+            ArrayList IDs = new ArrayList();
+            // A null array, as returned when the view has no RosterID column, gives an empty
+            // list.
+            if (rows != null)
             {
-                ArrayList IDs = new ArrayList();
-                // A null array, as returned when the view has no RosterID column, gives an empty
-                // list.
-                if (rows != null)
+                foreach (DataRow row in rows)
                 {
-                    foreach (DataRow row in rows)
-                    {
-                        IDs.Add(row["DistributionID"].ToString());
-                    }
+                    IDs.Add(row["DistributionID"].ToString());
                 }
-                return IDs;
             }
-            catch
-            {
-                throw;
-            }
+            return IDs;
         }
 
         private DataRow GetDistributionListById(string id)
         {
-            try
+            DataRow row = null;
+            // Only the first match is used. A missing ID gives null, which
+            // UpdateRowInDistribution ignores.
+            DataRow[] rows = mdsDistributionAndRoster.Tables["Distribution"].Select("ID='" + EscapeFilterValue(id) + "'");
+            if (rows != null && rows.Length > 0)
             {
-                DataRow row = null;
-                // Only the first match is used. A missing ID gives null, which
-                // UpdateRowInDistribution ignores.
-                DataRow[] rows = mdsDistributionAndRoster.Tables["Distribution"].Select("ID='" + EscapeFilterValue(id) + "'");
-                if (rows != null && rows.Length > 0)
-                {
-                    row = rows[0];
-                }
-                return row;
+                row = rows[0];
             }
-            catch
-            {
-                throw;
-            }
+            return row;
         }
 
         private DataRow[] GetDistributionsbyRosterID(string rosterId)
         {
-            try
+            DataRow[] rows = null;
+            // This must run before the lookup, because the RosterID column checked below is
+            // looked for only on the view. If the column is absent, null is returned, and
+            // callers treat null as "in no list".
+            RelateRosterAndDistribution();
+            DataTable dtRelation = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+            if (dtRelation.Columns.Contains("RosterID"))
             {
-                DataRow[] rows = null;
-                // This must run before the lookup, because the RosterID column checked below is
-                // looked for only on the view. If the column is absent, null is returned, and
-                // callers treat null as "in no list".
-                RelateRosterAndDistribution();
-                DataTable dtRelation = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                if (dtRelation.Columns.Contains("RosterID"))
-                {
-                    rows = dtRelation.Select("RosterID='" + EscapeFilterValue(rosterId) + "'");
-                }
-                return rows;
+                rows = dtRelation.Select("RosterID='" + EscapeFilterValue(rosterId) + "'");
             }
-            catch (System.Exception)
-            {
-                throw;
-            }
+            return rows;
         }
         #endregion
 
         #region Display Data
         private void DisplayDistribution()
         {
-            try
-            {
-                //Clear AdvTree
-                advDistribution.Nodes.Clear();
-                int index = 0;//record current index;because all tree cannot insert at 0 position
-                Node[] nodes = null;
-                DataTable dtDistribution = mdsDistributionAndRoster.Tables["Distribution"];
+            //Clear AdvTree
+            advDistribution.Nodes.Clear();
+            int index = 0;//record current index;because all tree cannot insert at 0 position
+            Node[] nodes = null;
+            DataTable dtDistribution = mdsDistributionAndRoster.Tables["Distribution"];
 
-                //Read distribution lists into AdvTree
-                if (dtDistribution != null)
+            //Read distribution lists into AdvTree
+            if (dtDistribution != null)
+            {
+                // There is one slot more than the number of rows, for the roster-list node,
+                // which always comes first. After it come the lists in table row order. This
+                // tree order is the order used by AdjustDistributionListOrder and by the
+                // sub-button menus.
+                nodes = new Node[dtDistribution.Rows.Count + 1];
+                // The roster-list node carries DistrubutionName_AllRosters as its tag. The
+                // checks on TagString elsewhere use this tag to tell it apart from real lists.
+                Node rootNode = AddDistributionNode(DistrubutionName_AllRosters, Utils.GetMessage("MT_0170"));
+                rootNode.Image = Properties.Resources.RosterList;
+                nodes[index++] = rootNode;
+                foreach (DataRow row in dtDistribution.Rows)
                 {
-                    // There is one slot more than the number of rows, for the roster-list node,
-                    // which always comes first. After it come the lists in table row order. This
-                    // tree order is the order used by AdjustDistributionListOrder and by the
-                    // sub-button menus.
-                    nodes = new Node[dtDistribution.Rows.Count + 1];
-                    // The roster-list node carries DistrubutionName_AllRosters as its tag. The
-                    // checks on TagString elsewhere use this tag to tell it apart from real lists.
-                    Node rootNode = AddDistributionNode(DistrubutionName_AllRosters, Utils.GetMessage("MT_0170"));
-                    rootNode.Image = Properties.Resources.RosterList;
+                    rootNode = AddDistributionNode(row);
+                    rootNode.Image = Properties.Resources.DistributionList;
                     nodes[index++] = rootNode;
-                    foreach (DataRow row in dtDistribution.Rows)
-                    {
-                        rootNode = AddDistributionNode(row);
-                        rootNode.Image = Properties.Resources.DistributionList;
-                        nodes[index++] = rootNode;
-                    }
-                    advDistribution.Nodes.AddRange(nodes);
                 }
+                advDistribution.Nodes.AddRange(nodes);
+            }
 
-            }
-            catch
-            {
-                throw;
-            }
         }
         #endregion
 
@@ -927,54 +766,33 @@ namespace LormeTix
 
         private bool IsExistRoster(string email)
         {
-            try
+            bool existRoster = false;
+            DataTable dtRoster = mdsDistributionAndRoster.Tables["Member"];
+            // Email is the key, so at most one row can match.
+            DataRow[] rows = dtRoster.Select("Email='" + EscapeFilterValue(email) + "'");
+            if (rows != null && rows.Length > 0)
             {
-                bool existRoster = false;
-                DataTable dtRoster = mdsDistributionAndRoster.Tables["Member"];
-                // Email is the key, so at most one row can match.
-                DataRow[] rows = dtRoster.Select("Email='" + EscapeFilterValue(email) + "'");
-                if (rows != null && rows.Length > 0)
-                {
-                    existRoster = true;
-                }
-                return existRoster;
+                existRoster = true;
             }
-            catch
-            {
-                throw;
-            }
+            return existRoster;
         }
 
         private void EnableAllButtons(bool enable)
         {
-            try
-            {
-                rbParticipant.Enabled = enable;
-                rbDistributionListAction.Enabled = enable;
-                rbGroupOperation.Enabled = enable;
-                rbOther.Enabled = enable;
-                // This covers every control that starts an edit: the ribbon bars, the move bar,
-                // the search controls and the context menus.
-                barMoveDistributionList.Enabled = enable;
-                txtxKeyword.Enabled = enable;
-                btnxFind.Enabled = enable;
-                cmbRightBar.Enabled = enable;
-            }
-            catch
-            {
-                throw;
-            }
+            rbParticipant.Enabled = enable;
+            rbDistributionListAction.Enabled = enable;
+            rbGroupOperation.Enabled = enable;
+            rbOther.Enabled = enable;
+            // This covers every control that starts an edit: the ribbon bars, the move bar,
+            // the search controls and the context menus.
+            barMoveDistributionList.Enabled = enable;
+            txtxKeyword.Enabled = enable;
+            btnxFind.Enabled = enable;
+            cmbRightBar.Enabled = enable;
         }
         private void RelateRosterAndDistribution()
         {
-            try
-            {
-                RelateRosterAndDistribution(false);
-            }
-            catch (System.Exception)
-            {
-                throw;
-            }
+            RelateRosterAndDistribution(false);
         }
         #endregion
         #endregion
