@@ -13,350 +13,252 @@ namespace LormeTix
         #region  private fuction
         private void RelateRosterAndDistribution(bool reRelata)
         {
-            try
+            // Relations and expression columns can be added only once per DataSet, since a
+            // repeated name is rejected. A later refresh passes reRelata and only reloads the
+            // rows.
+            if (mdsDistributionAndRoster.Relations.Count == 0 || reRelata)
             {
-                // Relations and expression columns can be added only once per DataSet, since a
-                // repeated name is rejected. A later refresh passes reRelata and only reloads the
-                // rows.
-                if (mdsDistributionAndRoster.Relations.Count == 0 || reRelata)
+                DataTable tableRosterAndDistributionView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+                if (reRelata)
                 {
-                    DataTable tableRosterAndDistributionView = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                    if (reRelata)
-                    {
-                        // The expression columns stay in place. Clearing and merging from
-                        // DistributionLink refills ChildID and ParentID, and the Roster and
-                        // Distribution columns then recompute from the parent rows.
-                        // DistributionLink columns the view lacks are skipped by
-                        // MissingSchemaAction.Ignore.
-                        tableRosterAndDistributionView.Rows.Clear();
-                        tableRosterAndDistributionView.Merge(mdsDistributionAndRoster.Tables["DistributionLink"], true, MissingSchemaAction.Ignore);
-                    }
-                    else
-                    {
-                        DataTable tableMember = mdsDistributionAndRoster.Tables["Member"];
-                        DataTable tableDistribution = mdsDistributionAndRoster.Tables["Distribution"];
-
-                        // This Relations.Add overload also creates constraints. Member.ID must be
-                        // unique and every ChildID must match a member ID, or the add fails; after
-                        // that, a duplicate ID is refused when a member row is added.
-                        mdsDistributionAndRoster.Relations.Add("RosterAndDistributionLink", tableMember.Columns["ID"], tableRosterAndDistributionView.Columns["ChildID"]);
-                        mdsDistributionAndRoster.Relations.Add("DistributionAndDistributionLink", tableDistribution.Columns["ID"], tableRosterAndDistributionView.Columns["ParentID"]);
-
-                        // Expression columns are read-only and follow the parent row. A link whose
-                        // parent is missing yields DBNull, which ToString turns into an empty
-                        // string when nodes are built.
-                        tableRosterAndDistributionView.Columns.Add("RosterID", typeof(string), "Parent(RosterAndDistributionLink).ID");
-                        tableRosterAndDistributionView.Columns.Add("RosterEmail", typeof(string), "Parent(RosterAndDistributionLink).Email");
-                        tableRosterAndDistributionView.Columns.Add("RosterName", typeof(string), "Parent(RosterAndDistributionLink).Name");
-                        tableRosterAndDistributionView.Columns.Add("RosterMode", typeof(string), "Parent(RosterAndDistributionLink).Mode");
-                        tableRosterAndDistributionView.Columns.Add("DistributionID", typeof(string), "Parent(DistributionAndDistributionLink).ID");
-                        tableRosterAndDistributionView.Columns.Add("DistributionName", typeof(string), "Parent(DistributionAndDistributionLink).Name");
-                    }
+                    // The expression columns stay in place. Clearing and merging from
+                    // DistributionLink refills ChildID and ParentID, and the Roster and
+                    // Distribution columns then recompute from the parent rows.
+                    // DistributionLink columns the view lacks are skipped by
+                    // MissingSchemaAction.Ignore.
+                    tableRosterAndDistributionView.Rows.Clear();
+                    tableRosterAndDistributionView.Merge(mdsDistributionAndRoster.Tables["DistributionLink"], true, MissingSchemaAction.Ignore);
                 }
-            }
-            catch (Exception)
-            {
-                throw;
+                else
+                {
+                    DataTable tableMember = mdsDistributionAndRoster.Tables["Member"];
+                    DataTable tableDistribution = mdsDistributionAndRoster.Tables["Distribution"];
+
+                    // This Relations.Add overload also creates constraints. Member.ID must be
+                    // unique and every ChildID must match a member ID, or the add fails; after
+                    // that, a duplicate ID is refused when a member row is added.
+                    mdsDistributionAndRoster.Relations.Add("RosterAndDistributionLink", tableMember.Columns["ID"], tableRosterAndDistributionView.Columns["ChildID"]);
+                    mdsDistributionAndRoster.Relations.Add("DistributionAndDistributionLink", tableDistribution.Columns["ID"], tableRosterAndDistributionView.Columns["ParentID"]);
+
+                    // Expression columns are read-only and follow the parent row. A link whose
+                    // parent is missing yields DBNull, which ToString turns into an empty
+                    // string when nodes are built.
+                    tableRosterAndDistributionView.Columns.Add("RosterID", typeof(string), "Parent(RosterAndDistributionLink).ID");
+                    tableRosterAndDistributionView.Columns.Add("RosterEmail", typeof(string), "Parent(RosterAndDistributionLink).Email");
+                    tableRosterAndDistributionView.Columns.Add("RosterName", typeof(string), "Parent(RosterAndDistributionLink).Name");
+                    tableRosterAndDistributionView.Columns.Add("RosterMode", typeof(string), "Parent(RosterAndDistributionLink).Mode");
+                    tableRosterAndDistributionView.Columns.Add("DistributionID", typeof(string), "Parent(DistributionAndDistributionLink).ID");
+                    tableRosterAndDistributionView.Columns.Add("DistributionName", typeof(string), "Parent(DistributionAndDistributionLink).Name");
+                }
             }
 
         }
 
         private DataRow[] GetRostersbyDistributionID(string distributionId)
         {
-            try
+            DataRow[] rows = null;
+            RelateRosterAndDistribution();
+            DataTable viewTable = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+            // DistributionID exists only after the relations are built; until then null is
+            // returned.
+            if (viewTable.Columns.Contains("DistributionID"))
             {
-                DataRow[] rows = null;
-                RelateRosterAndDistribution();
-                DataTable viewTable = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                // DistributionID exists only after the relations are built; until then null is
-                // returned.
-                if (viewTable.Columns.Contains("DistributionID"))
-                {
-                    rows = viewTable.Select("DistributionID='" + distributionId + "'");
-                }
-                return rows;
+                rows = viewTable.Select("DistributionID='" + distributionId + "'");
             }
-            catch (Exception)
-            {
-                throw;
-            }
+            return rows;
         }
 
         private void DisplayAllRoster()
         {
-            try
+            advRoster.Nodes.Clear();
+            DataTable tableMember = mdsDistributionAndRoster.Tables["Member"];
+            if (tableMember != null)
             {
-                advRoster.Nodes.Clear();
-                DataTable tableMember = mdsDistributionAndRoster.Tables["Member"];
-                if (tableMember != null)
+                int i = 0;
+                DevComponents.AdvTree.Node[] nodeArray = new DevComponents.AdvTree.Node[tableMember.Rows.Count];
+                foreach (DataRow row in tableMember.Rows)
                 {
-                    int i = 0;
-                    DevComponents.AdvTree.Node[] nodeArray = new DevComponents.AdvTree.Node[tableMember.Rows.Count];
-                    foreach (DataRow row in tableMember.Rows)
-                    {
-                        nodeArray[i++] = AddRosterNodeFromMebmerTable(row);
-                        // Pumps messages between nodes so the wait panel keeps painting. Other
-                        // handlers can run before the tree is filled.
-                        Application.DoEvents();
-                    }
-                    // All nodes go in with one AddRange call after the loop.
-                    advRoster.Nodes.AddRange(nodeArray);
-                    // Reapplies the stored column and direction after every refill.
-                    advRoster.Columns[mRosterOrderColumnIndex].Sort(mRosterOrder != Order.Descending);
+                    nodeArray[i++] = AddRosterNodeFromMebmerTable(row);
+                    // Pumps messages between nodes so the wait panel keeps painting. Other
+                    // handlers can run before the tree is filled.
+                    Application.DoEvents();
                 }
-            }
-            catch
-            {
-                throw;
+                // All nodes go in with one AddRange call after the loop.
+                advRoster.Nodes.AddRange(nodeArray);
+                // Reapplies the stored column and direction after every refill.
+                advRoster.Columns[mRosterOrderColumnIndex].Sort(mRosterOrder != Order.Descending);
             }
         }
 
         private void DisplayParticipantsCount(bool find)
         {
-            try
+            if (!find)
             {
-                if (!find)
-                {
-                	// The count is the number of nodes shown, not the table size. MT_0190 labels a
-                	// search result.
-                	lblxRosters.Text = Utils.GetMessage("MT_0179").Replace("{0}", advRoster.Nodes.Count.ToString());
-                }
-                else
-                {
-                	lblxRosters.Text = Utils.GetMessage("MT_0190").Replace("{0}", advRoster.Nodes.Count.ToString());
-                }
+            	// The count is the number of nodes shown, not the table size. MT_0190 labels a
+            	// search result.
+            	lblxRosters.Text = Utils.GetMessage("MT_0179").Replace("{0}", advRoster.Nodes.Count.ToString());
             }
-            catch
+            else
             {
-                throw;
+            	lblxRosters.Text = Utils.GetMessage("MT_0190").Replace("{0}", advRoster.Nodes.Count.ToString());
             }
         }
         private void DisplayRosterFromViewTable(string distributionId)
         {
-            try
+            int i = 0;
+            advRoster.Nodes.Clear();
+            DataRow[] rows = GetRostersbyDistributionID(distributionId);
+            // rows is null when the view has no DistributionID column yet. The tree is then
+            // left empty and unsorted.
+            if (rows != null)
             {
-                int i = 0;
-                advRoster.Nodes.Clear();
-                DataRow[] rows = GetRostersbyDistributionID(distributionId);
-                // rows is null when the view has no DistributionID column yet. The tree is then
-                // left empty and unsorted.
-                if (rows != null)
+                DevComponents.AdvTree.Node[] nodeArray = new DevComponents.AdvTree.Node[rows.Length];
+                foreach (DataRow row in rows)
                 {
-                    DevComponents.AdvTree.Node[] nodeArray = new DevComponents.AdvTree.Node[rows.Length];
-                    foreach (DataRow row in rows)
-                    {
-                        nodeArray[i++] = AddRosterNode(row);
-                        Application.DoEvents();
-                    }
-                    advRoster.Nodes.AddRange(nodeArray);
-                    advRoster.Columns[mRosterOrderColumnIndex].Sort(mRosterOrder != Order.Descending);
+                    nodeArray[i++] = AddRosterNode(row);
+                    Application.DoEvents();
                 }
-            }
-            catch
-            {
-                throw;
+                advRoster.Nodes.AddRange(nodeArray);
+                advRoster.Columns[mRosterOrderColumnIndex].Sort(mRosterOrder != Order.Descending);
             }
         }
 
         private void DisplayRosterFromMemberTable(DataRow[] rows)
         {
-            try
+            int i = 0;
+            advRoster.Nodes.Clear();
+            DevComponents.AdvTree.Node[] nodeArray = new DevComponents.AdvTree.Node[rows.Length];
+            if (rows != null)
             {
-                int i = 0;
-                advRoster.Nodes.Clear();
-                DevComponents.AdvTree.Node[] nodeArray = new DevComponents.AdvTree.Node[rows.Length];
-                if (rows != null)
+                foreach (DataRow row in rows)
                 {
-                    foreach (DataRow row in rows)
-                    {
-                        nodeArray[i++] = AddRosterNodeFromMebmerTable(row);
-                        Application.DoEvents();
-                    }
+                    nodeArray[i++] = AddRosterNodeFromMebmerTable(row);
+                    Application.DoEvents();
                 }
-                // With zero rows, the tree is emptied and the result shows none.
-                advRoster.Nodes.AddRange(nodeArray);
-                advRoster.Columns[mRosterOrderColumnIndex].Sort(mRosterOrder != Order.Descending);
             }
-            catch
-            {
-                throw;
-            }
+            // With zero rows, the tree is emptied and the result shows none.
+            advRoster.Nodes.AddRange(nodeArray);
+            advRoster.Columns[mRosterOrderColumnIndex].Sort(mRosterOrder != Order.Descending);
         }
 
         private DevComponents.AdvTree.Node AddDistributionNode(DataRow row)
         {
-            try
-            {
-                DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-                // TagString holds the row ID, and the lookup helpers compare against it.
-                node.TagString = row["ID"].ToString();
-                node.Text = row["Name"].ToString();
-                return node;
-            }
-            catch
-            {
-                throw;
-            }
+            DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
+            // TagString holds the row ID, and the lookup helpers compare against it.
+            node.TagString = row["ID"].ToString();
+            node.Text = row["Name"].ToString();
+            return node;
         }
 
         private DevComponents.AdvTree.Node AddDistributionNode(string id, string name)
         {
-            try
-            {
-                DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-                node.TagString = id;
-                node.Text = name;
-                return node;
-            }
-            catch
-            {
-                throw;
-            }
+            DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
+            node.TagString = id;
+            node.Text = name;
+            return node;
         }
 
         private DevComponents.AdvTree.Node AddRosterNodeFromMebmerTable(DataRow row)
         {
-            try
-            {
-                DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-                node.TagString = row["ID"].ToString();
-                node.Text = row["Email"].ToString();
-                node.Cells.Add(new DevComponents.AdvTree.Cell(row["Name"].ToString()));
-                // mModeHashTable must already be built. The stored mode is shown as its display
-                // text.
-                node.Cells.Add(new DevComponents.AdvTree.Cell(RosterSystem.ChangeReplyModeFromRealValueToDisplayValue(row["Mode"].ToString(), mModeHashTable)));
-                return node;
-            }
-            catch
-            {
-                throw;
-            }
+            DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
+            node.TagString = row["ID"].ToString();
+            node.Text = row["Email"].ToString();
+            node.Cells.Add(new DevComponents.AdvTree.Cell(row["Name"].ToString()));
+            // mModeHashTable must already be built. The stored mode is shown as its display
+            // text.
+            node.Cells.Add(new DevComponents.AdvTree.Cell(RosterSystem.ChangeReplyModeFromRealValueToDisplayValue(row["Mode"].ToString(), mModeHashTable)));
+            return node;
         }
 
         private DevComponents.AdvTree.Node AddRosterNode(DataRow row)
         {
-            try
-            {
-                DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
-                // Uses the computed view columns, so the tag is the member ID, the same as in
-                // AddRosterNodeFromMebmerTable. Participant lookups therefore work for either
-                // display.
-                node.TagString = row["RosterID"].ToString();
-                node.Text = row["RosterEmail"].ToString();
-                node.Cells.Add(new DevComponents.AdvTree.Cell(row["RosterName"].ToString()));
-                node.Cells.Add(new DevComponents.AdvTree.Cell(RosterSystem.ChangeReplyModeFromRealValueToDisplayValue(row["RosterMode"].ToString(), mModeHashTable)));
-                return node;
-            }
-            catch
-            {
-                throw;
-            }
+            DevComponents.AdvTree.Node node = new DevComponents.AdvTree.Node();
+            // Uses the computed view columns, so the tag is the member ID, the same as in
+            // AddRosterNodeFromMebmerTable. Participant lookups therefore work for either
+            // display.
+            node.TagString = row["RosterID"].ToString();
+            node.Text = row["RosterEmail"].ToString();
+            node.Cells.Add(new DevComponents.AdvTree.Cell(row["RosterName"].ToString()));
+            node.Cells.Add(new DevComponents.AdvTree.Cell(RosterSystem.ChangeReplyModeFromRealValueToDisplayValue(row["RosterMode"].ToString(), mModeHashTable)));
+            return node;
         }
         #endregion
 
         #region Enable/Disable Button
         private void SetGroupOperationButtonsEnableState()
         {
-            try
+            if (advRoster.Nodes.Count == 0)
             {
-                if (advRoster.Nodes.Count == 0)
+                biGroupOperationAddtoDistributionList.Enabled = false;
+                biGroupOperationRemovefromDistributionList.Enabled = false;
+                biGroupOperationMovetoDistributionList.Enabled = false;
+            }
+            else
+            {
+                biGroupOperationAddtoDistributionList.Enabled = true;
+                biGroupOperationRemovefromDistributionList.Enabled = true;
+
+                // Move stays off while the roster-list node, which shows every member, is
+                // selected. Add and remove need only a non-empty tree, with or without a
+                // selection.
+                if (IsRosterListNode(advDistribution.SelectedNode))
                 {
-                    biGroupOperationAddtoDistributionList.Enabled = false;
-                    biGroupOperationRemovefromDistributionList.Enabled = false;
                     biGroupOperationMovetoDistributionList.Enabled = false;
                 }
                 else
                 {
-                    biGroupOperationAddtoDistributionList.Enabled = true;
-                    biGroupOperationRemovefromDistributionList.Enabled = true;
-
-                    // Move stays off while the roster-list node, which shows every member, is
-                    // selected. Add and remove need only a non-empty tree, with or without a
-                    // selection.
-                    if (IsRosterListNode(advDistribution.SelectedNode))
-                    {
-                        biGroupOperationMovetoDistributionList.Enabled = false;
-                    }
-                    else
-                    {
-                        biGroupOperationMovetoDistributionList.Enabled = true;
-                    }
+                    biGroupOperationMovetoDistributionList.Enabled = true;
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
 
         private void SetRosterButtonsEnableState()
         {
-            try
+            // Unlike the group buttons, these also need a selected node.
+            if (advRoster.Nodes.Count == 0 || advRoster.SelectedNode == null)
             {
-                // Unlike the group buttons, these also need a selected node.
-                if (advRoster.Nodes.Count == 0 || advRoster.SelectedNode == null)
-                {
-                    biParticipantEdit.Enabled = false;
+                biParticipantEdit.Enabled = false;
 
-                    biGroupOperationSetReplyMode.Enabled = false;
-                }
-                else
-                {
-                    biParticipantEdit.Enabled = true;
-
-                    biGroupOperationSetReplyMode.Enabled = true;
-                }
+                biGroupOperationSetReplyMode.Enabled = false;
             }
-            catch
+            else
             {
-                throw;
+                biParticipantEdit.Enabled = true;
+
+                biGroupOperationSetReplyMode.Enabled = true;
             }
         }
 
         private void SetDistributionButtonsEnableState()
         {
-            try
+            bool selected = false;
+            // Rename and delete apply only to real lists, never to the roster-list node or to
+            // no selection.
+            if (advDistribution.SelectedNode != null && !IsRosterListNode(advDistribution.SelectedNode))
             {
-                bool selected = false;
-                // Rename and delete apply only to real lists, never to the roster-list node or to
-                // no selection.
-                if (advDistribution.SelectedNode != null && !IsRosterListNode(advDistribution.SelectedNode))
-                {
-                    selected = true;
-                }
-                biDistributionListRename.Enabled = selected;
-                biDistributionListDelete.Enabled = selected;
+                selected = true;
             }
-            catch
-            {
-                throw;
-            }
+            biDistributionListRename.Enabled = selected;
+            biDistributionListDelete.Enabled = selected;
         }
 
         private void SetDistributionListRightMeunState(DevComponents.AdvTree.Node node)
         {
-            try
+            if (node == null || IsRosterListNode(node))
             {
-                if (node == null || IsRosterListNode(node))
-                {
-                    biDistributionListRightRename.Visible = false;
-                    biDistributionListRightDelete.Visible = false;
-                    biDistributionListRightNew.Visible = true;
-                    // BeginGroup puts a separator before New only when Rename and Delete are shown
-                    // above it.
-                    biDistributionListRightNew.BeginGroup = false;
-                }
-                else
-                {
-                    biDistributionListRightRename.Visible = true;
-                    biDistributionListRightDelete.Visible = true;
-                    biDistributionListRightNew.Visible = true;
-                    biDistributionListRightNew.BeginGroup = true;
-                }
+                biDistributionListRightRename.Visible = false;
+                biDistributionListRightDelete.Visible = false;
+                biDistributionListRightNew.Visible = true;
+                // BeginGroup puts a separator before New only when Rename and Delete are shown
+                // above it.
+                biDistributionListRightNew.BeginGroup = false;
             }
-            catch
+            else
             {
-                throw;
+                biDistributionListRightRename.Visible = true;
+                biDistributionListRightDelete.Visible = true;
+                biDistributionListRightNew.Visible = true;
+                biDistributionListRightNew.BeginGroup = true;
             }
         }
         #endregion
@@ -369,39 +271,32 @@ namespace LormeTix
 
         private void InitRostertree()
         {
-            try
-            {
-                advRoster.Columns.Clear();
+            advRoster.Columns.Clear();
 
-                DevComponents.AdvTree.ColumnHeader header = new DevComponents.AdvTree.ColumnHeader();
-                header.Text = Utils.GetMessage("MT_0176");
-                // These are starting widths only; ResizeRoserTreeColumn replaces them straight
-                // after.
-                header.Width.Absolute = 150;
-                // Tags must stay 0, 1, 2 in add order. header_Click stores them as the sort column
-                // index, and the same index comes back from the saved form state.
-                header.Tag = 0;
-                header.Click += new System.EventHandler(header_Click);
-                advRoster.Columns.Add(header);
+            DevComponents.AdvTree.ColumnHeader header = new DevComponents.AdvTree.ColumnHeader();
+            header.Text = Utils.GetMessage("MT_0176");
+            // These are starting widths only; ResizeRoserTreeColumn replaces them straight
+            // after.
+            header.Width.Absolute = 150;
+            // Tags must stay 0, 1, 2 in add order. header_Click stores them as the sort column
+            // index, and the same index comes back from the saved form state.
+            header.Tag = 0;
+            header.Click += new System.EventHandler(header_Click);
+            advRoster.Columns.Add(header);
 
-                header = new DevComponents.AdvTree.ColumnHeader();
-                header.Text = Utils.GetMessage("MT_0177");
-                header.Width.Absolute = 150;
-                header.Tag = 1;
-                header.Click += new System.EventHandler(header_Click);
-                advRoster.Columns.Add(header);
+            header = new DevComponents.AdvTree.ColumnHeader();
+            header.Text = Utils.GetMessage("MT_0177");
+            header.Width.Absolute = 150;
+            header.Tag = 1;
+            header.Click += new System.EventHandler(header_Click);
+            advRoster.Columns.Add(header);
 
-                header = new DevComponents.AdvTree.ColumnHeader();
-                header.Text = Utils.GetMessage("MT_0178");
-                header.Width.Absolute = 150;
-                header.Tag = 2;
-                header.Click += new System.EventHandler(header_Click);
-                advRoster.Columns.Add(header);
-            }
-            catch
-            {
-                throw;
-            }
+            header = new DevComponents.AdvTree.ColumnHeader();
+            header.Text = Utils.GetMessage("MT_0178");
+            header.Width.Absolute = 150;
+            header.Tag = 2;
+            header.Click += new System.EventHandler(header_Click);
+            advRoster.Columns.Add(header);
         }
 
         private void header_Click(object sender, EventArgs e)
@@ -440,16 +335,9 @@ namespace LormeTix
 
         private void ClearSortIconInRosterTreeHeader()
         {
-            try
+            foreach (DevComponents.AdvTree.ColumnHeader header in advRoster.Columns)
             {
-                foreach (DevComponents.AdvTree.ColumnHeader header in advRoster.Columns)
-                {
-                    header.Image = null;
-                }
-            }
-            catch
-            {
-                throw;
+                header.Image = null;
             }
         }
         #endregion
@@ -457,62 +345,34 @@ namespace LormeTix
         #region resize treeview
         private void ResizeRoserTreeColumn()
         {
-            try
-            {
-                // The columns take 40, 35 and 20 percent, the last less 10 pixels, truncated by
-                // integer division. A 600-pixel tree gives 240, 210 and 110.
-                advRoster.Columns[0].Width.Absolute = (advRoster.Width * 40) / 100;
-                advRoster.Columns[1].Width.Absolute = (advRoster.Width * 35) / 100;
-                advRoster.Columns[2].Width.Absolute = ((advRoster.Width * 20) / 100) - 10;
-            }
-            catch
-            {
-                throw;
-            }
+            // The columns take 40, 35 and 20 percent, the last less 10 pixels, truncated by
+            // integer division. A 600-pixel tree gives 240, 210 and 110.
+            advRoster.Columns[0].Width.Absolute = (advRoster.Width * 40) / 100;
+            advRoster.Columns[1].Width.Absolute = (advRoster.Width * 35) / 100;
+            advRoster.Columns[2].Width.Absolute = ((advRoster.Width * 20) / 100) - 10;
         }
 
         private void ResizeDistributionColumn()
         {
-            try
-            {
-                // For example, a 200-pixel tree gives a 190-pixel column.
-                advDistribution.Columns[0].Width.Absolute = advDistribution.Width - 10;
-            }
-            catch
-            {
-                throw;
-            }
+            // For example, a 200-pixel tree gives a 190-pixel column.
+            advDistribution.Columns[0].Width.Absolute = advDistribution.Width - 10;
         }
         #endregion
 
         #region wait function
         private void SetDistributionListWait(bool visable)
         {
-            try
-            {
-                plDistributionListWait.Visible = visable;
-            }
-            catch
-            {
-                throw;
-            }
+            plDistributionListWait.Visible = visable;
         }
 
         private void SetParticipantWait(bool visable)
         {
-            try
+            plParticipantWait.Visible = visable;
+            if (plParticipantWait.Visible)
             {
-                plParticipantWait.Visible = visable;
-                if (plParticipantWait.Visible)
-                {
-                    // Brought to the front so it covers the participant tree and the no-roster
-                    // panel.
-                    plParticipantWait.BringToFront();
-                }
-            }
-            catch
-            {
-                throw;
+                // Brought to the front so it covers the participant tree and the no-roster
+                // panel.
+                plParticipantWait.BringToFront();
             }
         }
         #endregion
@@ -520,35 +380,21 @@ namespace LormeTix
         #region noroster
         private void SetNoRosterInfo(string info)
         {
-            try
-            {
-                lblInfomation.Text = info;
-            }
-            catch
-            {
-                throw;
-            }
+            lblInfomation.Text = info;
         }
 
         private void SetNoRosterPanelVisable()
         {
-            try
+            // Reads the node count, so it must run after the tree is filled.
+            if (advRoster.Nodes.Count > 0)
             {
-                // Reads the node count, so it must run after the tree is filled.
-                if (advRoster.Nodes.Count > 0)
-                {
-                    plHidden.Visible = false;
-                    plHidden.SendToBack();
-                }
-                else
-                {
-                    plHidden.Visible = true;
-                    plHidden.BringToFront();
-                }
+                plHidden.Visible = false;
+                plHidden.SendToBack();
             }
-            catch
+            else
             {
-                throw;
+                plHidden.Visible = true;
+                plHidden.BringToFront();
             }
         }
         #endregion
@@ -556,11 +402,27 @@ namespace LormeTix
         #region select treenode function
         private DevComponents.AdvTree.Node GetLastSelectedDistributionListNode(string id)
         {
-            try
+            DevComponents.AdvTree.Node newNode = null;
+            // Only top-level nodes are searched, and the first match wins. Unlike
+            // GetDistributionListNodeById, this does not reject an empty id.
+            foreach (DevComponents.AdvTree.Node node in advDistribution.Nodes)
             {
-                DevComponents.AdvTree.Node newNode = null;
-                // Only top-level nodes are searched, and the first match wins. Unlike
-                // GetDistributionListNodeById, this does not reject an empty id.
+                if (string.Equals(node.TagString, id))
+                {
+                    newNode = node;
+                    break;
+                }
+            }
+            return newNode;
+        }
+
+        private DevComponents.AdvTree.Node GetDistributionListNodeById(string id)
+        {
+            DevComponents.AdvTree.Node newNode = null;
+            // A null or empty id returns null, which makes the select helpers fall back to the
+            // first node.
+            if (id != null && id.Length > 0)
+            {
                 foreach (DevComponents.AdvTree.Node node in advDistribution.Nodes)
                 {
                     if (string.Equals(node.TagString, id))
@@ -571,348 +433,227 @@ namespace LormeTix
                 }
                 return newNode;
             }
-            catch
-            {
-                throw;
-            }
-        }
-
-        private DevComponents.AdvTree.Node GetDistributionListNodeById(string id)
-        {
-            try
-            {
-                DevComponents.AdvTree.Node newNode = null;
-                // A null or empty id returns null, which makes the select helpers fall back to the
-                // first node.
-                if (id != null && id.Length > 0)
-                {
-                    foreach (DevComponents.AdvTree.Node node in advDistribution.Nodes)
-                    {
-                        if (string.Equals(node.TagString, id))
-                        {
-                            newNode = node;
-                            break;
-                        }
-                    }
-                    return newNode;
-                }
-                return newNode;
-            }
-            catch
-            {
-                throw;
-            }
+            return newNode;
         }
 
         private DevComponents.AdvTree.Node GetParticipantNodeById(string id)
         {
-            try
+            DevComponents.AdvTree.Node newNode = null;
+            if (id != null && id.Length > 0)
             {
-                DevComponents.AdvTree.Node newNode = null;
-                if (id != null && id.Length > 0)
+                foreach (DevComponents.AdvTree.Node node in advRoster.Nodes)
                 {
-                    foreach (DevComponents.AdvTree.Node node in advRoster.Nodes)
+                    if (string.Equals(node.TagString, id))
                     {
-                        if (string.Equals(node.TagString, id))
-                        {
-                            newNode = node;
-                            break;
-                        }
+                        newNode = node;
+                        break;
                     }
-                    return newNode;
                 }
                 return newNode;
             }
-            catch
-            {
-                throw;
-            }
+            return newNode;
         }
 
         private void SelectDistributionNode(string distributionListId)
         {
-            try
+            if (advDistribution.Nodes.Count > 0)
             {
-                if (advDistribution.Nodes.Count > 0)
-                {
-                    DevComponents.AdvTree.Node selectedNode = GetDistributionListNodeById(distributionListId);
+                DevComponents.AdvTree.Node selectedNode = GetDistributionListNodeById(distributionListId);
 
-                    if (selectedNode == null)
-                    {
-                        // Unknown or empty ids fall back to the first list. With no lists the
-                        // selection is left as it is, but focus still moves.
-                        selectedNode = advDistribution.Nodes[0];
-                    }
-                    advDistribution.SelectedNode = selectedNode;
+                if (selectedNode == null)
+                {
+                    // Unknown or empty ids fall back to the first list. With no lists the
+                    // selection is left as it is, but focus still moves.
+                    selectedNode = advDistribution.Nodes[0];
                 }
-                advDistribution.Select();
-                advDistribution.Focus();
+                advDistribution.SelectedNode = selectedNode;
             }
-            catch
-            {
-                throw;
-            }
+            advDistribution.Select();
+            advDistribution.Focus();
 
         }
 
         private void RecordSelectedDistributionList()
         {
-            try
+            // A null selection keeps the node recorded before.
+            if (advDistribution.SelectedNode != null)
             {
-                // A null selection keeps the node recorded before.
-                if (advDistribution.SelectedNode != null)
-                {
-                    mSelectedDistributionList = advDistribution.SelectedNode;
-                }
-            }
-            catch
-            {
-                throw;
+                mSelectedDistributionList = advDistribution.SelectedNode;
             }
         }
 
         private void SelectRosterNode(string participantId)
         {
-            try
+            if (advRoster.Nodes.Count > 0)
             {
-                if (advRoster.Nodes.Count > 0)
-                {
-                    DevComponents.AdvTree.Node selectedNode = GetParticipantNodeById(participantId);
+                DevComponents.AdvTree.Node selectedNode = GetParticipantNodeById(participantId);
 
-                    if (selectedNode == null)
-                    {
-                        selectedNode = advRoster.Nodes[0];
-                    }
-                    advRoster.SelectedNode = selectedNode;
+                if (selectedNode == null)
+                {
+                    selectedNode = advRoster.Nodes[0];
                 }
-                advRoster.Select();
-                advRoster.Focus();
+                advRoster.SelectedNode = selectedNode;
             }
-            catch
-            {
-                throw;
-            }
+            advRoster.Select();
+            advRoster.Focus();
         }
         #endregion
 
         #region Delete from table function
         private void DeleteRosterAndDistributionViewByRosterID(string rosterId)
         {
-            try
+            DataTable table = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+            if (table.Columns.Contains("RosterID"))
             {
-                DataTable table = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                if (table.Columns.Contains("RosterID"))
+                DataRow[] rows = table.Select("RosterID='" + rosterId + "'");
+                if (rows != null && rows.Length > 0)
                 {
-                    DataRow[] rows = table.Select("RosterID='" + rosterId + "'");
-                    if (rows != null && rows.Length > 0)
+                    foreach (DataRow row in rows)
                     {
-                        foreach (DataRow row in rows)
-                        {
-                            row.Delete();
-                        }
+                        row.Delete();
                     }
-                    // Delete only marks rows; AcceptChanges takes them out of the table. It also
-                    // commits every other pending change in the view table.
-                    table.AcceptChanges();
                 }
-            }
-            catch
-            {
-                throw;
+                // Delete only marks rows; AcceptChanges takes them out of the table. It also
+                // commits every other pending change in the view table.
+                table.AcceptChanges();
             }
         }
 
         private void DeleteRosterAndDistributionViewByDistributionID(string distributionId)
         {
-            try
+            DataTable table = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
+            if (table.Columns.Contains("DistributionID"))
             {
-                DataTable table = mdsDistributionAndRoster.Tables["RosterAndDistributionView"];
-                if (table.Columns.Contains("DistributionID"))
+                DataRow[] rows = table.Select("DistributionID='" + distributionId + "'");
+                // Select returns an empty array rather than null, so the rebuild below runs
+                // whenever the column exists.
+                if (rows != null)
                 {
-                    DataRow[] rows = table.Select("DistributionID='" + distributionId + "'");
-                    // Select returns an empty array rather than null, so the rebuild below runs
-                    // whenever the column exists.
-                    if (rows != null)
-                    {
-                        table.BeginLoadData();
-                        // Every view row is dropped and rebuilt from DistributionLink, not just
-                        // the rows for this id. The link rows for the list must therefore already
-                        // be removed when this runs. BeginLoadData holds back notifications and
-                        // constraint checks until EndLoadData.
-                        table.Clear();
-                        table.Merge(mdsDistributionAndRoster.Tables["DistributionLink"], true, MissingSchemaAction.Ignore);
-                        table.EndLoadData();
-                    }
+                    table.BeginLoadData();
+                    // Every view row is dropped and rebuilt from DistributionLink, not just
+                    // the rows for this id. The link rows for the list must therefore already
+                    // be removed when this runs. BeginLoadData holds back notifications and
+                    // constraint checks until EndLoadData.
+                    table.Clear();
+                    table.Merge(mdsDistributionAndRoster.Tables["DistributionLink"], true, MissingSchemaAction.Ignore);
+                    table.EndLoadData();
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
 
         private void DeleteRosterAndDistributionLinkByRosterID(string rosterId)
         {
-            try
+            DataTable linkTable = mdsDistributionAndRoster.Tables["DistributionLink"];
+            DataRow[] rows = linkTable.Select("ChildID='" + rosterId + "'");
+            if (rows != null)
             {
-                DataTable linkTable = mdsDistributionAndRoster.Tables["DistributionLink"];
-                DataRow[] rows = linkTable.Select("ChildID='" + rosterId + "'");
-                if (rows != null)
+                foreach (DataRow row in rows)
                 {
-                    foreach (DataRow row in rows)
-                    {
-                        // The rows come from Select's array, not the Rows collection, so removing
-                        // them inside the loop is allowed. Remove detaches each row at once, with
-                        // no Deleted state left behind.
-                        linkTable.Rows.Remove(row);
-                    }
+                    // The rows come from Select's array, not the Rows collection, so removing
+                    // them inside the loop is allowed. Remove detaches each row at once, with
+                    // no Deleted state left behind.
+                    linkTable.Rows.Remove(row);
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
 
         private void DeleteRosterAndDistributionLinkByDistributionID(string distributionId)
         {
-            try
+            DataTable linkTable = mdsDistributionAndRoster.Tables["DistributionLink"];
+            DataRow[] rows = linkTable.Select("ParentID='" + distributionId + "'");
+            if (rows != null)
             {
-                DataTable linkTable = mdsDistributionAndRoster.Tables["DistributionLink"];
-                DataRow[] rows = linkTable.Select("ParentID='" + distributionId + "'");
-                if (rows != null)
+                foreach (DataRow row in rows)
                 {
-                    foreach (DataRow row in rows)
-                    {
-                        linkTable.Rows.Remove(row);
-                    }
+                    linkTable.Rows.Remove(row);
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
 
         private void DeleteRoster(string rosterId)
         {
-            try
+            DataTable rosterTable = mdsDistributionAndRoster.Tables["Member"];
+            // Removes only the Member row; the link and view rows for this id are separate
+            // tables.
+            DataRow[] rows = rosterTable.Select("ID='" + rosterId + "'");
+            if (rows != null)
             {
-                DataTable rosterTable = mdsDistributionAndRoster.Tables["Member"];
-                // Removes only the Member row; the link and view rows for this id are separate
-                // tables.
-                DataRow[] rows = rosterTable.Select("ID='" + rosterId + "'");
-                if (rows != null)
+                foreach (DataRow row in rows)
                 {
-                    foreach (DataRow row in rows)
-                    {
-                        rosterTable.Rows.Remove(row);
-                    }
+                    rosterTable.Rows.Remove(row);
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
 
         private bool NeedAddRosterNode(string distributionIDs)
         {
-            try
+            bool need = false;
+
+            if (distributionIDs != null)
             {
-                bool need = false;
+                string[] ids = distributionIDs.Split(';');
 
-                if (distributionIDs != null)
+                foreach (string id in ids)
                 {
-                    string[] ids = distributionIDs.Split(';');
-
-                    foreach (string id in ids)
+                    // SelectedNode must not be null here. With the roster-list node selected,
+                    // any non-null string returns true, even an empty one, because Split
+                    // always yields at least one element. A null string returns false in every
+                    // case.
+                    if (advDistribution.SelectedNode.TagString == id || IsRosterListNode(advDistribution.SelectedNode))
                     {
-                        // SelectedNode must not be null here. With the roster-list node selected,
-                        // any non-null string returns true, even an empty one, because Split
-                        // always yields at least one element. A null string returns false in every
-                        // case.
-                        if (advDistribution.SelectedNode.TagString == id || IsRosterListNode(advDistribution.SelectedNode))
-                        {
-                            need = true;
-                            break;
-                        }
+                        need = true;
+                        break;
                     }
                 }
-                return need;
             }
-            catch
-            {
-                throw;
-            }
+            return need;
         }
         #endregion
 
         #region update table
         private DataRow InsertRoster(string id, string email, string name, string mode)
         {
-            try
-            {
-                DataTable rosterTable = mdsDistributionAndRoster.Tables["Member"];
-                DataRow row = rosterTable.NewRow();
-                row["ID"] = id;
-                row["Email"] = email;
-                row["Name"] = name;
-                row["Mode"] = mode;
-                // The row is stored as Added. A duplicate ID is refused once the Member relation's
-                // unique constraint exists.
-                rosterTable.Rows.Add(row);
-                return row;
-            }
-            catch
-            {
-                throw;
-            }
+            DataTable rosterTable = mdsDistributionAndRoster.Tables["Member"];
+            DataRow row = rosterTable.NewRow();
+            row["ID"] = id;
+            row["Email"] = email;
+            row["Name"] = name;
+            row["Mode"] = mode;
+            // The row is stored as Added. A duplicate ID is refused once the Member relation's
+            // unique constraint exists.
+            rosterTable.Rows.Add(row);
+            return row;
         }
 
         private DataRow UpdateRoster(string id, string email, string name, string mode)
         {
-            try
+            DataTable rosterTable = mdsDistributionAndRoster.Tables["Member"];
+            DataRow[] rows = rosterTable.Select("ID='" + id + "'");
+            DataRow row = null;
+            // Only the first matching row is updated, and null is returned when the id is
+            // absent. AcceptChanges leaves the row Unchanged, and the view's Roster columns
+            // pick up the new values.
+            if (rows.Length > 0)
             {
-                DataTable rosterTable = mdsDistributionAndRoster.Tables["Member"];
-                DataRow[] rows = rosterTable.Select("ID='" + id + "'");
-                DataRow row = null;
-                // Only the first matching row is updated, and null is returned when the id is
-                // absent. AcceptChanges leaves the row Unchanged, and the view's Roster columns
-                // pick up the new values.
-                if (rows.Length > 0)
-                {
-                    row = rows[0];
-                    row["Email"] = email;
-                    row["Name"] = name;
-                    row["Mode"] = mode;
-                    row.AcceptChanges();
-                }
-                return row;
+                row = rows[0];
+                row["Email"] = email;
+                row["Name"] = name;
+                row["Mode"] = mode;
+                row.AcceptChanges();
             }
-            catch
-            {
-                throw;
-            }
+            return row;
         }
         #endregion
 
         #region update treeview
         private void UpdateRosterNode(string email, string name, string mode)
         {
-            try
-            {
-                DevComponents.AdvTree.Node node = advRoster.SelectedNode;
-                // Cells[0] is the node's main text, the email column. mode is written as given, so
-                // it must already be the display value. A selected node is required.
-                node.Cells[0].Text = email;
-                node.Cells[1].Text = name;
-                node.Cells[2].Text = mode;
-            }
-            catch
-            {
-                throw;
-            }
+            DevComponents.AdvTree.Node node = advRoster.SelectedNode;
+            // Cells[0] is the node's main text, the email column. mode is written as given, so
+            // it must already be the display value. A selected node is required.
+            node.Cells[0].Text = email;
+            node.Cells[1].Text = name;
+            node.Cells[2].Text = mode;
         }
         #endregion
 
@@ -1022,22 +763,15 @@ namespace LormeTix
 
         private bool IsRosterListNode(DevComponents.AdvTree.Node node)
         {
-            try
-            {
-                bool isRosterList = false;
+            bool isRosterList = false;
 
-                // A null node is never the roster-list node.
-                if (node != null && string.Equals(Utils.RosterListNodeTag, node.TagString))
-                {
-                    isRosterList = true;
-                }
-
-                return isRosterList;
-            }
-            catch
+            // A null node is never the roster-list node.
+            if (node != null && string.Equals(Utils.RosterListNodeTag, node.TagString))
             {
-                throw;
+                isRosterList = true;
             }
+
+            return isRosterList;
         }
 
         private void advDistribution_AfterNodeSelect(object sender, DevComponents.AdvTree.AdvTreeNodeEventArgs e)
@@ -1107,21 +841,14 @@ namespace LormeTix
 
         private void RemoveRosterNodes(List<DevComponents.AdvTree.Node> list)
         {
-            try
+            if (list != null)
             {
-                if (list != null)
+                // Removes nodes from the tree only; the list and the data tables are
+                // unchanged.
+                for (int i = list.Count - 1; i >= 0; i--)
                 {
-                    // Removes nodes from the tree only; the list and the data tables are
-                    // unchanged.
-                    for (int i = list.Count - 1; i >= 0; i--)
-                    {
-                        advRoster.Nodes.Remove(list[i]);
-                    }
+                    advRoster.Nodes.Remove(list[i]);
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
 
@@ -1189,51 +916,37 @@ namespace LormeTix
 
         private void ClearSearchResult()
         {
-            try
-            {
-                SetFindState(true);
-                InitFindContent();
-                SetFindContextState(false);
-                // Reuses the selection handler to redisplay the selected list. The handler reads
-                // only e.Node, so the Expand action has no effect. Nothing is redisplayed while
-                // mIsLoading, mIsDistributionListMove or mIsDrag is set.
-                advDistribution_AfterNodeSelect(advDistribution, new DevComponents.AdvTree.AdvTreeNodeEventArgs(DevComponents.AdvTree.eTreeAction.Expand, advDistribution.SelectedNode));
-            }
-            catch
-            {
-                throw;
-            }
+            SetFindState(true);
+            InitFindContent();
+            SetFindContextState(false);
+            // Reuses the selection handler to redisplay the selected list. The handler reads
+            // only e.Node, so the Expand action has no effect. Nothing is redisplayed while
+            // mIsLoading, mIsDistributionListMove or mIsDrag is set.
+            advDistribution_AfterNodeSelect(advDistribution, new DevComponents.AdvTree.AdvTreeNodeEventArgs(DevComponents.AdvTree.eTreeAction.Expand, advDistribution.SelectedNode));
         }
 
         private void FindParticipant()
         {
-            try
-            {
-                SetFindState(false);
-                SetParticipantWait(true);
-                Application.DoEvents();
+            SetFindState(false);
+            SetParticipantWait(true);
+            Application.DoEvents();
 
-                DataTable memberTable = mdsDistributionAndRoster.Tables["Member"];
-                string keyword = EscapeLikeValue(txtxKeyword.Text.Trim());
-                // Searches the whole Member table, whatever list is selected, for a substring of
-                // either Email or Name.
-                DataRow[] rows = memberTable.Select("Email Like'%" + keyword + "%' or Name Like'%" + keyword + "%'");
+            DataTable memberTable = mdsDistributionAndRoster.Tables["Member"];
+            string keyword = EscapeLikeValue(txtxKeyword.Text.Trim());
+            // Searches the whole Member table, whatever list is selected, for a substring of
+            // either Email or Name.
+            DataRow[] rows = memberTable.Select("Email Like'%" + keyword + "%' or Name Like'%" + keyword + "%'");
 
-                Application.DoEvents();
-                DisplayRosterFromMemberTable(rows);
-                SelectRosterNode("");
-                DisplayParticipantsCount(true);
-                SetParticipantWait(false);
-                // The message shows the raw trimmed text, not the escaped keyword.
-                SetNoRosterInfo(Utils.GetMessage("MT_0183").Replace("{0}", txtxKeyword.Text.Trim()));
-                SetNoRosterPanelVisable();
-                SetRosterButtonsEnableState();
-                SetGroupOperationButtonsEnableState();
-            }
-            catch
-            {
-                throw;
-            }
+            Application.DoEvents();
+            DisplayRosterFromMemberTable(rows);
+            SelectRosterNode("");
+            DisplayParticipantsCount(true);
+            SetParticipantWait(false);
+            // The message shows the raw trimmed text, not the escaped keyword.
+            SetNoRosterInfo(Utils.GetMessage("MT_0183").Replace("{0}", txtxKeyword.Text.Trim()));
+            SetNoRosterPanelVisable();
+            SetRosterButtonsEnableState();
+            SetGroupOperationButtonsEnableState();
         }
 
         private static string EscapeLikeValue(string value)
@@ -1262,70 +975,42 @@ namespace LormeTix
 
         private void InitFindContent()
         {
-            try
-            {
-                txtxKeyword.Text = Utils.GetMessage("MT_0182");
-            }
-            catch
-            {
-                throw;
-            }
+            txtxKeyword.Text = Utils.GetMessage("MT_0182");
         }
 
         private void ClearFindContent()
         {
-            try
-            {
-                txtxKeyword.Text = "";
-            }
-            catch
-            {
-                throw;
-            }
+            txtxKeyword.Text = "";
         }
 
         private void SetFindContextState(bool regular)
         {
-            try
+            if (!regular)
             {
-                if (!regular)
-                {
-                    // false gives the gray italic placeholder look, and true gives normal text.
-                    txtxKeyword.Font = new Font(txtxKeyword.Font, FontStyle.Italic);
-                    txtxKeyword.ForeColor = Color.Gray;
-                }
-                else
-                {
-                    txtxKeyword.Font = new Font(txtxKeyword.Font, FontStyle.Regular);
-                    txtxKeyword.ForeColor = Color.Black;
-                }
+                // false gives the gray italic placeholder look, and true gives normal text.
+                txtxKeyword.Font = new Font(txtxKeyword.Font, FontStyle.Italic);
+                txtxKeyword.ForeColor = Color.Gray;
             }
-            catch
+            else
             {
-                throw;
+                txtxKeyword.Font = new Font(txtxKeyword.Font, FontStyle.Regular);
+                txtxKeyword.ForeColor = Color.Black;
             }
         }
 
         private void SetFindState(bool isFind)
         {
-            try
+            // true shows the Find image and tip. false shows Clear, used while search results
+            // are displayed.
+            if (isFind)
             {
-                // true shows the Find image and tip. false shows Clear, used while search results
-                // are displayed.
-                if (isFind)
-                {
-                    btnxFind.Image = Properties.Resources.Find;
-                    btnxFind.Tooltip = Utils.GetMessage("MT_0180");
-                }
-                else
-                {
-                    btnxFind.Image = Properties.Resources.Clear;
-                    btnxFind.Tooltip = Utils.GetMessage("MT_0181");
-                }
+                btnxFind.Image = Properties.Resources.Find;
+                btnxFind.Tooltip = Utils.GetMessage("MT_0180");
             }
-            catch
+            else
             {
-                throw;
+                btnxFind.Image = Properties.Resources.Clear;
+                btnxFind.Tooltip = Utils.GetMessage("MT_0181");
             }
         }
 
@@ -1336,84 +1021,56 @@ namespace LormeTix
         #region Save data
         private void SaveDistributionList()
         {
-            try
+            DataTable distributionTable = mdsDistributionAndRoster.Tables["Distribution"];
+            if (distributionTable != null)
             {
-                DataTable distributionTable = mdsDistributionAndRoster.Tables["Distribution"];
-                if (distributionTable != null)
-                {
-                    distributionTable.WriteXmlSchema(RosterSystem.GetDistributionXMLFilePath());
-                    distributionTable.WriteXml(RosterSystem.GetDistributionXMLFilePath());
-                }
-            }
-            catch
-            {
-                throw;
+                distributionTable.WriteXmlSchema(RosterSystem.GetDistributionXMLFilePath());
+                distributionTable.WriteXml(RosterSystem.GetDistributionXMLFilePath());
             }
         }
 
         private void SaveRoster()
         {
-            try
+            DataTable memberTable = mdsDistributionAndRoster.Tables["Member"];
+            if (memberTable != null)
             {
-                DataTable memberTable = mdsDistributionAndRoster.Tables["Member"];
-                if (memberTable != null)
+                if (memberTable.Rows.Count > 0)
                 {
-                    if (memberTable.Rows.Count > 0)
-                    {
-                        memberTable.WriteXml(RosterSystem.GetMemberXMLFilePath(), XmlWriteMode.WriteSchema);
-                    }
-                    else
-                    {
-                        // An empty table removes the file instead of writing an empty one.
-                        // File.Delete does not fail when the file is already gone.
-                        File.Delete(RosterSystem.GetMemberXMLFilePath());
-                    }
+                    memberTable.WriteXml(RosterSystem.GetMemberXMLFilePath(), XmlWriteMode.WriteSchema);
                 }
-            }
-            catch
-            {
-                throw;
+                else
+                {
+                    // An empty table removes the file instead of writing an empty one.
+                    // File.Delete does not fail when the file is already gone.
+                    File.Delete(RosterSystem.GetMemberXMLFilePath());
+                }
             }
         }
 
         private void SaveDistributionListLink()
         {
-            try
+            DataTable linkTable = mdsDistributionAndRoster.Tables["DistributionLink"];
+            if (linkTable != null)
             {
-                DataTable linkTable = mdsDistributionAndRoster.Tables["DistributionLink"];
-                if (linkTable != null)
+                if (linkTable.Rows.Count > 0)
                 {
-                    if (linkTable.Rows.Count > 0)
-                    {
-                        linkTable.WriteXmlSchema(RosterSystem.GetDistributionLinkXMLFilePath());
-                        linkTable.WriteXml(RosterSystem.GetDistributionLinkXMLFilePath());
-                    }
-                    else
-                    {
-                        File.Delete(RosterSystem.GetDistributionLinkXMLFilePath());
-                    }
+                    linkTable.WriteXmlSchema(RosterSystem.GetDistributionLinkXMLFilePath());
+                    linkTable.WriteXml(RosterSystem.GetDistributionLinkXMLFilePath());
                 }
-            }
-            catch
-            {
-                throw;
+                else
+                {
+                    File.Delete(RosterSystem.GetDistributionLinkXMLFilePath());
+                }
             }
         }
 
         private void Save()
         {
-            try
-            {
-                // The files are written one after another; if one write throws, the later ones are
-                // skipped.
-                SaveRoster();
-                SaveDistributionListByOrder();
-                SaveDistributionListLink();
-            }
-            catch
-            {
-                throw;
-            }
+            // The files are written one after another; if one write throws, the later ones are
+            // skipped.
+            SaveRoster();
+            SaveDistributionListByOrder();
+            SaveDistributionListLink();
         }
         #endregion
 
