@@ -22,43 +22,36 @@ namespace LormeTix
         /// </summary>
         private void GetFormState(ref string distributionListId, ref string participantId, ref Order contactsOrder, ref int orderColumnIndex)
         {
-            try
+            string stateFilePath = RosterSystem.GetUserDataFolder() + "\\DistributionListManagerState.xml";
+            if (File.Exists(stateFilePath))
             {
-                string stateFilePath = RosterSystem.GetUserDataFolder() + "\\DistributionListManagerState.xml";
-                if (File.Exists(stateFilePath))
+                XmlDocument xd = new XmlDocument();
+                xd.Load(stateFilePath);
+                XmlNode xn = xd.DocumentElement.SelectSingleNode("//DistributionList/ID");
+                if (xn != null)
                 {
-                    XmlDocument xd = new XmlDocument();
-                    xd.Load(stateFilePath);
-                    XmlNode xn = xd.DocumentElement.SelectSingleNode("//DistributionList/ID");
-                    if (xn != null)
-                    {
-                        distributionListId = xn.InnerXml;
-                    }
-                    xn = xd.DocumentElement.SelectSingleNode("//Participant/ID");
-                    if (xn != null)
-                    {
-                        participantId = xn.InnerXml;
-                    }
-                    xn = xd.DocumentElement.SelectSingleNode("//Participants/Order");
-                    if (xn != null)
-                    {
-                        // Only the exact text "false" gives DESC; any other text, even empty,
-                        // gives ASC. This matches how SetFormState writes the flag.
-                        contactsOrder = ((xn.InnerText == "false") ? (Order.Descending) : (Order.Ascending));
-                    }
-                    xn = xd.DocumentElement.SelectSingleNode("//Participants/ColumnIndex");
-                    if (xn != null)
-                    {
-                        // Convert.ToInt16 throws on non-numeric text and on values outside the
-                        // short range (-32768..32767). Such input does not fall back to the
-                        // default.
-                        orderColumnIndex = Convert.ToInt16(xn.InnerText);
-                    }
+                    distributionListId = xn.InnerXml;
                 }
-            }
-            catch
-            {
-                throw;
+                xn = xd.DocumentElement.SelectSingleNode("//Participant/ID");
+                if (xn != null)
+                {
+                    participantId = xn.InnerXml;
+                }
+                xn = xd.DocumentElement.SelectSingleNode("//Participants/Order");
+                if (xn != null)
+                {
+                    // Only the exact text "false" gives DESC; any other text, even empty,
+                    // gives ASC. This matches how SetFormState writes the flag.
+                    contactsOrder = ((xn.InnerText == "false") ? (Order.Descending) : (Order.Ascending));
+                }
+                xn = xd.DocumentElement.SelectSingleNode("//Participants/ColumnIndex");
+                if (xn != null)
+                {
+                    // Convert.ToInt16 throws on non-numeric text and on values outside the
+                    // short range (-32768..32767). Such input does not fall back to the
+                    // default.
+                    orderColumnIndex = Convert.ToInt16(xn.InnerText);
+                }
             }
         }
 
@@ -68,21 +61,19 @@ namespace LormeTix
         /// </summary>
         private void SetFormState()
         {
-            try
+            string distributionListId = "";
+            string participantId = "";
+            if (advDistribution.SelectedNode != null)
             {
-                string distributionListId = "";
-                string participantId = "";
-                if (advDistribution.SelectedNode != null)
-                {
-                    distributionListId = advDistribution.SelectedNode.TagString;
-                }
-                if (advRoster.SelectedNode != null)
-                {
-                    participantId = advRoster.SelectedNode.TagString;
-                }
-                // The element names and the "true"/"false" spelling must stay in step with the
-                // XPath queries and the comparison in GetFormState.
-                string stateContent =
+                distributionListId = advDistribution.SelectedNode.TagString;
+            }
+            if (advRoster.SelectedNode != null)
+            {
+                participantId = advRoster.SelectedNode.TagString;
+            }
+            // The element names and the "true"/"false" spelling must stay in step with the
+            // XPath queries and the comparison in GetFormState.
+            string stateContent =
 @"<State>
  <DistributionList>
   <ID>" + distributionListId + @"</ID>
@@ -95,18 +86,13 @@ namespace LormeTix
   <Order>" + ((mRosterOrder == Order.Ascending) ? "true" : "false") + @"</Order>
  </Participants>
 </State>";
-                string stateFilePath = RosterSystem.GetUserDataFolder() + "\\DistributionListManagerState.xml";
-                if (File.Exists(stateFilePath))
-                {
-                    // The file is replaced as a whole, so no value from an earlier save survives.
-                    File.Delete(stateFilePath);
-                }
-                File.WriteAllText(stateFilePath, stateContent);
-            }
-            catch
+            string stateFilePath = RosterSystem.GetUserDataFolder() + "\\DistributionListManagerState.xml";
+            if (File.Exists(stateFilePath))
             {
-                throw;
+                // The file is replaced as a whole, so no value from an earlier save survives.
+                File.Delete(stateFilePath);
             }
+            File.WriteAllText(stateFilePath, stateContent);
         }
 
         //add row to Member andMember view tables
@@ -116,86 +102,72 @@ namespace LormeTix
             // batch. User ends up with the Member ID of each row. The work is split over three
             // tables. UserData holds only the current batch. Member is the lasting participant
             // table. User is the batch again, linked to Member by Email.
-            try
+            DataTable dtUser = mdsDistributionAndRoster.Tables["User"];
+            DataTable dtUserData = mdsDistributionAndRoster.Tables["UserData"];
+            if (dtUser == null)
             {
-                DataTable dtUser = mdsDistributionAndRoster.Tables["User"];
-                DataTable dtUserData = mdsDistributionAndRoster.Tables["UserData"];
-                if (dtUser == null)
-                {
-                    dtUser = new DataTable();
-                    dtUser.Columns.Add("Email");
-                    dtUser.Columns.Add("Name");
-                    dtUser.Columns.Add("Mode");
+                dtUser = new DataTable();
+                dtUser.Columns.Add("Email");
+                dtUser.Columns.Add("Name");
+                dtUser.Columns.Add("Mode");
 
-                    dtUser.TableName = "User";
+                dtUser.TableName = "User";
 
-                    mdsDistributionAndRoster.Tables.Add(dtUser);
-                }
-                if (dtUserData == null)
-                {
-                    // Cloned from User so both tables share the Email, Name and Mode columns.
-                    dtUserData = dtUser.Clone();
-                    dtUserData.TableName = "UserData";
-                    mdsDistributionAndRoster.Tables.Add(dtUserData);
-                }
-
-                dtUserData.BeginLoadData();
-                // Cleared on each call, so earlier batches never reach Member a second time
-                // through this table.
-                dtUserData.Clear();
-                foreach (Roster roster in list)
-                {
-                    DataRow dr = dtUserData.NewRow();
-                    dr["Email"] = roster.Email;
-                    dr["Name"] = roster.Name;
-                    dr["Mode"] = roster.Mode;
-                    dtUserData.Rows.Add(dr);
-                }
-                dtUserData.EndLoadData();
-                dtUserData.AcceptChanges();
-
-                DataTable dtMember = mdsDistributionAndRoster.Tables["Member"];
-                // Member.ID is unique, and new rows have no ID until the loop below, so the
-                // constraints are checked once the IDs are given.
-                mdsDistributionAndRoster.EnforceConstraints = false;
-                try
-                {
-                    // preserveChanges is true and extra columns are ignored. If Member has a
-                    // primary key, matching rows are updated in place; otherwise the batch rows
-                    // are appended. A failed merge goes to the caller, which saves nothing.
-                    dtMember.Merge(dtUserData, true, MissingSchemaAction.Ignore);
-                }
-                catch
-                {
-                    throw;
-                }
-                // UserData has no ID column, so rows that came in by the merge have no ID. This
-                // gives each one a new GUID. It must run before User reads IDs through the
-                // relation below.
-                foreach (DataRow dr in dtMember.Select(@"ID=''or ID is null"))
-                {
-                    dr["ID"] = System.Guid.NewGuid().ToString();
-                }
-                mdsDistributionAndRoster.EnforceConstraints = true;
-                dtUser.Clear();
-                dtUser.Merge(dtUserData, true, MissingSchemaAction.Ignore);
-                if (!mdsDistributionAndRoster.Relations.Contains(@"User_Roster_Link"))
-                {
-                    // Member.Email is the parent column. Creating the relation puts a unique
-                    // constraint on it by default, so duplicate emails in Member make this line
-                    // throw. The relation is created once and reused by later calls.
-                    mdsDistributionAndRoster.Relations.Add(@"User_Roster_Link", dtMember.Columns["Email"], dtUser.Columns["Email"]);
-                }
-                if (!dtUser.Columns.Contains("ID"))
-                {
-                    // A computed column, so each User row shows the ID of the Member row with the
-                    // same Email. A User row with no matching Member row gets a null ID.
-                    dtUser.Columns.Add("ID", typeof(string), @"Parent(User_Roster_Link).ID");
-                }
+                mdsDistributionAndRoster.Tables.Add(dtUser);
             }
-            catch
+            if (dtUserData == null)
             {
-                throw;
+                // Cloned from User so both tables share the Email, Name and Mode columns.
+                dtUserData = dtUser.Clone();
+                dtUserData.TableName = "UserData";
+                mdsDistributionAndRoster.Tables.Add(dtUserData);
+            }
+
+            dtUserData.BeginLoadData();
+            // Cleared on each call, so earlier batches never reach Member a second time
+            // through this table.
+            dtUserData.Clear();
+            foreach (Roster roster in list)
+            {
+                DataRow dr = dtUserData.NewRow();
+                dr["Email"] = roster.Email;
+                dr["Name"] = roster.Name;
+                dr["Mode"] = roster.Mode;
+                dtUserData.Rows.Add(dr);
+            }
+            dtUserData.EndLoadData();
+            dtUserData.AcceptChanges();
+
+            DataTable dtMember = mdsDistributionAndRoster.Tables["Member"];
+            // Member.ID is unique, and new rows have no ID until the loop below, so the
+            // constraints are checked once the IDs are given.
+            mdsDistributionAndRoster.EnforceConstraints = false;
+            // preserveChanges is true and extra columns are ignored. If Member has a
+            // primary key, matching rows are updated in place; otherwise the batch rows
+            // are appended. A failed merge goes to the caller, which saves nothing.
+            dtMember.Merge(dtUserData, true, MissingSchemaAction.Ignore);
+            // UserData has no ID column, so rows that came in by the merge have no ID. This
+            // gives each one a new GUID. It must run before User reads IDs through the
+            // relation below.
+            foreach (DataRow dr in dtMember.Select(@"ID=''or ID is null"))
+            {
+                dr["ID"] = System.Guid.NewGuid().ToString();
+            }
+            mdsDistributionAndRoster.EnforceConstraints = true;
+            dtUser.Clear();
+            dtUser.Merge(dtUserData, true, MissingSchemaAction.Ignore);
+            if (!mdsDistributionAndRoster.Relations.Contains(@"User_Roster_Link"))
+            {
+                // Member.Email is the parent column. Creating the relation puts a unique
+                // constraint on it by default, so duplicate emails in Member make this line
+                // throw. The relation is created once and reused by later calls.
+                mdsDistributionAndRoster.Relations.Add(@"User_Roster_Link", dtMember.Columns["Email"], dtUser.Columns["Email"]);
+            }
+            if (!dtUser.Columns.Contains("ID"))
+            {
+                // A computed column, so each User row shows the ID of the Member row with the
+                // same Email. A User row with no matching Member row gets a null ID.
+                dtUser.Columns.Add("ID", typeof(string), @"Parent(User_Roster_Link).ID");
             }
         }
 
@@ -205,31 +177,24 @@ namespace LormeTix
             // Adds one DistributionLink row per User row for each list in the ';'-separated
             // distributionId. It reads User.ID, so AddBatchRosterRows must have run first for the
             // same batch.
-            try
+            DataTable dtLink = new DataTable();
+            dtLink.Columns.Add("ParentID");
+            dtLink.Columns.Add("ChildID");
+            dtLink.TableName = "Link";
+            dtLink.BeginLoadData();
+            dtLink.Clear();
+            foreach (DataRow drRoster in mdsDistributionAndRoster.Tables["User"].Rows)
             {
-                DataTable dtLink = new DataTable();
-                dtLink.Columns.Add("ParentID");
-                dtLink.Columns.Add("ChildID");
-                dtLink.TableName = "Link";
-                dtLink.BeginLoadData();
-                dtLink.Clear();
-                foreach (DataRow drRoster in mdsDistributionAndRoster.Tables["User"].Rows)
+                foreach (string id in distributionId.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    foreach (string id in distributionId.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-                    {
-                        dtLink.Rows.Add(new object[] { id, drRoster["ID"] });
-                    }
+                    dtLink.Rows.Add(new object[] { id, drRoster["ID"] });
                 }
-                dtLink.EndLoadData();
-                DataTable dtRosterAndDistributionLink = mdsDistributionAndRoster.Tables["DistributionLink"];
-                // preserveChanges is true and any schema difference is ignored, as in
-                // AddBatchRosterRows.
-                dtRosterAndDistributionLink.Merge(dtLink, true, MissingSchemaAction.Ignore);
             }
-            catch
-            {
-                throw;
-            }
+            dtLink.EndLoadData();
+            DataTable dtRosterAndDistributionLink = mdsDistributionAndRoster.Tables["DistributionLink"];
+            // preserveChanges is true and any schema difference is ignored, as in
+            // AddBatchRosterRows.
+            dtRosterAndDistributionLink.Merge(dtLink, true, MissingSchemaAction.Ignore);
         }
 
         /// <summary>
@@ -355,19 +320,12 @@ namespace LormeTix
         /// </summary>
         private bool IsInitFindContext()
         {
-            try
+            bool isInitContext = false;
+            if (string.Equals(txtxKeyword.Text.Trim(), Utils.GetMessage("MT_0182")))
             {
-                bool isInitContext = false;
-                if (string.Equals(txtxKeyword.Text.Trim(), Utils.GetMessage("MT_0182")))
-                {
-                    isInitContext = true;
-                }
-                return isInitContext;
+                isInitContext = true;
             }
-            catch
-            {
-                throw;
-            }
+            return isInitContext;
         }
 
         /// <summary>
@@ -376,21 +334,14 @@ namespace LormeTix
         /// </summary>
         private void AddNewDistributionLists(ArrayList list)
         {
-            try
+            if (list != null && list.Count > 0)
             {
-                if (list != null && list.Count > 0)
+                foreach (Distribution dl in list)
                 {
-                    foreach (Distribution dl in list)
-                    {
-                        Node node = AddDistributionNode(dl.ID, dl.Name);
-                        node.Image = global::LormeTix.Properties.Resources.DistributionList;
-                        advDistribution.Nodes.Add(node);
-                    }
+                    Node node = AddDistributionNode(dl.ID, dl.Name);
+                    node.Image = global::LormeTix.Properties.Resources.DistributionList;
+                    advDistribution.Nodes.Add(node);
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
 
@@ -806,23 +757,16 @@ namespace LormeTix
         /// </summary>
         private void UpdateRosterLink(string distributionListIds, string rosterId)
         {
-            try
+            DeleteRosterAndDistributionViewByRosterID(rosterId);
+            DeleteRosterAndDistributionLinkByRosterID(rosterId);
+            string[] dpids = distributionListIds.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            if (distributionListIds.Length > 0)
             {
-                DeleteRosterAndDistributionViewByRosterID(rosterId);
-                DeleteRosterAndDistributionLinkByRosterID(rosterId);
-                string[] dpids = distributionListIds.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-                if (distributionListIds.Length > 0)
+                foreach (string dpid in dpids)
                 {
-                    foreach (string dpid in dpids)
-                    {
-                        InsertRowInRosterAndDistributionView(dpid, rosterId);
-                        InsertRowInDistributionLink(dpid, rosterId);
-                    }
+                    InsertRowInRosterAndDistributionView(dpid, rosterId);
+                    InsertRowInDistributionLink(dpid, rosterId);
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
 
@@ -869,10 +813,6 @@ namespace LormeTix
                     mIsRosterOrDistributionChanged = true;
                     Save();
                 }
-            }
-            catch
-            {
-                throw;
             }
             finally
             {
@@ -1024,24 +964,17 @@ namespace LormeTix
         /// </summary>
         private void ResetDistributionOrder()
         {
-            try
+            DataTable dtDistribution = mdsDistributionAndRoster.Tables["Distribution"];
+            if (dtDistribution != null)
             {
-                DataTable dtDistribution = mdsDistributionAndRoster.Tables["Distribution"];
-                if (dtDistribution != null)
+                // All rows are dropped first, so a list missing from the tree also leaves the
+                // table.
+                dtDistribution.Rows.Clear();
+                for (int i = 1; i < advDistribution.Nodes.Count; i++)
                 {
-                    // All rows are dropped first, so a list missing from the tree also leaves the
-                    // table.
-                    dtDistribution.Rows.Clear();
-                    for (int i = 1; i < advDistribution.Nodes.Count; i++)
-                    {
-                        Node childNode = advDistribution.Nodes[i];
-                        InsertDistribution(childNode.Text, childNode.TagString);
-                    }
+                    Node childNode = advDistribution.Nodes[i];
+                    InsertDistribution(childNode.Text, childNode.TagString);
                 }
-            }
-            catch
-            {
-                throw;
             }
         }
     }
