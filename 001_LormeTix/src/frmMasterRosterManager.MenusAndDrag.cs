@@ -18,43 +18,36 @@ namespace LormeTix
         /// </summary>
         private void SetDistributionMoveButtonState()
         {
-            try
+            DevComponents.AdvTree.Node lDistributionList = advDistribution.SelectedNode;
+            if (lDistributionList != null)
             {
-                DevComponents.AdvTree.Node lDistributionList = advDistribution.SelectedNode;
-                if (lDistributionList != null)
+                int lIndex = lDistributionList.Index;
+                // The first node cannot move, so both buttons are off.
+                if (lIndex < 1)
                 {
-                    int lIndex = lDistributionList.Index;
-                    // The first node cannot move, so both buttons are off.
-                    if (lIndex < 1)
-                    {
-                        biMoveUp.Enabled = false;
-                        biMoveDown.Enabled = false;
-                    }
-                    else if ((lIndex == 1) && (lIndex == advDistribution.Nodes.Count - 1))
-                    {
-                        biMoveUp.Enabled = false;
-                        biMoveDown.Enabled = false;
-                    }
-                    else if ((lIndex == 1) && (lIndex < advDistribution.Nodes.Count - 1))
-                    {
-                        biMoveUp.Enabled = false;
-                        biMoveDown.Enabled = true;
-                    }
-                    else if ((lIndex > 1) && (lIndex < advDistribution.Nodes.Count - 1))
-                    {
-                        biMoveUp.Enabled = true;
-                        biMoveDown.Enabled = true;
-                    }
-                    else if ((lIndex > 1) && (lIndex == advDistribution.Nodes.Count - 1))
-                    {
-                        biMoveUp.Enabled = true;
-                        biMoveDown.Enabled = false;
-                    }
+                    biMoveUp.Enabled = false;
+                    biMoveDown.Enabled = false;
                 }
-            }
-            catch
-            {
-                throw;
+                else if ((lIndex == 1) && (lIndex == advDistribution.Nodes.Count - 1))
+                {
+                    biMoveUp.Enabled = false;
+                    biMoveDown.Enabled = false;
+                }
+                else if ((lIndex == 1) && (lIndex < advDistribution.Nodes.Count - 1))
+                {
+                    biMoveUp.Enabled = false;
+                    biMoveDown.Enabled = true;
+                }
+                else if ((lIndex > 1) && (lIndex < advDistribution.Nodes.Count - 1))
+                {
+                    biMoveUp.Enabled = true;
+                    biMoveDown.Enabled = true;
+                }
+                else if ((lIndex > 1) && (lIndex == advDistribution.Nodes.Count - 1))
+                {
+                    biMoveUp.Enabled = true;
+                    biMoveDown.Enabled = false;
+                }
             }
         }
 
@@ -63,49 +56,42 @@ namespace LormeTix
         /// </summary>
         DevComponents.AdvTree.Node GetNodeAfterDeleteCurrentNode(DevComponents.AdvTree.AdvTree tree)
         {
-            try
+            DevComponents.AdvTree.Node lReturnValue = null;
+            if (tree.SelectedNodes != null)
             {
-                DevComponents.AdvTree.Node lReturnValue = null;
-                if (tree.SelectedNodes != null)
+                // Walks the selected nodes to find the lowest and highest index. The indexes
+                // are looked up in tree.Nodes, so this holds only for top-level nodes. It must
+                // run before the nodes are removed.
+                int lMinIndex = tree.SelectedNodes[0].Index;
+                int lMaxIndex = tree.SelectedNodes[0].Index;
+                foreach (DevComponents.AdvTree.Node lNode in tree.SelectedNodes)
                 {
-                    // Walks the selected nodes to find the lowest and highest index. The indexes
-                    // are looked up in tree.Nodes, so this holds only for top-level nodes. It must
-                    // run before the nodes are removed.
-                    int lMinIndex = tree.SelectedNodes[0].Index;
-                    int lMaxIndex = tree.SelectedNodes[0].Index;
-                    foreach (DevComponents.AdvTree.Node lNode in tree.SelectedNodes)
+                    if(lNode.Index < lMinIndex)
                     {
-                        if(lNode.Index < lMinIndex)
-                        {
-                            lMinIndex = lNode.Index;
-                        }
-                        if (lNode.Index > lMaxIndex)
-                        {
-                            lMaxIndex = lNode.Index;
-                        }
+                        lMinIndex = lNode.Index;
                     }
-
-                    DevComponents.AdvTree.Node lMinSelectedNode = tree.Nodes[lMinIndex];
-                    DevComponents.AdvTree.Node lMaxSelectedNode = tree.Nodes[lMaxIndex];
-
-                    // Prefers the node after the highest selected one, else the one before the
-                    // lowest; null when neither exists. Example: nodes 0..6 with 2, 3 and 5
-                    // selected gives node 6; with 6 also selected it gives node 1.
-                    if (lMaxSelectedNode.NextNode != null)
+                    if (lNode.Index > lMaxIndex)
                     {
-                        lReturnValue = lMaxSelectedNode.NextNode;
-                    }
-                    else if (lMinSelectedNode.PrevNode != null)
-                    {
-                        lReturnValue = lMinSelectedNode.PrevNode;
+                        lMaxIndex = lNode.Index;
                     }
                 }
-                return lReturnValue;
+
+                DevComponents.AdvTree.Node lMinSelectedNode = tree.Nodes[lMinIndex];
+                DevComponents.AdvTree.Node lMaxSelectedNode = tree.Nodes[lMaxIndex];
+
+                // Prefers the node after the highest selected one, else the one before the
+                // lowest; null when neither exists. Example: nodes 0..6 with 2, 3 and 5
+                // selected gives node 6; with 6 also selected it gives node 1.
+                if (lMaxSelectedNode.NextNode != null)
+                {
+                    lReturnValue = lMaxSelectedNode.NextNode;
+                }
+                else if (lMinSelectedNode.PrevNode != null)
+                {
+                    lReturnValue = lMinSelectedNode.PrevNode;
+                }
             }
-            catch
-            {
-                throw;
-            }
+            return lReturnValue;
         }
 
 
@@ -182,18 +168,11 @@ namespace LormeTix
 
         private DevComponents.AdvTree.Node GetDistributionList(int x, int y)
         {
-            try
-            {
-                // DragEventArgs gives screen coordinates; GetNodeAt needs advDistribution client
-                // coordinates.
-                Point lScreenPoint = new Point(x, y);
-                lScreenPoint = this.advDistribution.PointToClient(lScreenPoint);
-                return advDistribution.GetNodeAt(lScreenPoint.X, lScreenPoint.Y);
-            }
-            catch
-            {
-                throw;
-            }
+            // DragEventArgs gives screen coordinates; GetNodeAt needs advDistribution client
+            // coordinates.
+            Point lScreenPoint = new Point(x, y);
+            lScreenPoint = this.advDistribution.PointToClient(lScreenPoint);
+            return advDistribution.GetNodeAt(lScreenPoint.X, lScreenPoint.Y);
         }
 
         private void advDistribution_DragOver(object sender, DragEventArgs e)
@@ -250,27 +229,20 @@ namespace LormeTix
 
         private List<DevComponents.AdvTree.Node> MoveParticipantstoDistributionList(string oldDistribuitionListId,string newDistribuitionListId)
         {
-            try
+            List<DevComponents.AdvTree.Node> lRemovedParticipants = new List<Node>();
+            
+            // An empty source id skips the removal, so only the add runs and the returned list
+            // is empty. The removal runs before the add.
+            if (oldDistribuitionListId.Length > 0)
             {
-                List<DevComponents.AdvTree.Node> lRemovedParticipants = new List<Node>();
-                
-                // An empty source id skips the removal, so only the add runs and the returned list
-                // is empty. The removal runs before the add.
-                if (oldDistribuitionListId.Length > 0)
-                {
-                    lRemovedParticipants = RemoveRostersFromDistributionList(oldDistribuitionListId);
-                }
-
-                AddRosterstoDistributionList(newDistribuitionListId);
-
-                // Holds the participant nodes taken out of the old list; DragDrop removes them
-                // from the roster view.
-                return lRemovedParticipants;
+                lRemovedParticipants = RemoveRostersFromDistributionList(oldDistribuitionListId);
             }
-            catch 
-            {
-                throw;
-            }
+
+            AddRosterstoDistributionList(newDistribuitionListId);
+
+            // Holds the participant nodes taken out of the old list; DragDrop removes them
+            // from the roster view.
+            return lRemovedParticipants;
         }
 
         private void advDistribution_DragDrop(object sender, DragEventArgs e)
@@ -380,35 +352,28 @@ namespace LormeTix
 
         private void SaveDistributionListByOrder()
         {
-            try
+            // Clone copies only the schema of the Distribution table. Only ID and Name are
+            // written, in the current tree order, so the file order is the list order.
+            DataTable lTable = this.mdsDistributionAndRoster.Tables["Distribution"].Clone();
+            if (lTable != null)
             {
-                // Clone copies only the schema of the Distribution table. Only ID and Name are
-                // written, in the current tree order, so the file order is the list order.
-                DataTable lTable = this.mdsDistributionAndRoster.Tables["Distribution"].Clone();
-                if (lTable != null)
+                lTable.Clear();
+                int lIndex = 0;
+                foreach (DevComponents.AdvTree.Node lDistributionList in advDistribution.Nodes)
                 {
-                    lTable.Clear();
-                    int lIndex = 0;
-                    foreach (DevComponents.AdvTree.Node lDistributionList in advDistribution.Nodes)
+                    lIndex++;
+                    // Skips the first node. Example: nodes [first, A, B] write rows A then B.
+                    if (lIndex > 1)
                     {
-                        lIndex++;
-                        // Skips the first node. Example: nodes [first, A, B] write rows A then B.
-                        if (lIndex > 1)
-                        {
-                            DataRow lRow = lTable.NewRow(); 
-                            lRow["ID"] = lDistributionList.TagString;
-                            lRow["Name"] = lDistributionList.Text;
-                            lTable.Rows.Add(lRow);
-                        }
+                        DataRow lRow = lTable.NewRow(); 
+                        lRow["ID"] = lDistributionList.TagString;
+                        lRow["Name"] = lDistributionList.Text;
+                        lTable.Rows.Add(lRow);
                     }
-
-                    lTable.WriteXmlSchema(RosterSystem.GetDistributionXMLFilePath());
-                    lTable.WriteXml(RosterSystem.GetDistributionXMLFilePath());
                 }
-            }
-            catch
-            {
-                throw;
+
+                lTable.WriteXmlSchema(RosterSystem.GetDistributionXMLFilePath());
+                lTable.WriteXml(RosterSystem.GetDistributionXMLFilePath());
             }
         }
 
@@ -747,22 +712,15 @@ namespace LormeTix
         //在右侧列表中添加新建按钮选项
         private void PopupParticipantNewMenu(Point p)
         {
-            try
-            {
-                // Hides every participant action but New, for clicks that hit no participant.
-                biParticipantRightEdit.Visible = false;
-                biParticipantRightAddtoDistributionList.Visible = false;
-                biParticipantRightMovetoDistributionList.Visible = false;
-                biParticipantRightRemoveFromDistributionList.Visible = false;
-                biParticipantRightDelete.Visible = false;
-                biParticipantRightNew.Visible = true;
+            // Hides every participant action but New, for clicks that hit no participant.
+            biParticipantRightEdit.Visible = false;
+            biParticipantRightAddtoDistributionList.Visible = false;
+            biParticipantRightMovetoDistributionList.Visible = false;
+            biParticipantRightRemoveFromDistributionList.Visible = false;
+            biParticipantRightDelete.Visible = false;
+            biParticipantRightNew.Visible = true;
 
-                biParticipantRight.PopupMenu(advRoster.PointToScreen(p));
-            }
-            catch
-            {
-                throw;
-            }
+            biParticipantRight.PopupMenu(advRoster.PointToScreen(p));
         }
 
         private void plHidden_MouseDown(object sender, MouseEventArgs e)
