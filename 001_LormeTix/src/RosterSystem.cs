@@ -156,10 +156,6 @@ namespace LormeTix
                     }
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 // A session that was logged on is logged off on every path; a failure reaches the
@@ -210,8 +206,7 @@ namespace LormeTix
                             string sColName = myDataSet.Tables[0].Columns[j].ToString().Replace('#', '.').Trim();
                             if (sColName.Length > 0)
                             {
-                                string emailArr = sColName;
-                                string[] arrContacts = emailArr.Split(new char[] { ' ', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
+                                string[] arrContacts = sColName.Split(new char[] { ' ', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
                                 foreach (string sContact in arrContacts)
                                 {
                                     if (Utils.IsValidEmail(sContact))
@@ -235,8 +230,7 @@ namespace LormeTix
                                 string strCol = myDataSet.Tables[0].Rows[k][j].ToString().Trim();
                                 if (strCol.Length > 0)
                                 {
-                                    string emailArr = strCol;
-                                    string[] arrContacts = emailArr.Split(new char[] { ' ', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
+                                    string[] arrContacts = strCol.Split(new char[] { ' ', '[', ']' }, StringSplitOptions.RemoveEmptyEntries);
                                     foreach (string sContact in arrContacts)
                                     {
                                         if (Utils.IsValidEmail(sContact))
@@ -259,10 +253,6 @@ namespace LormeTix
                     catch { }
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 // The connection is closed even after a failure, and any error from Close is
@@ -278,26 +268,22 @@ namespace LormeTix
 
         public static string GetMemberXMLFilePath()
         {
-            string filePath = GetUserDataFolder() + MEMBER_XML_FILE;
-            return filePath;
+            return GetUserDataFolder() + MEMBER_XML_FILE;
         }
 
         public static string GetDistributionXMLFilePath()
         {
-            string filePath = GetUserDataFolder() + DISTRIBUTION_XML_FILE;
-            return filePath;
+            return GetUserDataFolder() + DISTRIBUTION_XML_FILE;
         }
 
         public static string GetDistributionLinkXMLFilePath()
         {
-            string filePath = GetUserDataFolder() + DISTRIBUTIONLINK_XML_FILE;
-            return filePath;
+            return GetUserDataFolder() + DISTRIBUTIONLINK_XML_FILE;
         }
 
         public static string GetSurveyXMLFilePath()
         {
-            string filePath = GetUserDataFolder() + SURVEY_XML_FILE;
-            return filePath;
+            return GetUserDataFolder() + SURVEY_XML_FILE;
         }
 
         /// <summary>
@@ -486,7 +472,7 @@ namespace LormeTix
         /// </summary>
         public static bool CheckDistributionName(ref string astrName)
         {
-            int value1 = astrName.Length;
+            int lengthBefore = astrName.Length;
             string[] arrName = astrName.Split(
                 new string[]
                 {
@@ -523,8 +509,8 @@ namespace LormeTix
                 },
                 StringSplitOptions.None);
             astrName = string.Join("", arrName);
-            int value2 = astrName.Length;
-            return (value1 == value2);
+            int lengthAfter = astrName.Length;
+            return (lengthBefore == lengthAfter);
         }
 
         #region ReplyMode Functions
@@ -564,22 +550,15 @@ namespace LormeTix
             Hashtable HashTable;
             string[] arrReplyMode;
             string strValue;
-            try
-            {
-                HashTable = new Hashtable();
-                strValue = Utils.GetMessage("MT_0115");
-                // The message is expected as two ';'-separated parts, the Form text first and the
-                // Email text second. Fewer than two parts throws IndexOutOfRangeException, which
-                // propagates to the caller.
-                arrReplyMode = strValue.Split(new char[] { ';' });
-                HashTable.Add("Form", arrReplyMode[0]);
-                HashTable.Add("Email", arrReplyMode[1]);
-                return HashTable;
-            }
-            catch
-            {
-                throw;
-            }
+            HashTable = new Hashtable();
+            strValue = Utils.GetMessage("MT_0115");
+            // The message is expected as two ';'-separated parts, the Form text first and the
+            // Email text second. Fewer than two parts throws IndexOutOfRangeException, which
+            // propagates to the caller.
+            arrReplyMode = strValue.Split(new char[] { ';' });
+            HashTable.Add("Form", arrReplyMode[0]);
+            HashTable.Add("Email", arrReplyMode[1]);
+            return HashTable;
         }
 
         /// <summary>
@@ -589,21 +568,14 @@ namespace LormeTix
         {
             string displayValue;
 
-            try
+            // A missing key gives null, and an empty entry counts the same, so both fall back
+            // to the real value itself.
+            displayValue = (string)replyModeTable[realValue];
+            if (displayValue == null || displayValue.Length == 0)
             {
-                // A missing key gives null, and an empty entry counts the same, so both fall back
-                // to the real value itself.
-                displayValue = (string)replyModeTable[realValue];
-                if (displayValue == null || displayValue.Length == 0)
-                {
-                    displayValue = realValue;
-                }
-                return displayValue;
+                displayValue = realValue;
             }
-            catch
-            {
-                throw;
-            }
+            return displayValue;
         }
 
         /// <summary>
@@ -614,30 +586,21 @@ namespace LormeTix
             string realValue;
             string strValue;
             string[] arrReplyMode;
-            string rValue;
-            try
+            realValue = "";
+            strValue = Utils.GetMessage("MT_0115");
+            arrReplyMode = strValue.Split(new char[] { ';' });
+            // Only the Form text is compared, ignoring case. Any other input, including
+            // unknown text, maps to "Email".
+            if (String.Equals(arrReplyMode[0], displayValue, StringComparison.CurrentCultureIgnoreCase))
             {
-                realValue = "";
-                strValue = Utils.GetMessage("MT_0115");
-                arrReplyMode = strValue.Split(new char[] { ';' });
-                // Only the Form text is compared, ignoring case. Any other input, including
-                // unknown text, maps to "Email".
-                if (String.Equals(arrReplyMode[0], displayValue, StringComparison.CurrentCultureIgnoreCase))
-                {
-                    realValue = "Form";
-                }
-                else
-                {
-                    realValue = "Email";
-                }
+                realValue = "Form";
+            }
+            else
+            {
+                realValue = "Email";
+            }
 
-                rValue = realValue;
-                return rValue;
-            }
-            catch
-            {
-                throw;
-            }
+            return realValue;
         }
         #endregion
     }
